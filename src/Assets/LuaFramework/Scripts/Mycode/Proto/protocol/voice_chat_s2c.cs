@@ -1,0 +1,119 @@
+using UnityEngine;
+
+namespace msg_class
+{
+	/*
+		游戏内语音广播
+	*/
+	public class voice_chat_s2c:IProtocol 
+	{
+		public voice_chat_s2c()
+		{
+		}
+
+
+		public static readonly ushort MSGID = 2329;
+		
+		OctetsStream ummarshalOct = new OctetsStream();
+		private event ProtocolDelegate onReciveEvent;
+		
+		public static ushort GetMsgId()
+		{
+			return MSGID;
+		}
+		
+		public void AddReciveListener(ProtocolDelegate p)
+		{
+			this.onReciveEvent += p;
+		}
+		
+		public void RemoveReciveListener(ProtocolDelegate p)
+		{
+			this.onReciveEvent -= p;
+		}
+		
+		public void Process(object data)
+		{
+			if(onReciveEvent != null)
+			{
+				this.onReciveEvent(data);
+			}
+			else
+				Debug.LogError(
+					string.Format("!!!!!!!! error: s2c  msgname:{0} no handle ","voice_chat_s2c"));					
+		}
+		public byte[] Marshal(object data)
+		{
+			OctetsStream os = new OctetsStream();
+			((Data)data).Marshal(os);
+			return os.GetBytes();
+		}		
+		
+		public object Unmarshal(byte[] stream)
+		{	 
+			Data data = new Data();
+			ummarshalOct.Replace(stream);
+			ummarshalOct.Init();
+			data.Unmarshal(ummarshalOct);
+			return data;
+		}
+		
+		public class Data : IMarshal
+		{		
+			public ushort msgid;
+			public ulong playerid;
+			public string voiceurl;
+			
+			public Data()
+			{
+				msgid = 2329;
+				playerid = 0;
+				voiceurl = string.Empty;
+			}
+			
+			public Data(ulong playerid, string voiceurl)
+			{
+				msgid = 2329;
+				this.playerid = playerid;
+				this.voiceurl = voiceurl;
+			}
+
+			OctetsStream _os_ = new OctetsStream();
+			
+			public OctetsStream Marshal(OctetsStream os)
+			{
+				os.Marshal (msgid);
+				os.Marshal (playerid);
+				os.Marshal (voiceurl);
+				return os;
+			}
+
+			public OctetsStream Unmarshal(OctetsStream os)
+			{
+				msgid = os.Unmarshal_ushort();
+				playerid = os.Unmarshal_ulong();
+				voiceurl = os.Unmarshal_string();
+				return os;
+			}
+
+			public byte[] ToBytes()
+			{
+				_os_.Clear();
+				_os_.Init();
+				Marshal(_os_);
+				return _os_.GetBytes();
+			}
+		
+			public override string ToString()
+			{
+				var ret = new System.Text.StringBuilder();
+				ret.Append('(');
+				ret.Append(msgid).Append(',');
+				ret.Append(playerid).Append(',');
+				ret.Append(voiceurl).Append(',');
+				ret.Append(')');
+				return ret.ToString();
+			}			
+		}		
+	}	
+}

@@ -1,0 +1,98 @@
+namespace msg_class {
+    using System;
+    using System.Text;
+    #pragma warning disable
+    public class zhandui_view_c2s : IProtocol {
+        // message 919
+        public static readonly System.UInt16 MSGID = 919;
+        private event ProtocolDelegate onReciveEvent;
+
+        public static ushort GetMsgId() {
+            return MSGID;
+        }
+
+        public void AddReciveListener(ProtocolDelegate p) {
+            onReciveEvent += p;
+        }
+
+        public void RemoveReciveListener(ProtocolDelegate p) {
+            onReciveEvent -= p;
+        }
+
+        public void Process(System.Object data) {
+            if (onReciveEvent != null) {
+                onReciveEvent(data);
+            } else {
+                UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:zhandui_view_c2s no handle ");
+            }
+        }
+
+        public byte[] Marshal(System.Object data) {
+            OctetsStream marshalOct = new OctetsStream();
+            ((Data)data).Marshal(marshalOct);
+            return marshalOct.GetBytes();
+        }
+
+        OctetsStream ummarshalOct = new OctetsStream();
+
+        public System.Object Unmarshal(byte[] stream) {
+            Data ret = new Data();
+            ummarshalOct.Replace(stream);
+            ummarshalOct.Init();
+            ret.Unmarshal(ummarshalOct);
+            return ret;
+        }
+
+        public class Data :IMarshal
+        {
+            public ushort msgid;
+            public http_auth auth;
+            public ulong zhanduiid;
+
+            private OctetsStream _os_ = new OctetsStream();
+
+            public Data() {
+                msgid = 919;
+                auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(msgid);
+                zhanduiid = 0;
+            }
+
+            public Data(ulong zhanduiid) {
+                msgid = 919;
+                auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(msgid);
+                this.zhanduiid = zhanduiid;
+            }
+
+            public OctetsStream Marshal(OctetsStream os) {
+                os.Marshal(msgid);
+                os.Marshal(auth);
+                os.Marshal(zhanduiid);
+                return os;
+            }
+
+            public OctetsStream Unmarshal(OctetsStream os) {
+                this.msgid = os.Unmarshal_ushort();
+                auth.Unmarshal(os);
+                this.zhanduiid = os.Unmarshal_ulong();
+                return os;
+            }
+
+            public byte[] ToBytes() {
+                _os_.Clear();
+                _os_.Init();
+                Marshal(_os_);
+                return _os_.GetBytes();
+            }
+
+            public override String ToString() {
+                StringBuilder strBuilder = new StringBuilder();
+                strBuilder.Append("(");
+                strBuilder.Append(this.msgid).Append(",");
+                strBuilder.Append(this.auth).Append(",");
+                strBuilder.Append(this.zhanduiid).Append(",");
+                strBuilder.Append(")");
+                return strBuilder.ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,92 @@
+namespace msg_class {
+    using System;
+    using System.Text;
+    #pragma warning disable
+    public class zhandui_out_match_s2c : IProtocol {
+        // message 943
+        public static readonly System.UInt16 MSGID = 943;
+        private event ProtocolDelegate onReciveEvent;
+
+        public static ushort GetMsgId() {
+            return MSGID;
+        }
+
+        public void AddReciveListener(ProtocolDelegate p) {
+            onReciveEvent += p;
+        }
+
+        public void RemoveReciveListener(ProtocolDelegate p) {
+            onReciveEvent -= p;
+        }
+
+        public void Process(System.Object data) {
+            if (onReciveEvent != null) {
+                onReciveEvent(data);
+            } else {
+                UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:zhandui_out_match_s2c no handle ");
+            }
+        }
+
+        public byte[] Marshal(System.Object data) {
+            OctetsStream marshalOct = new OctetsStream();
+            ((Data)data).Marshal(marshalOct);
+            return marshalOct.GetBytes();
+        }
+
+        OctetsStream ummarshalOct = new OctetsStream();
+
+        public System.Object Unmarshal(byte[] stream) {
+            Data ret = new Data();
+            ummarshalOct.Replace(stream);
+            ummarshalOct.Init();
+            ret.Unmarshal(ummarshalOct);
+            return ret;
+        }
+
+        public class Data :IMarshal
+        {
+            public ushort msgid;
+            public ulong outrole;
+
+            private OctetsStream _os_ = new OctetsStream();
+
+            public Data() {
+                msgid = 943;
+                outrole = 0;
+            }
+
+            public Data(ulong outrole) {
+                msgid = 943;
+                this.outrole = outrole;
+            }
+
+            public OctetsStream Marshal(OctetsStream os) {
+                os.Marshal(msgid);
+                os.Marshal(outrole);
+                return os;
+            }
+
+            public OctetsStream Unmarshal(OctetsStream os) {
+                this.msgid = os.Unmarshal_ushort();
+                this.outrole = os.Unmarshal_ulong();
+                return os;
+            }
+
+            public byte[] ToBytes() {
+                _os_.Clear();
+                _os_.Init();
+                Marshal(_os_);
+                return _os_.GetBytes();
+            }
+
+            public override String ToString() {
+                StringBuilder strBuilder = new StringBuilder();
+                strBuilder.Append("(");
+                strBuilder.Append(this.msgid).Append(",");
+                strBuilder.Append(this.outrole).Append(",");
+                strBuilder.Append(")");
+                return strBuilder.ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using UnityEngine;
+    using msg_class;
+
+namespace msg_class
+{
+    /// <summary>
+    /// 充值验证返回
+    /// </summary>
+    public class chargeserver_s2c : IProtocol
+    {
+        public static readonly ushort MSGID = 503;
+
+        private event ProtocolDelegate onReciveEvent;
+
+        public chargeserver_s2c()
+        {
+            
+        }
+
+        public static ushort GetMsgId()
+        {
+            return chargeserver_s2c.MSGID;
+        }
+
+        public void AddReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent += p;
+        }
+
+        public void RemoveReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent -= p;
+        }
+
+        public void Process(System.Object data)
+        {
+            if(onReciveEvent!=null)
+                onReciveEvent(data);
+            else
+                Debug.LogError("!!!!!!!! error: s2c " + " msgname:" + "chargeserver_s2c" + " no handle ");
+        }
+
+        private OctetsStream ummarshalOct = new OctetsStream();
+
+        public byte[] Marshal(System.Object data)
+        {
+            OctetsStream os = new OctetsStream();
+            ((Data)data).Marshal(os);
+            return os.GetBytes();
+        }
+
+        public System.Object Unmarshal(byte[] stream)
+        {
+            Data data = new Data();
+            ummarshalOct.Replace(stream);
+            ummarshalOct.Init();
+            data.Unmarshal(ummarshalOct);
+            return data;
+        }
+
+        public class Data : IMarshal
+        {
+            public ushort msgid;/**<  协议ID */
+            public String orderid;/**<  平台订单ID */
+            public short result;/**<  验证结果 */
+            
+            public Data()
+            {
+                msgid = chargeserver_s2c.MSGID;
+                orderid = string.Empty;
+                result = 0;
+                
+            }
+            
+            public Data(String orderid, short result)
+            {
+                msgid = chargeserver_s2c.MSGID;
+                this.orderid = orderid;
+                this.result = result;
+                
+            }
+
+            private OctetsStream _os_ = new OctetsStream();
+
+            public OctetsStream Marshal(OctetsStream os)
+            {
+                os.Marshal(msgid);
+                os.Marshal(orderid);
+                os.Marshal(result);
+                
+                return os;
+            }
+
+            public OctetsStream Unmarshal(OctetsStream os)
+            {
+                msgid = os.Unmarshal_ushort();
+                orderid = os.Unmarshal_string();
+                result = os.Unmarshal_short();
+                
+                return os;
+            }
+
+            public byte[] ToBytes()
+            {
+                _os_.Clear();
+                _os_.Init();
+                Marshal(_os_);
+                return _os_.GetBytes();
+            }
+
+            public override string ToString()
+            {
+                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                sb.Append('(');
+                sb.Append(msgid).Append(',');
+                sb.Append(orderid).Append(',');
+                sb.Append(result).Append(',');
+                sb.Append(')');
+                return sb.ToString();
+            }
+        } // end of class Data
+            
+    }
+}

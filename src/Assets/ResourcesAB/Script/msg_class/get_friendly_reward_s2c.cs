@@ -1,0 +1,103 @@
+using System;
+using System.Text;
+using UnityEngine;
+using LuaFramework;
+
+namespace msg_class {
+	public class get_friendly_reward_s2c : IProtocol {
+		public class Data : IMarshal {
+			public ushort msgid;
+			public uint result;
+			public int rewardid;
+			public itemdata item;
+			private OctetsStream _os_ = new OctetsStream ();
+
+			public Data() {
+				msgid = 769;
+				result = 0;
+				rewardid = 0;
+				item = new itemdata();
+			}
+
+			public Data(uint result, int rewardid, itemdata item) {
+				msgid = 769;
+				this.result = result;
+				this.rewardid = rewardid;
+				this.item = item;
+			}
+
+			public OctetsStream Marshal(OctetsStream os) {
+				os.Marshal(msgid);
+				os.Marshal(result);
+				os.Marshal(rewardid);
+				os.Marshal(item);
+				return os;
+			}
+
+			public OctetsStream Unmarshal(OctetsStream os) {
+				msgid = os.Unmarshal_ushort();
+				result = os.Unmarshal_uint();
+				rewardid = os.Unmarshal_int();
+				item.Unmarshal(os);
+				return os;
+			}
+
+			public byte[] ToBytes() {
+				_os_.Clear();
+				_os_.Init ();
+				Marshal(_os_);
+				return _os_.GetBytes ();
+			}
+
+			public override String ToString() {
+				StringBuilder sb = new StringBuilder();
+				sb.Append('(');
+				sb.Append(msgid).Append(',');
+				sb.Append(result).Append(',');
+				sb.Append(rewardid).Append(',');
+				sb.Append(item).Append(',');
+				sb.Append(')');
+				return sb.ToString();
+			}
+		}
+
+		public static readonly ushort MSGID  =  769;
+		ProtocolDelegate onReciveEvent;
+		OctetsStream ummarshalOct = new OctetsStream();
+
+		public static ushort GetMsgId() {
+			return MSGID;
+		}
+
+		public void AddReciveListener(ProtocolDelegate p) {
+			onReciveEvent += p;
+		}
+
+		public void RemoveReciveListener(ProtocolDelegate p) {
+			onReciveEvent -= p;
+		}
+
+		public void Process (object data)
+		{
+			if (onReciveEvent != null) {
+				onReciveEvent(data);
+			} else {
+				UnityEngine.Debug.LogError ("!!!!!!!! error: s2c  msgname:get_friendly_reward_s2c no handle ");
+			}
+		}
+
+		public byte[] Marshal(object data) {
+			OctetsStream os = new OctetsStream();
+			((Data)data).Marshal(os);
+			return os.GetBytes();
+		}
+
+		public object Unmarshal(byte[] stream) {
+			Data data = new Data();
+			ummarshalOct.Replace(stream);
+			ummarshalOct.Init ();
+			data.Unmarshal(ummarshalOct);
+			return data;
+		}
+	}
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Text;
+using UnityEngine ;
+using ProtoBuf;
+
+namespace msg_class
+{
+	public class notice_value_s2c : IProtocol
+	{
+		#region id
+	   public static readonly ushort MSGID = 101;
+
+	    private event ProtocolDelegate onReciveEvent;
+	   public static ushort GetMsgId()
+	   {
+		   return MSGID;
+	   }
+		#endregion
+
+		#region method
+	   public void AddReciveListener(ProtocolDelegate p)
+	   {
+		   onReciveEvent += p;
+	   }
+	   
+	   public void RemoveReciveListener(ProtocolDelegate p)
+	   {
+		   onReciveEvent -= p;
+	   }
+
+	   public void Process(object data)
+	   {
+	      if (onReciveEvent != null)
+	      {
+	         onReciveEvent(data);
+	      }
+	      else
+	      {
+	         Debug.LogError("!!!!!!!! error: s2c "+" msgname:" + "notice_value_s2c" +" no handle ");
+	      }
+	   }
+
+	   public byte[] Marshal(object data)
+	   {
+	      OctetsStream _os_ = new OctetsStream();
+	      ((Data)data).Marshal(_os_);
+	      return _os_.GetBytes();
+	   }
+		public object Unmarshal(byte[] stream)
+		{
+			Data msg = new Data();
+			ummarshalOct.Replace(stream);
+		    ummarshalOct.Init();
+			msg.Unmarshal(ummarshalOct);
+			return msg ;
+		}
+	   private OctetsStream ummarshalOct = new OctetsStream();
+		#endregion
+
+	    #region struct
+	    public class Data : IMarshal
+	    {
+	        public ushort msgid;
+	        public uint notice;
+	        public List<kv> values;
+	        private OctetsStream _os_ = new OctetsStream();
+	        public Data()
+	        {
+	           msgid = 101;
+	           notice = 0;
+	           values = new List<kv>();
+	        }
+	        public Data(uint notice,List<kv> values)
+	        {
+	           msgid = 101;
+	           this.notice = notice;
+	           this.values = values;
+	        }
+
+	        public OctetsStream Marshal(OctetsStream os)
+	        {
+	           os.Marshal(msgid);
+	           os.Marshal(notice);
+	           os.Marshal((ushort)values.Count);
+	           foreach (kv _v_ in values)
+	           {
+	              os.Marshal(_v_);
+	           }
+	           return os;
+	        }
+
+	        public OctetsStream Unmarshal(OctetsStream os)
+	        {
+	           msgid = os.Unmarshal_ushort();
+	           notice = os.Unmarshal_uint();
+	           for (int _n_ = os.Unmarshal_ushort(); _n_ > 0; --_n_)
+	           {
+	              kv _v_= new kv();
+	              _v_.Unmarshal(os);
+	              values.Add(_v_);
+	           }
+	           return os;
+	        }
+	        public byte[] ToBytes()
+	        {
+	           _os_.Clear();
+	           _os_.Init();
+	           Marshal(_os_);
+	           return _os_.GetBytes();
+	        }
+
+	        public override string ToString()
+	        {
+	           StringBuilder _sb_ = new StringBuilder();
+	           _sb_.Append ("(");
+	           _sb_.Append(msgid).Append(",");
+	           _sb_.Append(notice).Append(",");
+	           _sb_.Append ("[");
+	           foreach (kv _v_ in values)
+	           {
+	              _sb_.Append(_v_).Append(",");
+	           }
+	           _sb_.Append ("]");
+	           _sb_.Append(")");
+	           return _sb_.ToString();
+	        }
+	    }
+	    #endregion
+	}
+}

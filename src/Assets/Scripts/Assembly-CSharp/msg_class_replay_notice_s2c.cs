@@ -1,0 +1,108 @@
+using System;
+using UnityEngine;
+using LuaFramework;
+using LitJson;
+
+namespace msg_class
+{
+	public class replay_notice_s2c : IProtocol
+    {
+        public static readonly ushort MSGID = 726;
+
+        private OctetsStream ummarshalOct= new OctetsStream();
+
+        public class Data : IMarshal
+        {
+
+			public ushort msgid;
+
+			public msgdata replydata;
+
+			private OctetsStream _os_ = new OctetsStream();
+			//默认构造函数
+            public Data()
+            {
+                msgid = 726;
+                replydata = new msgdata();
+            }
+            //带参构造函数,
+            public Data(msgdata replydata)
+            {
+				msgid = 726;
+				this.replydata = replydata;
+			}
+
+            public OctetsStream Marshal(OctetsStream os)
+            {
+				os.Marshal(msgid);
+				os.Marshal(this.replydata);
+				return os;
+			}
+            public OctetsStream Unmarshal(OctetsStream os)
+            {
+				msgid = os.Unmarshal_ushort();
+				this.replydata.Unmarshal(os);
+				return os;
+			}
+
+			public byte[] ToBytes() {
+				this._os_.Clear();
+				this._os_.Init();
+				this.Marshal(this._os_);
+				return this._os_.GetBytes();
+			}
+
+			public override string ToString() {
+				System.Text.StringBuilder sb = new System.Text.StringBuilder();
+				sb.Append('(');
+				sb.Append(this.msgid).Append(',');
+				sb.Append(this.replydata).Append(',');
+				sb.Append(')');
+				return sb.ToString();
+			}
+
+		}
+
+        private event ProtocolDelegate onReciveEvent;
+
+        public static ushort GetMsgId()
+        {
+            return MSGID;
+        }
+        public void AddReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent += p;
+        }
+
+        public void RemoveReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent -= p;
+        }
+
+        public void Process(object data)
+        {
+	    if (onReciveEvent != null)
+	        onReciveEvent(data);
+	    else
+	        UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:replay_notice_s2c no handle ");
+        }
+
+        //序列包
+        public byte[] Marshal(object data)
+        {
+            OctetsStream os = new OctetsStream();
+            ((Data)data).Marshal(os);
+            return os.GetBytes();
+        }
+        //反序列化包
+        public object Unmarshal(byte[] stream)
+        {
+            Data protocol = new Data();
+            ummarshalOct.Replace(stream);
+            ummarshalOct.Init();
+            protocol.Unmarshal(ummarshalOct);
+            return protocol;
+        }
+
+    }
+}

@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System;
+using UnityEngine;
+using LuaFramework;
+using LitJson;
+
+namespace msg_class
+{
+	public class replay_panel_s2c : IProtocol
+    {
+        public static readonly ushort MSGID = 728;
+
+        private OctetsStream ummarshalOct= new OctetsStream();
+
+        public class Data : IMarshal
+        {
+
+			public ushort msgid;
+
+			public List<msgdata> replays;
+
+			public uint replaynum;
+
+			private OctetsStream _os_ = new OctetsStream();
+			//默认构造函数
+            public Data()
+            {
+                msgid = 728;
+                replays = new List<msgdata>();
+                this.replaynum = 0;
+            }
+            //带参构造函数,
+            public Data(List<msgdata> replays, uint replaynum)
+            {
+				msgid = 728;
+				this.replays = replays;
+				this.replaynum = replaynum;
+			}
+
+            public OctetsStream Marshal(OctetsStream os)
+            {
+				os.Marshal(msgid);
+				os.Marshal((ushort)this.replays.Count);
+				foreach (var _v0_ in this.replays) {
+				os.Marshal(_v0_);
+				}
+				os.Marshal(this.replaynum);
+				return os;
+			}
+            public OctetsStream Unmarshal(OctetsStream os)
+            {
+				msgid = os.Unmarshal_ushort();
+				for (int _a1_ = os.Unmarshal_ushort(); _a1_ > 0; --_a1_) {
+				msgdata _v0_;
+				_v0_ = new msgdata();
+				_v0_.Unmarshal(os);
+				this.replays.Add(_v0_);
+				}
+				this.replaynum = os.Unmarshal_uint();
+				return os;
+			}
+
+			public byte[] ToBytes() {
+				this._os_.Clear();
+				this._os_.Init();
+				this.Marshal(this._os_);
+				return this._os_.GetBytes();
+			}
+
+			public override string ToString() {
+				System.Text.StringBuilder sb = new System.Text.StringBuilder();
+				sb.Append('(');
+				sb.Append(this.msgid).Append(',');
+				{
+				sb.Append('[');
+				foreach (var _v0_ in this.replays) {
+				sb.Append(_v0_).Append(',');
+				}
+				sb.Append(']');
+				}
+				sb.Append(this.replaynum).Append(',');
+				sb.Append(')');
+				return sb.ToString();
+			}
+
+		}
+
+        private event ProtocolDelegate onReciveEvent;
+
+        public static ushort GetMsgId()
+        {
+            return MSGID;
+        }
+        public void AddReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent += p;
+        }
+
+        public void RemoveReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent -= p;
+        }
+
+        public void Process(object data)
+        {
+	    if (onReciveEvent != null)
+	        onReciveEvent(data);
+	    else
+	        UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:replay_panel_s2c no handle ");
+        }
+
+        //序列包
+        public byte[] Marshal(object data)
+        {
+            OctetsStream os = new OctetsStream();
+            ((Data)data).Marshal(os);
+            return os.GetBytes();
+        }
+        //反序列化包
+        public object Unmarshal(byte[] stream)
+        {
+            Data protocol = new Data();
+            ummarshalOct.Replace(stream);
+            ummarshalOct.Init();
+            protocol.Unmarshal(ummarshalOct);
+            return protocol;
+        }
+
+    }
+}

@@ -1,0 +1,122 @@
+namespace msg_class
+{
+    using System;
+    using UnityEngine;
+    using LuaFramework;
+
+
+public class get_rank_c2s : IProtocol 
+{
+	public static readonly ushort MSGID = 561;
+	private OctetsStream ummarshalOct = new OctetsStream();
+
+	private event ProtocolDelegate onReciveEvent;
+
+	public get_rank_c2s()
+	{
+	}
+
+	public static ushort GetMsgId()
+	{
+	    return MSGID;
+	}
+
+	public void AddReciveListener(ProtocolDelegate p)
+	{
+	    onReciveEvent += p;
+	}
+
+	public void RemoveReciveListener(ProtocolDelegate p)
+	{
+	    onReciveEvent -= p;
+	}
+
+	public void Process(object data)
+	{
+        if (onReciveEvent != null)
+            onReciveEvent(data);
+        else
+            UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:get_rank_c2s no handle ");
+	}
+
+	public byte[] Marshal(object data)
+	{
+		OctetsStream _os_ = new OctetsStream();
+		((Data)data).Marshal(_os_);
+		return _os_.GetBytes();
+	}
+
+	public object Unmarshal(byte[] stream)
+	{
+		Data data = new Data();
+        ummarshalOct.Replace(stream);
+        ummarshalOct.Init();
+		data.Unmarshal(ummarshalOct);
+		return data;
+	}
+	public class Data : IMarshal 
+	{
+		public ushort msgid;
+		public  http_auth auth;
+		public ushort ranktype;
+		public uint ranknum;
+		private OctetsStream _os_ = new OctetsStream();
+		 
+		public Data()
+		{
+		    msgid = 561;
+			auth = NetworkManager.Instance().GetHttpAuth(msgid);
+			ranktype = 0;
+			ranknum = (uint)0;
+		}
+	
+		public Data(ushort ranktype, uint ranknum)
+		{
+			this.msgid = 561;
+			this.auth = NetworkManager.Instance().GetHttpAuth(msgid);
+			this.ranktype = ranktype;
+			this.ranknum = ranknum;
+		}
+		
+		public OctetsStream Marshal(OctetsStream _os_)
+		{
+			_os_.Marshal(msgid);
+			_os_.Marshal(auth);
+			_os_.Marshal(ranktype);
+			_os_.Marshal(ranknum);
+			return _os_;
+		}
+
+		public OctetsStream Unmarshal(OctetsStream _os_)
+		{
+			msgid = _os_.Unmarshal_ushort();
+			this.auth.Unmarshal(_os_);
+			ranktype = _os_.Unmarshal_ushort();
+			ranknum = _os_.Unmarshal_uint();
+			return _os_;
+		}
+
+
+		public byte[] ToBytes()
+		{
+			_os_.Clear();
+		    _os_.Init();
+			Marshal(_os_);
+			return _os_.GetBytes();
+		}
+
+		public override string ToString()
+		{
+			System.Text.StringBuilder _sb_ = new System.Text.StringBuilder();
+			_sb_.Append("(");
+			_sb_.Append(msgid).Append(",");
+			_sb_.Append(auth).Append(",");
+			_sb_.Append(ranktype).Append(",");
+			_sb_.Append(ranknum).Append(",");
+			_sb_.Append(")");
+			return _sb_.ToString();
+		}
+	}
+}
+
+}

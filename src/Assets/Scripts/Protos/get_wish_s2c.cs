@@ -1,0 +1,110 @@
+namespace msg_class
+{
+    using System;
+    using UnityEngine;
+    using LuaFramework;
+
+
+public class get_wish_s2c : IProtocol 
+{
+	public static readonly ushort MSGID = 862;
+	private OctetsStream ummarshalOct = new OctetsStream();
+
+	private event ProtocolDelegate onReciveEvent;
+
+	public get_wish_s2c()
+	{
+	}
+
+	public static ushort GetMsgId()
+	{
+	    return MSGID;
+	}
+
+	public void AddReciveListener(ProtocolDelegate p)
+	{
+	    onReciveEvent += p;
+	}
+
+	public void RemoveReciveListener(ProtocolDelegate p)
+	{
+	    onReciveEvent -= p;
+	}
+
+	public void Process(object data)
+	{
+        if (onReciveEvent != null)
+            onReciveEvent(data);
+        else
+            UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:get_wish_s2c no handle ");
+	}
+
+	public byte[] Marshal(object data)
+	{
+		OctetsStream _os_ = new OctetsStream();
+		((Data)data).Marshal(_os_);
+		return _os_.GetBytes();
+	}
+
+	public object Unmarshal(byte[] stream)
+	{
+		Data data = new Data();
+        ummarshalOct.Replace(stream);
+        ummarshalOct.Init();
+		data.Unmarshal(ummarshalOct);
+		return data;
+	}
+	public class Data : IMarshal 
+	{
+		public ushort msgid;
+		public ushort result;
+		private OctetsStream _os_ = new OctetsStream();
+		 
+		public Data()
+		{
+		    msgid = 862;
+			result = 0;
+		}
+	
+		public Data(ushort result)
+		{
+			this.msgid = 862;
+			this.result = result;
+		}
+		
+		public OctetsStream Marshal(OctetsStream _os_)
+		{
+			_os_.Marshal(msgid);
+			_os_.Marshal(result);
+			return _os_;
+		}
+
+		public OctetsStream Unmarshal(OctetsStream _os_)
+		{
+			msgid = _os_.Unmarshal_ushort();
+			this.result = _os_.Unmarshal_ushort();
+			return _os_;
+		}
+
+
+		public byte[] ToBytes()
+		{
+			_os_.Clear();
+		    _os_.Init();
+			Marshal(_os_);
+			return _os_.GetBytes();
+		}
+
+		public override string ToString()
+		{
+			System.Text.StringBuilder _sb_ = new System.Text.StringBuilder();
+			_sb_.Append("(");
+			_sb_.Append(msgid).Append(",");
+			_sb_.Append(result).Append(",");
+			_sb_.Append(")");
+			return _sb_.ToString();
+		}
+	}
+}
+
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Text;
+using System.Collections.Generic;
+using UnityEngine;
+using LuaFramework;
+
+namespace msg_class
+{
+	public class role_move_pos_c2s : IProtocol
+	{
+		public role_move_pos_c2s()
+		{
+		}
+		
+		public class Data : IMarshal
+		{
+			public ushort msgid;
+			public List<ball_posinfo> selfballpos;
+			public List<ball_posinfo> movepos;
+			public Data()
+			{
+				msgid = msg_class.role_move_pos_c2s.MSGID;
+				selfballpos = new List<ball_posinfo>();
+				movepos = new List<ball_posinfo>();
+			}
+			public Data(List<ball_posinfo> selfballpos, List<ball_posinfo> movepos)
+			{
+				msgid = msg_class.role_move_pos_c2s.MSGID;
+				this.selfballpos = selfballpos;
+				this.movepos = movepos;
+			}
+			
+			public OctetsStream Marshal(OctetsStream os)
+			{
+				os.Marshal(msgid);
+				os.Marshal((ushort)(this.selfballpos.Count));
+				foreach (ball_posinfo _item in selfballpos)
+					os.Marshal(_item);
+				os.Marshal((ushort)(this.movepos.Count));
+				foreach (ball_posinfo _item in movepos)
+					os.Marshal(_item);
+				return os;
+			}
+			public OctetsStream Unmarshal(OctetsStream os)
+			{
+				this.msgid = os.Unmarshal_ushort();
+				for (int _count_ = os.Unmarshal_ushort(); _count_ > 0; _count_--) {
+					selfballpos.Add(new ball_posinfo());
+					selfballpos[selfballpos.Count - 1].Unmarshal(os);
+				}
+				for (int _count_ = os.Unmarshal_ushort(); _count_ > 0; _count_--) {
+					movepos.Add(new ball_posinfo());
+					movepos[movepos.Count - 1].Unmarshal(os);
+				}
+				return os;
+			}
+			
+			private OctetsStream _os_ = new OctetsStream();
+			public byte[] ToBytes()
+			{
+				_os_.Clear();
+				_os_.Init();
+				Marshal(_os_);
+				return _os_.GetBytes();
+			}
+			
+			public override string ToString()
+			{
+				StringBuilder stringBuilder = new StringBuilder();
+				stringBuilder.Append("(");
+				stringBuilder.Append(msgid).Append(",");
+				stringBuilder.Append("[");
+				foreach (ball_posinfo _item in selfballpos)
+					stringBuilder.Append(_item).Append(",");
+				stringBuilder.Append("]");
+				stringBuilder.Append("[");
+				foreach (ball_posinfo _item in movepos)
+					stringBuilder.Append(_item).Append(",");
+				stringBuilder.Append("]");
+				stringBuilder.Append(")");
+				return stringBuilder.ToString();
+			}
+		}
+
+		public static readonly ushort MSGID = 2320;
+		public static ushort GetMsgId()
+		{
+			return msg_class.role_move_pos_c2s.MSGID;
+		}
+		
+		
+		event ProtocolDelegate onReciveEvent;
+		
+		public void AddReciveListener (ProtocolDelegate p)
+		{
+			onReciveEvent += p;
+		}
+		
+		public void RemoveReciveListener (ProtocolDelegate p)
+		{
+			onReciveEvent -= p;
+		}
+
+		public void Process(object data)
+		{
+			if (onReciveEvent != null)
+			{
+				onReciveEvent(data);
+			}else
+			{
+				Debug.LogError("!!!!!!!! error: s2c  msgname:role_move_pos_c2s no handle ");
+			}
+		}
+		
+		public byte[] Marshal (object data)
+		{
+			OctetsStream os = new OctetsStream();
+			Data protocol =(Data)data;
+			protocol.Marshal(os);
+			return os.GetBytes ();
+		}
+		
+		private OctetsStream ummarshalOct = new OctetsStream ();
+		public object Unmarshal (byte[] stream)
+		{
+			Data protocol = new Data();
+			ummarshalOct.Replace(stream);
+			ummarshalOct.Init();
+			protocol.Unmarshal(ummarshalOct);
+			return protocol;
+		}
+	}
+}

@@ -1,0 +1,141 @@
+using msg_common;
+
+
+//type = s2c
+namespace msg_class
+{
+
+    public class add_speed_skill_s2c : IProtocol
+    {
+        public static readonly ushort MSGID = 2332;
+        public static ushort GetMsgId() { return MSGID; }
+        public class Data : IMarshal
+        {
+            // type = marshal
+            public ushort msgid;
+            public ulong playerid;
+            public byte skillid;
+            public ushort ballid;
+            public float weight;
+            /// <summary>
+            /// Creates a new Data.
+            /// </summary>
+            public Data()
+            {
+                this.msgid = 2332;
+                this.playerid = 0;
+                this.skillid = 0;
+                this.ballid = 0;
+                this.weight = 0;
+            }
+
+            /// <summary>
+            /// Creates a new Data.
+            /// </summary>
+            public Data(ulong playerid, byte skillid, ushort ballid, float weight)
+            {
+                this.msgid = 2332;
+                this.playerid = playerid;
+                this.skillid = skillid;
+                this.ballid = ballid;
+                this.weight = weight;
+            }
+
+            public OctetsStream Marshal(OctetsStream os)
+            {
+                // base type: marshal
+                os.Marshal(msgid);
+                // base type: ulong
+                os.Marshal(playerid);
+                // base type: byte
+                os.Marshal(skillid);
+                // base type: ushort
+                os.Marshal(ballid);
+                // base type: float
+                os.Marshal(weight);
+
+                return os;
+            }
+
+            public OctetsStream Unmarshal(OctetsStream os)
+            {
+                // base type: marshal
+                msgid = os.Unmarshal_ushort();
+                // base type: ulong
+                playerid = os.Unmarshal_ulong();
+                // base type: byte
+                skillid = os.Unmarshal_byte();
+                // base type: ushort
+                ballid = os.Unmarshal_ushort();
+                // base type: float
+                weight = os.Unmarshal_float();
+
+                return os;
+            }
+
+            /// <summary>
+            /// For Debugging.
+            /// </summary>
+            public byte[] ToBytes()
+            {
+                _os_.Clear();
+                _os_.Init();
+                Marshal(_os_);
+                return _os_.GetBytes();
+            }
+
+
+            public override string ToString()
+            {
+                System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
+                strBuilder.Append('(');
+                strBuilder.Append(msgid).Append(',');
+                strBuilder.Append(playerid).Append(',');
+                strBuilder.Append(skillid).Append(',');
+                strBuilder.Append(ballid).Append(',');
+                strBuilder.Append(weight).Append(',');
+                strBuilder.Append(')');
+                return strBuilder.ToString();
+            }
+
+
+
+            OctetsStream _os_ = new OctetsStream();
+        }
+        private OctetsStream ummarshalOct = new OctetsStream();
+        public object Unmarshal(byte[] stream)
+        {
+            Data data = new Data();
+            ummarshalOct.Replace(stream);
+            ummarshalOct.Init();
+            data.Unmarshal(ummarshalOct);
+            return data;
+        }
+        public void AddReciveListener(ProtocolDelegate p)
+        {
+            this.onReciveEvent += p;
+        }
+        public void RemoveReciveListener(ProtocolDelegate p)
+        {
+            this.onReciveEvent -= p;
+        }
+        private event ProtocolDelegate onReciveEvent;
+        public void Process(object data)
+        {
+            if (this.onReciveEvent != null)
+            {
+                this.onReciveEvent.Invoke(data);
+            }
+            else
+            {
+                UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:add_speed_skill_s2c no handle ");
+            }
+        }
+        public byte[] Marshal(object data)
+        {
+            OctetsStream os = new OctetsStream();
+            ((Data)data).Marshal(os);
+            return os.GetBytes();
+        }
+    }
+}

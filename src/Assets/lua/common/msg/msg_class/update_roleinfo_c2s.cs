@@ -1,0 +1,86 @@
+namespace msg_class {
+using System;
+using System.Text;
+using LuaFramework;
+public class update_roleinfo_c2s : IProtocol
+{
+    public update_roleinfo_c2s(){ }
+    public static readonly UInt16 MSGID = 225;
+
+    event ProtocolDelegate onReciveEvent;
+	public static UInt16 GetMsgId() {
+        return update_roleinfo_c2s.MSGID;
+    }
+    public void AddReciveListener(ProtocolDelegate p)
+    {
+        this.onReciveEvent += p;
+    }
+    public void RemoveReciveListener(ProtocolDelegate p)
+    {
+        this.onReciveEvent -= p;
+    }
+    public void Process(System.Object data)
+    {
+        if (this.onReciveEvent != null)
+        {
+            this.onReciveEvent(data);
+        }
+        else
+        {
+            UnityEngine.Debug.LogError("!!!!!!!! error: s2c " + " msgname:" + "update_roleinfo_c2s" + " no handle ");
+        }
+    }
+
+    private OctetsStream ummarshalOct = new OctetsStream();
+
+    public class Data : IMarshal {
+        public UInt16 msgid;//协议id
+        public http_auth auth;//认证数据
+        
+        private OctetsStream _os_ = new OctetsStream();
+        public Data() {
+            msgid = 225;
+            auth = NetworkManager.Instance().GetHttpAuth(msgid);
+        }
+        public OctetsStream Marshal(OctetsStream os) {
+            os.Marshal(msgid);
+            os.Marshal(auth);
+            return os;
+        }
+        public OctetsStream Unmarshal(OctetsStream os) {
+            msgid = os.Unmarshal_ushort();
+            auth.Unmarshal(os);
+            return os;
+        }
+        public byte[] ToBytes() {
+            this._os_.Clear();
+            this._os_.Init();
+            this.Marshal(this._os_);
+            return this._os_.GetBytes();
+        }
+        public override string ToString (){
+            StringBuilder sb = new StringBuilder();
+            sb.Append('(');
+            sb.Append(msgid).Append(',');
+            sb.Append(auth).Append(',');
+            sb.Append(')');
+            return sb.ToString();
+        }
+    }
+    public byte[] Marshal(System.Object data) {
+        var os = new OctetsStream();
+        var d = (Data)data;
+        d.Marshal(os);
+        return os.GetBytes();
+    }
+    public System.Object Unmarshal(byte[] stream) {
+        var d = new Data();
+        this.ummarshalOct.Replace(stream);
+        this.ummarshalOct.Init();
+        d.Unmarshal(this.ummarshalOct);
+        return d;
+    }
+
+}
+
+} // namespace

@@ -1,0 +1,106 @@
+using System;
+using System.Text;
+using LuaFramework;
+using msg_class;
+
+namespace msg_class
+{
+///
+/// 隐身技能
+///
+	public class hiding_skill_c2s : IProtocol
+	{
+		public class Data:IMarshal
+		{
+			public ushort msgid;
+			public byte state;
+			private OctetsStream _os_ = new OctetsStream();
+			public Data()
+			{
+				msgid = 2340;
+				state = 0;
+			}
+			public Data(byte state)
+			{
+				msgid = 2340;
+				this.state = state;
+			}
+			
+			public OctetsStream Marshal(OctetsStream os)
+			{
+				os.Marshal(msgid);
+				os.Marshal(state);
+				return os;
+			}
+			
+			public OctetsStream Unmarshal(OctetsStream os)
+			{
+				msgid=os.Unmarshal_ushort();
+				state=os.Unmarshal_byte();
+				return os;
+			}
+			
+			public byte[] ToBytes()
+			{
+				_os_.Clear();
+				_os_.Init();
+				this.Marshal(_os_);
+				return _os_.GetBytes();
+			}
+			
+			public override string ToString()
+			{
+				StringBuilder strbld = new StringBuilder();
+				strbld.Append('(');
+				strbld.Append(msgid).Append(',');
+				strbld.Append(state).Append(',');
+				strbld.Append(')');
+				return strbld.ToString();
+			}
+		}
+
+		public static readonly ushort MSGID = 2340;
+		
+		private event ProtocolDelegate onReciveEvent;
+		private OctetsStream ummarshalOct = new OctetsStream();
+		
+		public static ushort GetMsgId()
+		{
+			return MSGID;
+		}
+		
+		public void AddReciveListener(ProtocolDelegate p)
+		{
+			onReciveEvent += p;
+		}
+		
+		public void RemoveReciveListener(ProtocolDelegate p)
+		{
+			onReciveEvent -= p;
+		}
+
+		public void Process(object data)
+		{
+			if (onReciveEvent != null)
+				onReciveEvent(data);
+			else
+				UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:hiding_skill_c2s no handle ");
+		}
+		
+		public byte[] Marshal(object data)
+		{
+			OctetsStream _os_ = new OctetsStream();
+			((hiding_skill_c2s.Data)data).Marshal(_os_);
+			return _os_.GetBytes();
+		}
+
+		public object Unmarshal(byte[] stream)
+		{
+			hiding_skill_c2s.Data data = new hiding_skill_c2s.Data();
+			ummarshalOct.Replace(stream);
+			ummarshalOct.Init();
+			data.Unmarshal(ummarshalOct);
+			return data;
+		}
+	};
+}

@@ -1,0 +1,143 @@
+namespace msg_class {
+using System;
+using System.Text;
+using UnityEngine;
+
+#region Comment
+/// <summary>
+/// 商城，玩家请求购买皮肤
+/// </summary>
+#endregion
+public class buy_skin_c2s : IProtocol {
+    public static readonly ushort MSGID = 454;
+
+    private OctetsStream ummarshalOct = new OctetsStream();
+
+    public buy_skin_c2s() {
+    }
+
+    private event ProtocolDelegate onReciveEvent;
+
+    public class Data : IMarshal {
+          public ushort msgid;
+        public http_auth auth;
+        public int skinid;          
+
+        private OctetsStream _os_ = new OctetsStream();
+
+        /// <summary>
+        /// 默认构造.
+        /// </summary>
+        public Data() {
+            msgid = 454;
+            auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(msgid);
+            skinid = 0;
+        }
+
+        /// <summary>
+        /// 初始化构造.
+        /// </summary>
+        public Data(int skinid) {
+            msgid = 454;
+            auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(msgid);
+            this.skinid = skinid;
+        }
+
+        /// <summary>
+        /// 编码 c2s_buy_skin.
+        /// </summary>
+        /// <param name="os"> OctetsStream.</param>
+        /// <returns> OctetsStream.</returns>
+        public OctetsStream Marshal(OctetsStream os) {
+            os.Marshal(msgid);
+            //编码 auth,type:http_auth
+	{
+		os.Marshal(auth);
+	}
+            os.Marshal(skinid);
+            return os;
+        }
+
+        /// <summary>
+        /// 解码 c2s_buy_skin.
+        /// </summary>
+        /// <param name="os"> OctetsStream.</param>
+        /// <returns> OctetsStream.</returns>
+        public OctetsStream Unmarshal(OctetsStream os) {
+            msgid = os.Unmarshal_ushort();
+            //解码 auth
+	{
+		auth.Unmarshal(os);
+	}
+            skinid = os.Unmarshal_int();
+            return os;
+        }
+
+        /// <summary>
+        /// byte[] 形式编码.
+        /// </summary>
+        /// <returns>内容的byte[].</returns>
+        public byte[] ToBytes() {
+            this._os_.Clear();
+            this._os_.Init();
+            this.Marshal(this._os_);
+            return this._os_.GetBytes();
+        }
+
+        /// <summary>
+        /// 调试内容.
+        /// </summary>
+        /// <returns>内容字符串.</returns>
+        public override string ToString() {
+            StringBuilder sb = new StringBuilder();
+            sb.Append('(');
+            sb.Append(this.msgid).Append(',');
+            sb.Append(this.auth).Append(',');
+            sb.Append(this.skinid).Append(',');
+            sb.Append(')');
+            return sb.ToString();
+        }
+    }
+
+
+    public static ushort GetMsgId() {
+        return MSGID;
+    }
+
+	//增加接收处理回调
+    public void AddReciveListener(ProtocolDelegate p) {
+		this.onReciveEvent += p;
+	}
+
+	//移除接收处理回调
+    public void RemoveReciveListener(ProtocolDelegate p) {
+		this.onReciveEvent -= p;
+	}
+
+	//接收到服务器下发的消息
+    public void Process(object data) {
+        if (this.onReciveEvent != null) {
+            this.onReciveEvent(data);
+        } else {
+			Debug.LogError("!!!!!!!! error: s2c  msgname:buy_skin_c2s no handle ");
+        }
+    }
+
+    //编码，然后才能发送，这里应该只需要创建一次
+	//改成固定一种编码方式了
+    public byte[] Marshal(object data) {
+        OctetsStream os = new OctetsStream();
+        ((Data)data).Marshal(os);
+        return os.GetBytes();
+    }
+
+    // 解码
+    public object Unmarshal(byte[] stream) {
+        Data data = new Data();
+        this.ummarshalOct.Replace(stream);
+        this.ummarshalOct.Init();
+        data.Unmarshal(this.ummarshalOct);
+        return data;
+    }
+}
+}

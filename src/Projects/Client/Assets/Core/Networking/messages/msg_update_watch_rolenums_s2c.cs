@@ -1,0 +1,93 @@
+using UnityEngine;
+
+namespace msg_class
+{
+    public class update_watch_rolenums_s2c : IProtocol
+    {
+        private OctetsStream ummarshalOct = new OctetsStream();
+        public static readonly ushort MSGID = 2378;
+        private event ProtocolDelegate onReciveEvent;
+        public static ushort GetMsgId(){ return MSGID; }
+
+    
+        public void AddReciveListener(ProtocolDelegate p) { onReciveEvent += p; }
+        public void RemoveReciveListener(ProtocolDelegate p) { onReciveEvent -= p; }
+
+        public void Process(object data)
+        {
+            if (onReciveEvent != null)
+                onReciveEvent(data);
+            else
+                Debug.LogError("!!!!!!!! error: s2c " + " msgname:update_watch_rolenums_s2c" + " no handle ");
+        }
+
+        public byte[] Marshal(object data)
+        {
+            OctetsStream os = new OctetsStream();
+            ((msg_class.update_watch_rolenums_s2c.Data)(data)).Marshal(os);
+            return os.GetBytes();
+        }
+
+        public object Unmarshal(byte[] stream)
+        {
+            Data protocoldata = new Data();
+            ummarshalOct.Replace(stream); ummarshalOct.Init();
+            protocoldata.Unmarshal(ummarshalOct);
+            return protocoldata;
+        }
+
+        public class Data : IMarshal
+        {
+            public ushort  msgid; /*msg id*/
+            public uint  watchroles; /*等待人数*/
+      
+            public Data()
+            {
+                msgid = 2378;
+                watchroles = 0;
+            }
+
+            public Data(uint watchroles)
+            {
+                msgid = 2378;
+                this.watchroles = watchroles;
+            }
+
+             private OctetsStream _os_ = new OctetsStream();
+
+            public OctetsStream Marshal(OctetsStream os)
+            {
+                os.Marshal(this.msgid);
+                os.Marshal(this.watchroles);
+
+                return os;
+            }
+
+            public OctetsStream Unmarshal(OctetsStream os)
+            {
+                msgid = os.Unmarshal_ushort();
+                watchroles = os.Unmarshal_uint();
+
+                return os;
+            }
+
+            public byte[] ToBytes()
+            {
+                _os_.Clear();
+                _os_.Init();
+                this.Marshal(_os_);
+                return _os_.GetBytes();
+            }
+
+            public override string ToString()
+            {
+                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                sb.Append('(');
+                sb.Append(this.msgid).Append(',');
+                sb.Append(this.watchroles).Append(',');
+                sb.Append(')');
+                return sb.ToString();
+            }
+        }
+    }
+}

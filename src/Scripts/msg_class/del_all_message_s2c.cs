@@ -1,0 +1,97 @@
+using System;
+namespace msg_class{
+public class del_all_message_s2c : IProtocol{
+
+	public static readonly ushort MSGID = 721;
+	public static ushort GetMsgId(){
+		return MSGID;
+	}
+
+	private event ProtocolDelegate onReciveEvent;
+	
+	public void AddReciveListener(ProtocolDelegate p)
+	{
+		onReciveEvent += p;
+	}
+	
+	public void RemoveReciveListener(ProtocolDelegate p)
+	{
+		onReciveEvent -= p;
+	}
+	
+	public void Process(object data){
+		if(onReciveEvent != null) {
+			onReciveEvent(data);
+		}else{
+			UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:del_all_message_s2c no handle ");
+		}
+	}
+
+	public byte[] Marshal(object data){
+		 OctetsStream _os1_ = new OctetsStream();
+		((del_all_message_s2c.Data)data).Marshal(_os1_);
+	 return _os1_.GetBytes();
+	}
+
+	private OctetsStream ummarshalOct = new OctetsStream();
+
+	public object Unmarshal(byte[] stream){
+		Data data = new Data();
+		ummarshalOct.Replace(stream);
+		ummarshalOct.Init();
+		data.Unmarshal(this.ummarshalOct);
+		return data;
+	}
+public class Data : IMarshal {
+	public ushort msgid;
+	public uint result;
+	public ulong delroleid;
+	private OctetsStream _os_ = new OctetsStream();
+	public Data() {
+		msgid = MSGID;
+		result = 0;
+		delroleid = 0;
+	}
+
+	public Data(uint result,ulong delroleid) {
+		this.msgid = MSGID;
+		this.result = result;
+		this.delroleid = delroleid;
+	}
+
+public OctetsStream Marshal(OctetsStream os)
+{
+	os.Marshal(msgid);
+	os.Marshal(result);
+	os.Marshal(delroleid);
+	return os;
+}
+
+public OctetsStream Unmarshal(OctetsStream os)
+{
+	msgid = os.Unmarshal_ushort();
+	result = os.Unmarshal_uint();
+	delroleid = os.Unmarshal_ulong();
+	return os;
+}
+
+public byte[] ToBytes(){
+	_os_.Clear();
+	_os_.Init();
+	Marshal(_os_);
+	return _os_.GetBytes();
+}
+
+public override System.String ToString()
+{
+	System.Text.StringBuilder sb = new System.Text.StringBuilder();
+	sb.Append("(");
+	sb.Append(msgid).Append(",");
+	sb.Append(result).Append(",");
+	sb.Append(delroleid).Append(",");
+	sb.Append(")");
+	return sb.ToString();
+}
+}
+}
+}

@@ -1,0 +1,91 @@
+using System;
+namespace msg_class{
+public class del_black_role_s2c : IProtocol{
+
+	public static readonly ushort MSGID = 1005;
+	public static ushort GetMsgId(){
+		return MSGID;
+	}
+
+	private event ProtocolDelegate onReciveEvent;
+	
+	public void AddReciveListener(ProtocolDelegate p)
+	{
+		onReciveEvent += p;
+	}
+	
+	public void RemoveReciveListener(ProtocolDelegate p)
+	{
+		onReciveEvent -= p;
+	}
+	
+	public void Process(object data){
+		if(onReciveEvent != null) {
+			onReciveEvent(data);
+		}else{
+			UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:del_black_role_s2c no handle ");
+		}
+	}
+
+	public byte[] Marshal(object data){
+		 OctetsStream _os1_ = new OctetsStream();
+		((del_black_role_s2c.Data)data).Marshal(_os1_);
+	 return _os1_.GetBytes();
+	}
+
+	private OctetsStream ummarshalOct = new OctetsStream();
+
+	public object Unmarshal(byte[] stream){
+		Data data = new Data();
+		ummarshalOct.Replace(stream);
+		ummarshalOct.Init();
+		data.Unmarshal(this.ummarshalOct);
+		return data;
+	}
+public class Data : IMarshal {
+	public ushort msgid;
+	public ulong roleid;
+	private OctetsStream _os_ = new OctetsStream();
+	public Data() {
+		msgid = MSGID;
+		roleid = 0;
+	}
+
+	public Data(ulong roleid) {
+		this.msgid = MSGID;
+		this.roleid = roleid;
+	}
+
+public OctetsStream Marshal(OctetsStream os)
+{
+	os.Marshal(msgid);
+	os.Marshal(roleid);
+	return os;
+}
+
+public OctetsStream Unmarshal(OctetsStream os)
+{
+	msgid = os.Unmarshal_ushort();
+	roleid = os.Unmarshal_ulong();
+	return os;
+}
+
+public byte[] ToBytes(){
+	_os_.Clear();
+	_os_.Init();
+	Marshal(_os_);
+	return _os_.GetBytes();
+}
+
+public override System.String ToString()
+{
+	System.Text.StringBuilder sb = new System.Text.StringBuilder();
+	sb.Append("(");
+	sb.Append(msgid).Append(",");
+	sb.Append(roleid).Append(",");
+	sb.Append(")");
+	return sb.ToString();
+}
+}
+}
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Text;
+ 
+namespace msg_class {
+	public class  set_black_c2s : IProtocol {
+		public static readonly ushort MSGID = 718;//=0x2ce
+		event ProtocolDelegate onReciveEvent;
+		public static ushort GetMsgId(){ return MSGID;}
+		public void AddReciveListener( ProtocolDelegate p ) { onReciveEvent += p;}
+		public void RemoveReciveListener( ProtocolDelegate p ) {onReciveEvent -= p;}
+		public void Process(System.Object data) {
+			if(onReciveEvent!=null){	onReciveEvent(data);	}else{	UnityEngine.Debug.LogError("!!!!!!!! error: s2c  msgname:set_black_c2s no handle ");}
+		}
+
+		private OctetsStream ummarshalOct = new OctetsStream();
+		public byte[] Marshal(object data){
+			OctetsStream os = new OctetsStream();
+			((Data)data).Marshal(os);
+			return os.GetBytes();
+		}
+		public object Unmarshal(byte[] stream){
+			Data remData = new Data();
+			ummarshalOct.Replace(stream);
+			ummarshalOct.Init();
+			remData.Unmarshal(ummarshalOct);
+			return remData;
+		}
+
+		public class Data : IMarshal{
+			public ushort msgid;
+			public http_auth auth;
+			public ulong blackroleid;
+			private OctetsStream _os_ = new OctetsStream();
+
+		public Data(){
+			msgid = 718;
+			auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(msgid);	
+			blackroleid = 0;
+		}
+		public Data(ulong _blackroleid_){
+			msgid = 718;
+			auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(msgid);	
+			blackroleid = _blackroleid_;
+		}
+		public OctetsStream Marshal(OctetsStream os){
+			os.Marshal(msgid);
+			os.Marshal(auth);
+			os.Marshal(blackroleid);
+			return os;
+		}
+		public OctetsStream Unmarshal(OctetsStream os){
+			msgid = os.Unmarshal_ushort();
+			auth.Unmarshal(os);
+			blackroleid = os.Unmarshal_ulong();
+			return os;
+		}
+		public byte[] ToBytes() {
+			_os_.Clear();
+			_os_.Init();
+			Marshal(_os_);
+			return _os_.GetBytes();
+		}
+		public override string ToString (){
+			StringBuilder strBuilder = new StringBuilder ();
+			strBuilder.Append ('(');
+			strBuilder.Append (msgid).Append (',');
+			strBuilder.Append (auth).Append (',');
+			strBuilder.Append (blackroleid).Append (',');
+			strBuilder.Append (')');
+			return strBuilder.ToString ();
+		}
+		}//end Data
+	}//end  s2c  
+	}

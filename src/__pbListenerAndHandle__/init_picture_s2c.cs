@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+
+namespace msg_class
+{
+
+    public class init_picture_s2c : IProtocol
+    {
+        /// <summary>
+        /// MSGID = 780
+        /// </summary>
+        public static readonly ushort MSGID = (ushort)780;
+        private event ProtocolDelegate onReciveEvent;
+        private OctetsStream ummarshalOct = new OctetsStream();
+
+        public static UInt16 GetMsgId()
+        {
+            return MSGID;
+        }
+        // protocal stream
+        // MSGID(客户端收到的通知)
+        public void AddReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent += p;
+        }
+
+        // MSGID(客户端收到的通知)
+        public void RemoveReciveListener(ProtocolDelegate p)
+        {
+            onReciveEvent -= p;
+        }
+
+        public void Process(System.Object data)
+        {
+            if (onReciveEvent != null)
+            {
+                onReciveEvent(data);
+            }
+            else
+            {
+                UnityEngine.Debug.LogError("!!!!!!!! error: " + "s2c " + " msgname:init_picture_s2c" + " no handle ");
+            }
+        }
+
+        public Byte[] Marshal(System.Object data)
+        {
+            OctetsStream os = new OctetsStream();
+            ((Data)data).Marshal(os);
+            return os.GetBytes();
+        }
+
+        public object Unmarshal(Byte[] stream)
+        {
+            Data data = new Data();
+            this.ummarshalOct.Replace(stream);
+            this.ummarshalOct.Init();
+            data.Unmarshal(this.ummarshalOct);
+            return data;
+        }
+
+        public class Data : IMarshal
+        {
+            public UInt16 msgid;
+            public List<pictstate> picts;
+
+            public Data()
+            {
+                this.msgid = (UInt16)780;
+                this.picts = new List<pictstate>();
+            }
+
+            public Data(List<pictstate> picts)
+            {
+                this.msgid = (UInt16)780;
+                this.picts = picts;
+            }
+
+            /// <summary>
+            /// OS数据流化
+            /// </summary>
+            /// <param name="os"></param>
+            public OctetsStream Marshal(OctetsStream os)
+            {
+                os.Marshal(this.msgid);
+                os.Marshal((UInt16)picts.Count);
+                foreach (var v in picts)
+                {
+                    os.Marshal(v);
+                }
+
+                return os;
+            }
+
+            /// <summary>
+            /// OS反数据流化
+            /// </summary>
+            /// <param name="os"></param>
+
+            public OctetsStream Unmarshal(OctetsStream os)
+            {
+                this.msgid = os.Unmarshal_ushort();
+                for (var len = os.Unmarshal_ushort(); len > 0; len--)
+                {
+                    var v = new msg_class.pictstate();
+                    v.Unmarshal(os);
+                    this.picts.Add(v);
+                }
+                return os;
+            }
+
+            private OctetsStream _os_ = new OctetsStream();
+
+            /// <summary>
+            /// byte数据流化
+            /// </summary>
+
+            public byte[] ToBytes()
+            {
+                this._os_.Clear();
+                this._os_.Init();
+                Marshal(this._os_);
+                return this._os_.GetBytes();
+            }
+
+            public override string ToString()
+            {
+                StringBuilder s = new StringBuilder();
+                s.Append('(');
+                s.Append(this.msgid).Append(',');
+                s.Append('[');
+                foreach (var v in this.picts)
+                {
+                    s.Append(v).Append(',');
+                }
+                s.Append(']');
+                s.Append(')');
+                return s.ToString();
+            }
+
+        }
+    }
+
+}
