@@ -1,0 +1,10 @@
+// Third-party SDK namespaces that the client names in a using and uses nothing from.
+// Empty declarations; this file is compiled into the game's own assembly (see Game.csproj),
+// since an empty namespace does not cross an assembly boundary.
+namespace LitJson
+{
+}
+
+namespace UnityEngine.SceneManagement
+{
+}

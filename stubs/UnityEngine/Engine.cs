@@ -1,0 +1,435 @@
+// Stand-in for the Unity engine's player loop (not an engine type of its own): it keeps every live
+// GameObject, runs the lifecycle messages (Awake, OnEnable, Start, Update, LateUpdate, OnDisable,
+// OnDestroy, OnApplicationFocus/Pause) as Unity does, advances coroutines, and destroys at the end of
+// the frame. A host program calls Step() once a frame.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Engine
+    {
+        private static readonly List<GameObject> s_objects = new List<GameObject>();
+        private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
+        private static readonly List<KeyValuePair<float, Object>> s_destroyQueue = new List<KeyValuePair<float, Object>>();
+        private static readonly HashSet<MonoBehaviour> s_awoken = new HashSet<MonoBehaviour>();
+        private static readonly HashSet<MonoBehaviour> s_started = new HashSet<MonoBehaviour>();
+        private static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
+
+        internal static void Register(GameObject go)
+        {
+            s_objects.Add(go);
+        }
+
+        /// <summary>The GameObjects that have no parent, in the order they were made.</summary>
+        public static List<GameObject> Roots()
+        {
+            return s_objects.FindAll(o => o.transform.parent == null && !o.m_destroyed);
+        }
+
+        /// <summary>Runs one frame: Start where due, Update, LateUpdate, coroutines, then destruction.</summary>
+        public static void Step()
+        {
+            Time.Advance();
+            List<MonoBehaviour> live = LiveBehaviours();
+            foreach (MonoBehaviour mb in live)
+            {
+                if (IsRunning(mb) && s_started.Add(mb))
+                {
+                    Call(mb, "Start");
+                }
+            }
+            foreach (MonoBehaviour mb in live)
+            {
+                if (IsRunning(mb))
+                {
+                    Call(mb, "Update");
+                }
+            }
+            foreach (MonoBehaviour mb in live)
+            {
+                if (IsRunning(mb))
+                {
+                    Call(mb, "LateUpdate");
+                }
+            }
+            foreach (Coroutine c in s_coroutines.ToArray())
+            {
+                Advance(c);
+            }
+            s_coroutines.RemoveAll(c => c.m_done);
+            foreach (KeyValuePair<float, Object> due in s_destroyQueue.FindAll(d => d.Key <= Time.time))
+            {
+                s_destroyQueue.Remove(due);
+                DestroyNow(due.Value);
+            }
+        }
+
+        /// <summary>Sends OnApplicationFocus or OnApplicationPause to every running behaviour.</summary>
+        public static void SendApplicationMessage(string message, bool value)
+        {
+            foreach (MonoBehaviour mb in LiveBehaviours())
+            {
+                if (IsRunning(mb))
+                {
+                    Call(mb, message, value);
+                }
+            }
+        }
+
+        private static List<MonoBehaviour> LiveBehaviours()
+        {
+            List<MonoBehaviour> live = new List<MonoBehaviour>();
+            foreach (GameObject go in s_objects.ToArray())
+            {
+                foreach (Component c in go.m_components.ToArray())
+                {
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb != null && !mb.m_destroyed)
+                    {
+                        live.Add(mb);
+                    }
+                }
+            }
+            return live;
+        }
+
+        private static bool IsRunning(MonoBehaviour mb)
+        {
+            return !mb.m_destroyed && mb.m_enabled && s_awoken.Contains(mb) && mb.gameObject.activeInHierarchy;
+        }
+
+        private static MethodInfo Find(Type type, string name, int args)
+        {
+            string key = type.FullName + ":" + name + ":" + args;
+            MethodInfo found;
+            if (s_methods.TryGetValue(key, out found))
+            {
+                return found;
+            }
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (m.Name == name && m.GetParameters().Length == args)
+                    {
+                        found = m;
+                        break;
+                    }
+                }
+            }
+            s_methods[key] = found;
+            return found;
+        }
+
+        internal static void Call(MonoBehaviour mb, string name, params object[] args)
+        {
+            MethodInfo m = Find(mb.GetType(), name, args.Length);
+            if (m == null)
+            {
+                return;
+            }
+            try
+            {
+                object result = m.Invoke(mb, args);
+                if (result is IEnumerator)
+                {
+                    StartCoroutine(mb, (IEnumerator)result, null);
+                }
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+        }
+
+        internal static void Added(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null && c.gameObject.activeInHierarchy)
+            {
+                Wake(mb);
+            }
+        }
+
+        private static void Wake(MonoBehaviour mb)
+        {
+            if (s_awoken.Add(mb))
+            {
+                Call(mb, "Awake");
+            }
+            if (mb.m_enabled && !mb.m_destroyed && mb.gameObject.activeInHierarchy)
+            {
+                Call(mb, "OnEnable");
+            }
+        }
+
+        internal static void EnabledChanged(Behaviour b)
+        {
+            MonoBehaviour mb = b as MonoBehaviour;
+            if (mb == null || !mb.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            if (b.m_enabled)
+            {
+                Wake(mb);
+            }
+            else if (s_awoken.Contains(mb))
+            {
+                Call(mb, "OnDisable");
+            }
+        }
+
+        internal static void ActiveChanged(GameObject go, bool wasActive)
+        {
+            bool isActive = go.activeInHierarchy;
+            if (isActive == wasActive)
+            {
+                return;
+            }
+            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+            Collect(go.transform, behaviours, false);
+            foreach (MonoBehaviour mb in behaviours)
+            {
+                if (isActive)
+                {
+                    Wake(mb);
+                }
+                else if (s_awoken.Contains(mb) && mb.m_enabled)
+                {
+                    Call(mb, "OnDisable");
+                    StopCoroutines(mb, null);
+                }
+            }
+        }
+
+        /// <summary>The T components in the tree under t (t included), under inactive children too where asked.</summary>
+        internal static void Collect<T>(Transform t, List<T> found, bool inactive)
+        {
+            foreach (Component c in t.gameObject.m_components)
+            {
+                if (c is T && !c.m_destroyed)
+                {
+                    found.Add((T)(object)c);
+                }
+            }
+            foreach (Transform child in t.m_children.ToArray())
+            {
+                if (inactive || child.gameObject.m_activeSelf)
+                {
+                    Collect(child, found, inactive);
+                }
+            }
+        }
+
+        internal static void Destroy(Object obj, float delay)
+        {
+            if (!ReferenceEquals(obj, null))
+            {
+                s_destroyQueue.Add(new KeyValuePair<float, Object>(Time.time + delay, obj));
+            }
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (ReferenceEquals(obj, null) || obj.m_destroyed)
+            {
+                return;
+            }
+            GameObject go = obj as GameObject;
+            if (go != null)
+            {
+                List<Component> all = new List<Component>();
+                Collect(go.transform, all, true);
+                foreach (Component c in all)
+                {
+                    DestroyComponent(c);
+                }
+                go.transform.SetParent(null, false);
+                MarkDestroyed(go.transform);
+                return;
+            }
+            Component component = obj as Component;
+            if (component != null && !(component is Transform))
+            {
+                DestroyComponent(component);
+                component.gameObject.m_components.Remove(component);
+            }
+        }
+
+        private static void MarkDestroyed(Transform t)
+        {
+            t.gameObject.m_destroyed = true;
+            t.m_destroyed = true;
+            s_objects.Remove(t.gameObject);
+            foreach (Transform child in t.m_children)
+            {
+                MarkDestroyed(child);
+            }
+        }
+
+        private static void DestroyComponent(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null && s_awoken.Contains(mb))
+            {
+                if (mb.m_enabled && mb.gameObject.activeInHierarchy)
+                {
+                    Call(mb, "OnDisable");
+                }
+                Call(mb, "OnDestroy");
+                StopCoroutines(mb, null);
+                s_awoken.Remove(mb);
+                s_started.Remove(mb);
+            }
+            c.m_destroyed = true;
+        }
+
+        /// <summary>
+        /// Instantiate: a copy of the GameObject's tree. Engine components (Text, Image, …) are copied
+        /// with their values; the game's MonoBehaviours are added afresh and run Awake as on a new prefab.
+        /// </summary>
+        internal static Object Clone(Object original)
+        {
+            GameObject go = original as GameObject;
+            if (go != null)
+            {
+                return CloneTree(go, null);
+            }
+            Component c = original as Component;
+            GameObject copy = CloneTree(c.gameObject, null);
+            return copy.GetComponent(c.GetType());
+        }
+
+        private static GameObject CloneTree(GameObject source, Transform parent)
+        {
+            GameObject copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name);
+            copy.m_activeSelf = source.m_activeSelf;
+            if (parent != null)
+            {
+                copy.transform.SetParent(parent, false);
+            }
+            Transform from = source.transform;
+            copy.transform.localPosition = from.localPosition;
+            copy.transform.localScale = from.localScale;
+            copy.transform.localRotation = from.localRotation;
+            foreach (Transform child in from.m_children)
+            {
+                if (!child.m_destroyed)
+                {
+                    CloneTree(child.gameObject, copy.transform);
+                }
+            }
+            foreach (Component c in source.m_components)
+            {
+                if (c is Transform || c.m_destroyed)
+                {
+                    continue;
+                }
+                if (c is MonoBehaviour && c.GetType().Assembly != typeof(Engine).Assembly)
+                {
+                    copy.AddComponent(c.GetType());
+                }
+                else
+                {
+                    Component clone = (Component)c.CloneValues();
+                    clone.m_gameObject = copy;
+                    copy.m_components.Add(clone);
+                }
+            }
+            return copy;
+        }
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        {
+            Coroutine c = new Coroutine();
+            c.m_routine = routine;
+            c.m_owner = owner;
+            c.m_methodName = methodName;
+            s_coroutines.Add(c);
+            Advance(c);
+            return c;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner, string methodName)
+        {
+            foreach (Coroutine c in s_coroutines)
+            {
+                if (c.m_owner == owner && (methodName == null || c.m_methodName == methodName))
+                {
+                    c.m_done = true;
+                }
+            }
+        }
+
+        /// <summary>Moves a coroutine on while what it waits for is over.</summary>
+        private static void Advance(Coroutine c)
+        {
+            if (c.m_done)
+            {
+                return;
+            }
+            if (c.m_owner.m_destroyed)
+            {
+                c.m_done = true;
+                return;
+            }
+            if (c.m_waitFor != null)
+            {
+                if (!c.m_waitFor.m_done)
+                {
+                    return;
+                }
+                c.m_waitFor = null;
+            }
+            else if (c.m_started && !Ready(c.m_routine.Current))
+            {
+                return;
+            }
+            c.m_started = true;
+            try
+            {
+                if (!c.m_routine.MoveNext())
+                {
+                    c.m_done = true;
+                    return;
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                c.m_done = true;
+                return;
+            }
+            object next = c.m_routine.Current;
+            if (next is WaitForSeconds)
+            {
+                ((WaitForSeconds)next).m_until = Time.time + ((WaitForSeconds)next).m_seconds;
+            }
+            else if (next is IEnumerator)
+            {
+                c.m_waitFor = StartCoroutine(c.m_owner, (IEnumerator)next, null);
+            }
+        }
+
+        private static bool Ready(object current)
+        {
+            if (current is WaitForSeconds)
+            {
+                return Time.time >= ((WaitForSeconds)current).m_until;
+            }
+            if (current is Coroutine)
+            {
+                return ((Coroutine)current).m_done;
+            }
+            if (current is WWW)
+            {
+                return ((WWW)current).isDone;
+            }
+            return true;
+        }
+    }
+}
