@@ -8,3 +8,23 @@ namespace LitJson
 namespace UnityEngine.SceneManagement
 {
 }
+
+namespace DG.Tweening
+{
+}
+
+namespace TNetSdk
+{
+}
+
+namespace cn.sharesdk.unity3d
+{
+}
+
+namespace google.protobuf
+{
+}
+
+namespace xc
+{
+}
