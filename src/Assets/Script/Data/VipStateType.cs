@@ -1,0 +1,8 @@
+// 月卡状态
+public enum VipStateType
+{
+    NoneVip,
+    Vip,
+    Svip,
+    AllVip
+}

@@ -1,0 +1,5 @@
+// 提示标记样式
+public enum FocusType
+{
+    eFocusType_RedDot
+}

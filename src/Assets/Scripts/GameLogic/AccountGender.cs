@@ -1,0 +1,5 @@
+// 统计账号性别
+public enum AccountGender
+{
+    UNKNOWN = 0
+}

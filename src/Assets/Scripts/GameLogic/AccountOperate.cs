@@ -1,0 +1,5 @@
+// 统计账号操作
+public enum AccountOperate
+{
+    LOGIN = 0
+}

@@ -1,0 +1,7 @@
+// 照片审核状态
+public enum ePhotoState
+{
+    ePhotoState_Photo,
+    ePhotoState_Examine,
+    ePhotoState_NotPass
+}

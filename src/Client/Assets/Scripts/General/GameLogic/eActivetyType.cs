@@ -1,0 +1,4 @@
+// 活动类型
+public enum eActivetyType
+{
+}

@@ -1,0 +1,4 @@
+// 组队邀请设置
+public enum eTeamInviteType
+{
+}

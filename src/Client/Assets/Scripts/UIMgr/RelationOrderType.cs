@@ -1,0 +1,5 @@
+// 关系列表排序
+public enum RelationOrderType
+{
+    RelationOrderType_Normal
+}
