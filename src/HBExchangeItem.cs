@@ -11,7 +11,7 @@ public class HBExchangeItem : MonoBehaviour
 
     public void SetID(int nID)
     {
-        ProtohbexchangeTable protoTable = Singleton<ProtoManager>.instance.ProtoHbDataTable;
+        Protohbexchange_dataMgr protoTable = Singleton<ProtoManager>.instance.ProtoHbDataTable;
         Protohbexchange_data data = protoTable.get(nID);
         m_data = data;
 

@@ -111,7 +111,7 @@ public class ModifyPanel : UIPanel
     {
         if (strPwd.Length < GameDefine.MIN_ACCOUNT_LENGTH)
         {
-            ProtoNoticeTable table = Singleton<ProtoManager>.instance.ProtoNoticeTable;
+            ProtonoticeMgr table = Singleton<ProtoManager>.instance.ProtoNoticeTable;
             m_textOldInfo.text = table.get(6005).content;
             return false;
         }
@@ -122,7 +122,7 @@ public class ModifyPanel : UIPanel
     {
         if (strPwd.Length < GameDefine.MIN_ACCOUNT_LENGTH)
         {
-            ProtoNoticeTable table = Singleton<ProtoManager>.instance.ProtoNoticeTable;
+            ProtonoticeMgr table = Singleton<ProtoManager>.instance.ProtoNoticeTable;
             m_textPwdInfo.text = table.get(6005).content;
             return false;
         }
@@ -135,7 +135,7 @@ public class ModifyPanel : UIPanel
     {
         if (strPwdSure.Length < GameDefine.MIN_ACCOUNT_LENGTH)
         {
-            ProtoNoticeTable table = Singleton<ProtoManager>.instance.ProtoNoticeTable;
+            ProtonoticeMgr table = Singleton<ProtoManager>.instance.ProtoNoticeTable;
             m_textPwdSureInfo.text = table.get(6005).content;
             return false;
         }

@@ -93,7 +93,7 @@ public partial class ServerMsgMgr
 		{
 			switch (item.key)
 			{
-				case (short)eRoleAttr.eRoleAttr_AccountName:
+				case (short)ePlayerAttr.eRoleAttr_AccountName:
 					sss = item._value_string;
 					break;
 				default:
@@ -417,84 +417,84 @@ public partial class ServerMsgMgr
 		{
 			switch (item.key)
 			{
-				case (short)eRoleAttr.eRoleAttr_AccountName:
+				case (short)ePlayerAttr.eRoleAttr_AccountName:
 					RankPersonInfoMgr.Instance().AccountID = item._value_string;
 					break;
-				case (short)eRoleAttr.eRoleAttr_RoleName:
+				case (short)ePlayerAttr.eRoleAttr_RoleName:
 					RankPersonInfoMgr.Instance().Name = item._value_string;
 					break;
-				case (short)eRoleAttr.eRoleAttr_PlatformId:
+				case (short)ePlayerAttr.eRoleAttr_PlatformId:
 					break;
-				case (short)eRoleAttr.eRoleAttr_FirstState:
+				case (short)ePlayerAttr.eRoleAttr_FirstState:
 					RankPersonInfoMgr.Instance().m_attr.sFirstChargeState = item._value_sbyte;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Exp:
+				case (short)ePlayerAttr.eRoleAttr_Exp:
 					RankPersonInfoMgr.Instance().m_attr.nExp = item._value_int;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Money:
+				case (short)ePlayerAttr.eRoleAttr_Money:
 					RankPersonInfoMgr.Instance().Money = item._value_int;
 					break;
-				case (short)eRoleAttr.eRoleAttr_GoldCoin:
+				case (short)ePlayerAttr.eRoleAttr_GoldCoin:
 					RankPersonInfoMgr.Instance().Gold = item._value_int;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Diamond:
+				case (short)ePlayerAttr.eRoleAttr_Diamond:
 					RankPersonInfoMgr.Instance().Token = item._value_int;
 					break;
-				case (short)eRoleAttr.eROleAttr_CurRenameCost:
+				case (short)ePlayerAttr.eROleAttr_CurRenameCost:
 					RankPersonInfoMgr.Instance().m_attr.nCurModifyCost = item._value_int;
 					break;
-				case (short)eRoleAttr.eRoleAttr_HeadIconID:
+				case (short)ePlayerAttr.eRoleAttr_HeadIconID:
 					RankPersonInfoMgr.Instance().m_attr.sHeadIconID = item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Level:
+				case (short)ePlayerAttr.eRoleAttr_Level:
 					RankPersonInfoMgr.Instance().m_attr.sLevel = item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Nation:
+				case (short)ePlayerAttr.eRoleAttr_Nation:
 					break;
-				case (short)eRoleAttr.eRoleAttr_Sex:
+				case (short)ePlayerAttr.eRoleAttr_Sex:
 					RankPersonInfoMgr.Instance().m_attr.sSex = item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_VipFlag:
+				case (short)ePlayerAttr.eRoleAttr_VipFlag:
 					RankPersonInfoMgr.Instance().m_attr.bVIP = item._value_bool;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Age:
+				case (short)ePlayerAttr.eRoleAttr_Age:
 					RankPersonInfoMgr.Instance().m_attr.sAge= item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Area:
+				case (short)ePlayerAttr.eRoleAttr_Area:
 					RankPersonInfoMgr.Instance().m_attr.strArea = item._value_string;
 					break;
-				case (short)eRoleAttr.eRoleAttr_Signature:
+				case (short)ePlayerAttr.eRoleAttr_Signature:
 					RankPersonInfoMgr.Instance().m_attr.strSignature = item._value_string;
 					break;
-				case (short)eRoleAttr.eRoleAttr_StarNum:
+				case (short)ePlayerAttr.eRoleAttr_StarNum:
 					RankPersonInfoMgr.Instance().m_attr.sStar= item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_PringCode:
+				case (short)ePlayerAttr.eRoleAttr_PringCode:
 					RankPersonInfoMgr.Instance().m_attr.sGrade = item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_BoxHouseLevel:
+				case (short)ePlayerAttr.eRoleAttr_BoxHouseLevel:
 					RankPersonInfoMgr.Instance().m_attr.sBoxHouseLevel = item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_BoxHouseExp:
+				case (short)ePlayerAttr.eRoleAttr_BoxHouseExp:
 					RankPersonInfoMgr.Instance().m_attr.sBoxHouseExp = item._value_short;
 					break;
-				case (short)eRoleAttr.eRoleAttr_CareNum:
+				case (short)ePlayerAttr.eRoleAttr_CareNum:
 					RankPersonInfoMgr.Instance().m_attr.nAttention = item._value_int;
 					break;
-				case (short)eRoleAttr.eRoleAttr_FansNum:
+				case (short)ePlayerAttr.eRoleAttr_FansNum:
 					RankPersonInfoMgr.Instance().m_attr.nFans = item._value_int;
 					break;
-				case (short)eRoleAttr.eRoleAttr_FaceScore:
+				case (short)ePlayerAttr.eRoleAttr_FaceScore:
 					RankPersonInfoMgr.Instance().m_attr.nFaceScore = item._value_int;
 					break;
-				case (short)eRoleAttr.eRoleAttr_ReliefTimes:
+				case (short)ePlayerAttr.eRoleAttr_ReliefTimes:
 					break;
-				case (short)eRoleAttr.eRoleAttr_MoneyWarLifes:
+				case (short)ePlayerAttr.eRoleAttr_MoneyWarLifes:
 					break;
-				case (short)eRoleAttr.eRoleAttr_ZDId:
+				case (short)ePlayerAttr.eRoleAttr_ZDId:
 					RankPersonInfoMgr.Instance().m_attr.lZDId = item._value_long;
 					break;
-				case (short)eRoleAttr.eRoleAttr_ZDName:
+				case (short)ePlayerAttr.eRoleAttr_ZDName:
 					RankPersonInfoMgr.Instance().m_attr.sZDName = item._value_string;
 					break;
 				default:

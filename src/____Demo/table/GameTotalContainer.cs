@@ -82,7 +82,7 @@ public class GameTotalContainer : MonoBehaviour
         //段位
         short sGrade = attr.sGrade;
         short sStar = attr.sStar;
-        Protograde gradeData = Singleton<ProtoManager>.instance.ProtoGradeTable.get((int)sGrade);
+        Protograde gradeData = Singleton<ProtoManager>.instance.ProtoGradeTable.get(sGrade);
         short sMax = Singleton<ProtoManager>.instance.GetMaxGrade();
         if (gradeData != null)
         {

@@ -2,7 +2,6 @@ using LuaFramework;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Network;
 using msg_class;
 
 public partial class ServerMsgMgr

@@ -549,8 +549,8 @@ public partial class ServerMsgMgr
 
     void handle_other_login_s2c(object msg)
     {
-        DisConnectActive((int)NoticeTipsType.eNoticeTipsType_LoginByOtherDevice);
-        string strRes = NoticeMgr.Instance().GetNoticeString((int)NoticeTipsType.eNoticeTipsType_LoginByOtherDevice);
+        DisConnectActive((int)eNoticeMsgID.eNoticeTipsType_LoginByOtherDevice);
+        string strRes = NoticeMgr.Instance().GetNoticeString((int)eNoticeMsgID.eNoticeTipsType_LoginByOtherDevice);
         NoticePanel.Instance().SetNotice(strRes, delegate
         {
             AccountInfoMgr.Instance().LogOut();

@@ -403,7 +403,7 @@ public class PiFuContainer : MonoBehaviour, IPointerClickHandler
         {
             if (AccountInfoMgr.Instance().Money < m_data.price)
             {
-                NoticeMgr.Instance().Notice((int)eNoticeStringType.eNoticeStringType_MoneyNotEnough);
+                NoticeMgr.Instance().Notice((int)eNoticeMsgID.eNoticeStringType_MoneyNotEnough);
                 return;
             }
         }
@@ -411,7 +411,7 @@ public class PiFuContainer : MonoBehaviour, IPointerClickHandler
         {
             if (AccountInfoMgr.Instance().Gold < m_data.price)
             {
-                NoticeMgr.Instance().Notice((int)eNoticeStringType.eNoticeStringType_GoldNotEnough);
+                NoticeMgr.Instance().Notice((int)eNoticeMsgID.eNoticeStringType_GoldNotEnough);
                 return;
             }
         }
@@ -419,7 +419,7 @@ public class PiFuContainer : MonoBehaviour, IPointerClickHandler
         {
             if (AccountInfoMgr.Instance().Token < m_data.price)
             {
-                NoticeMgr.Instance().Notice((int)eNoticeStringType.eNoticeStringType_TokenNotEnough);
+                NoticeMgr.Instance().Notice((int)eNoticeMsgID.eNoticeStringType_TokenNotEnough);
                 return;
             }
         }

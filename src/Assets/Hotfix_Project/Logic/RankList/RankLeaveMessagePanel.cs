@@ -78,7 +78,7 @@ public class RankLeaveMessagePanel : MonoBehaviour
         () =>
         {
             m_bCooled = true;
-        });
+        }, eTimerType.eTimerType_Normal);
     }
     void OnScrollValueChange(Vector2 v2)
     {
@@ -89,7 +89,7 @@ public class RankLeaveMessagePanel : MonoBehaviour
         if (v2.y < -GameDefine.SCROLL_DETA)
         {
             DoCD();
-            if (m_listMessageItem.Count >= LeaveMessageMgr.Instance().GetCurTotoalCount())
+            if ((ulong)m_listMessageItem.Count >= LeaveMessageMgr.Instance().GetCurTotoalCount())
             {
                 m_srHelp.NoticeString(NoticeMgr.Instance().GetNoticeString(5104));
             }

@@ -88,8 +88,8 @@ public class FeastLotteryPanel : MonoBehaviour
 
     void Init()
     {
-        DateTime dtStart = GameDefine.ConvertIntDatetime((double)FeastLotteryMgr.Instance().StartTime());
-        DateTime dtEnd = GameDefine.ConvertIntDatetime((double)FeastLotteryMgr.Instance().EndTime());
+        DateTime dtStart = GameDefine.ConvertIntDatetime((ulong)FeastLotteryMgr.Instance().StartTime());
+        DateTime dtEnd = GameDefine.ConvertIntDatetime((ulong)FeastLotteryMgr.Instance().EndTime());
         string strTile = "活动时间:" + string.Format("{0:d}年{1:d}月{2:d}日{3:d}时至{4:d}月{5:d}日{6:d}时\n活动说明:\n{7:s}",
             dtStart.Year, dtStart.Month, dtStart.Day, dtStart.Hour, dtEnd.Month, dtEnd.Day, dtEnd.Hour, GameDefine.FEASTAVTIVEY_LOTTERY_INFO);
         m_textTitle.text = strTile;

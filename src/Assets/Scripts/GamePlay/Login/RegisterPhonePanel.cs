@@ -15,6 +15,12 @@ public class RegisterPhonePanel : UIPanel
     string m_strSmscode;
     bool m_bBind;
     ushort m_uOperType;
+    // 操作类型: 注册 / 找回密码
+    public enum enOperType
+    {
+        en_reg = 0,
+        en_get_back = 1
+    }
 
     int m_nTimerID;
     int m_nReTime;  // 倒计时

@@ -221,7 +221,7 @@ public class GameStateMgr : MonoBehaviour
                 break;
 
             case eGameState.eGameState_End:
-                ServerMsgMgr.Instance().DisConnectActive((int)ENUM_NETERROR.ENE_ReLogin);
+                ServerMsgMgr.Instance().DisConnectActive((int)eDisConnectEvent.ENE_ReLogin);
                 AccountInfoMgr.Instance().CurHongBao = 0;
                 EndPanel.Instance().SetEnable(false);
                 FireEndPanel.Instance().SetEnable(false);
@@ -387,7 +387,7 @@ public class GameStateMgr : MonoBehaviour
                     {
                         CameraMgr.Instance().SetTrackMainPlayer(true, 0);
                     }
-                    AudioMgr.Instance().PlayAudio((int)ENUM_AUDIOEFFECT.AE_INROOM);
+                    AudioMgr.Instance().PlayAudio((int)eGameSound.AE_INROOM);
                 }
                 break;
 

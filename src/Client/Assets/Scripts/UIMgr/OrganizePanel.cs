@@ -160,7 +160,7 @@ public class OrganizePanel : UIPanel
         AccountInfoMgr.Instance().RoomType = GameDefine.ROOMTYPE_TEAM;
         if (NetManager.Instance().OnLineState == GameDefine.eNetState.eNetState_On)
         {
-            ServerMsgMgr.Instance().DisConnectActive(GameDefine.eDisconnectSrc.eDisconnect_MatchGame);
+            ServerMsgMgr.Instance().DisConnectActive((int)eDisConnectEvent.eDisconnect_MatchGame);
         }
 
         server serInfo = ServerMsgMgr.Instance().ServerList[0];
@@ -174,7 +174,7 @@ public class OrganizePanel : UIPanel
         List<ulong> listInvite = new List<ulong>();
         for (int i = 0; i < listInfos.Count; ++i)
         {
-            if (listInfos[i].m_gameState == (uint)eRelationState.eRelationState_Lobby
+            if (listInfos[i].m_gameState == (uint)enCodeState.eRelationState_Lobby
                 && !TeamMgr.Instance().IsMyTeamMember(listInfos[i].m_lRoleID))
             {
                 listInvite.Add(listInfos[i].m_lRoleID);

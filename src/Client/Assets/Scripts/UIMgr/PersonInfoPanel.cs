@@ -102,12 +102,12 @@ public class PersonInfoPanel : MonoBehaviour {
     {
         switch (msgKV.key)
         {
-            case (ushort)eOtherInfo.eOtherInfo_NickName:
+            case (ushort)ePlayerAttr.eOtherInfo_NickName:
                 {
                     m_textName.text =msgKV._value_string;
                     break;
                 }
-            case (ushort)eOtherInfo.eOtherInfo_Sex:
+            case (ushort)ePlayerAttr.eOtherInfo_Sex:
                 {
                     short nValue = (short)msgKV._value_short;
                     if (nValue == 0)
@@ -122,23 +122,23 @@ public class PersonInfoPanel : MonoBehaviour {
                     }
                     break;
                 }
-            case (ushort)eOtherInfo.eOtherInfo_Age:
+            case (ushort)ePlayerAttr.eOtherInfo_Age:
                 {
                     Int32 nValue = (Int32)msgKV._value_short;
                     m_textAge.text = nValue.ToString();
                     break;
                 }
-            case (ushort)eOtherInfo.eOtherInfo_Signature:
+            case (ushort)ePlayerAttr.eOtherInfo_Signature:
                 {
                     m_inputfSigture.text = msgKV._value_string;
                     break;
                 }
-            case (ushort)eOtherInfo.eOtherInfo_HeadIconID:
+            case (ushort)ePlayerAttr.eOtherInfo_HeadIconID:
                 {
                     m_hItem.SetData(AccountInfoMgr.Instance().PlayerID, (short)msgKV._value_short);
                     break;
                 }
-            case (ushort)eAttrType.eAT_facescore:
+            case (ushort)ePlayerAttr.eAT_facescore:
                 {
                     m_textFaceScore.text = AccountInfoMgr.Instance().m_attr.nFaceScore.ToString();
                     break;

@@ -36,4 +36,10 @@ public class ProtonoticeMgr : ProtoType
     {
 		return _AllProtoData;
 	}
+
+    // 按 id 取提示
+    public Protonotice this[int key]
+    {
+        get { return get(key); }
+    }
 }

@@ -204,19 +204,19 @@ public partial class ServerMsgMgr  {
         {
             switch (msg.player.attrs[i].key)
             {
-                case (int)eRoleAttr.eRoleAttr_HideFlag:
+                case (int)ePlayerAttr.eRoleAttr_HideFlag:
                     r.InitHideState(msg.player.attrs[i]._value_sbyte == 1);
                     break;
-                case (int)eRoleAttr.eRoleAttr_Weaken:
+                case (int)ePlayerAttr.eRoleAttr_Weaken:
                     r.InitWeaken(msg.player.attrs[i]._value_float);
                     break;
-                case (int)eRoleAttr.eRoleAttr_HideSpeedOperate:
+                case (int)ePlayerAttr.eRoleAttr_HideSpeedOperate:
                     r.InitHideSpeedOperate(msg.player.attrs[i]._value_float);
                     break;
-                case (int)eRoleAttr.eRoleAttr_Life:
+                case (int)ePlayerAttr.eRoleAttr_Life:
                     r.Lifes = msg.player.attrs[i]._value_short;
                     break;
-                case (int)eRoleAttr.eRoleAttr_LifeTime:
+                case (int)ePlayerAttr.eRoleAttr_LifeTime:
                     r.LifeTimes = msg.player.attrs[i]._value_int;
                     break;
                 default:
@@ -299,7 +299,7 @@ public partial class ServerMsgMgr  {
     private void handle_join_room_errorkey(object message)
     {
         if(GameStateMgr.Instance().CurrentGameState == eGameState.eGameState_Game)
-            DisConnectActive((int)DisconnectActiveState.eState_JoinRoomKeyError);
+            DisConnectActive((int)eDisConnectEvent.eState_JoinRoomKeyError);
         Debug.LogError("Receive join room errorkey and reset my joinroomKey");
         AccountInfoMgr.Instance().JoinRoomKey = string.Empty;
         if (m_nTimerID_JoinRoom != 0)
@@ -506,19 +506,19 @@ public partial class ServerMsgMgr  {
             {
                 switch (msg.players[i].attrs[j].key)
                 {
-                    case (int)eRoleAttr.eRoleAttr_HideFlag:
+                    case (int)ePlayerAttr.eRoleAttr_HideFlag:
                         r.InitHideState(msg.players[i].attrs[j]._value_sbyte == 1);
                         break;
-                    case (int)eRoleAttr.eRoleAttr_Weaken:
+                    case (int)ePlayerAttr.eRoleAttr_Weaken:
                         r.InitWeaken(msg.players[i].attrs[j]._value_float);
                         break;
-                    case (int)eRoleAttr.eRoleAttr_HideSpeedOperate:
+                    case (int)ePlayerAttr.eRoleAttr_HideSpeedOperate:
                         r.InitHideSpeedOperate(msg.players[i].attrs[j]._value_float);
                         break;
-                    case (int)eRoleAttr.eRoleAttr_Life:
+                    case (int)ePlayerAttr.eRoleAttr_Life:
                         r.Lifes = msg.players[i].attrs[j]._value_short;
                         break;
-                    case (int)eRoleAttr.eRoleAttr_LifeTime:
+                    case (int)ePlayerAttr.eRoleAttr_LifeTime:
                         r.LifeTimes = msg.players[i].attrs[j]._value_int;
                         break;
                     default:

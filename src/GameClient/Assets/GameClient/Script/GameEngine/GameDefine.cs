@@ -55,6 +55,8 @@ public class GameDefine
     public static float ROOMDELAYTIME = 3f;
     // 加载等待时间 主玩家
     public static float ROOMRECONNECTTIME = 10f;
+    // 对局时长(秒)
+    public static float BATTLETIME = 720f;
 
     //最大断线重入对局次数
     public static ushort ReconnectTimes = 10;
@@ -551,4 +553,13 @@ public class GameDefine
         return AndroidInterface.GetVersionName();
     }
     #endregion
+
+    // 连接状态 (NetManager.OnLineState): 大厅在线而游戏服未连接时为 0
+    public enum eNetState
+    {
+        eNetState_On = 0,
+        eSS_NoStart = eNetState_On,
+        State_Login = 1,
+        eNetState_Play = 2
+    }
 }

@@ -286,14 +286,14 @@ public class MyHongBaoPanel : UIPanel
 
     void OnAttrChange(msg_class.kv msgKV)
     {
-        switch ((AttrDefine)msgKV.key)
+        switch ((ePlayerAttr)msgKV.key)
         {
-            case AttrDefine.attr_hongbao:
+            case ePlayerAttr.attr_hongbao:
                 {
                     m_textHongBaoBi.text = AccountInfoMgr.Instance().m_attr.nHongBao.ToString();
                     break;
                 }
-            case AttrDefine.attr_exchange_times:
+            case ePlayerAttr.attr_exchange_times:
                 {
                     Protohbexchange tableHB = Singleton<ProtoManager>.instance.ProtoHbExchangeTable.get((int)(1));
                     m_textTimes.text = AccountInfoMgr.Instance().m_attr.nExchangeTimes + "/" + tableHB.maxtimes;

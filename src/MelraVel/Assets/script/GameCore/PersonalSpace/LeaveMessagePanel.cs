@@ -93,7 +93,7 @@ public class LeaveMessagePanel : MonoBehaviour
 		if (v2.y < -GameDefine.SCROLL_DETA)
         {
             DoCD();
-			if (m_listMessageItem.Count >= LeaveMessageMgr.Instance().GetCurTotoalCount())
+			if ((ulong)m_listMessageItem.Count >= LeaveMessageMgr.Instance().GetCurTotoalCount())
             {
                 m_srHelp.NoticeString(NoticeMgr.Instance().GetNoticeString(5104));
             }
