@@ -4,5 +4,5 @@ public enum eBagItemType
     eBagItemType_Money = 1,
     eBagItemType_Gold = 2,
     eBagItemType_Diamond = 3,
-    eBagItemType_StarStick = 4
+    eBagItemType_StarStick = 6
 }

@@ -1,8 +1,8 @@
 // 音效表 id (另见 GameDefine.SOUNDBUTTONID 等)
 public enum eGameSound
 {
-    AE_INROOM = 1,
-    eGameSound_eatHuman = 4,
-    eGameSound_beEat = 5,
-    eGameSound_eatScoreDown = 6
+    eGameSound_eatHuman = 1,
+    eGameSound_beEat = 4,
+    AE_INROOM = 6,
+    eGameSound_eatScoreDown = 7
 }
