@@ -20,7 +20,11 @@ namespace UnityEngine
             get { return m_gameObject.transform; }
         }
 
-        public string tag = "Untagged";
+        public string tag
+        {
+            get { return m_gameObject.tag; }
+            set { m_gameObject.tag = value; }
+        }
 
         /// <summary>A copy with the same values, for Instantiate.</summary>
         internal virtual Object CloneValues()
@@ -43,6 +47,22 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() where T : Component
         {
             return m_gameObject.GetComponentsInChildren<T>();
+        }
+
+        /// <summary>Calls the method of that name on every MonoBehaviour of this GameObject and of its parents.</summary>
+        public void SendMessageUpwards(string methodName)
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                foreach (Component c in t.gameObject.m_components.ToArray())
+                {
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb != null && !mb.m_destroyed)
+                    {
+                        Engine.Call(mb, methodName);
+                    }
+                }
+            }
         }
 
     }

@@ -17,10 +17,31 @@ namespace UnityEngine
         private static readonly HashSet<MonoBehaviour> s_awoken = new HashSet<MonoBehaviour>();
         private static readonly HashSet<MonoBehaviour> s_started = new HashSet<MonoBehaviour>();
         private static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
+
+        /// <summary>Set by Application.Quit: the host program ends its loop.</summary>
+        public static bool QuitRequested { get; internal set; }
 
         internal static void Register(GameObject go)
         {
             s_objects.Add(go);
+        }
+
+        /// <summary>
+        /// The prefab asset at that path: an empty GameObject named by the path's last part, kept out of
+        /// the scene (never active, so its components do not run); the same one for the same path.
+        /// </summary>
+        internal static GameObject MakePrefab(string path)
+        {
+            GameObject prefab;
+            if (!s_prefabs.TryGetValue(path, out prefab) || prefab.m_destroyed)
+            {
+                prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+                prefab.m_prefab = true;
+                s_objects.Remove(prefab);
+                s_prefabs[path] = prefab;
+            }
+            return prefab;
         }
 
         /// <summary>The GameObjects that have no parent, in the order they were made.</summary>
@@ -291,23 +312,32 @@ namespace UnityEngine
         /// <summary>
         /// Instantiate: a copy of the GameObject's tree. Engine components (Text, Image, …) are copied
         /// with their values; the game's MonoBehaviours are added afresh and run Awake as on a new prefab.
+        /// A copied engine component that refers to an object of the copied tree refers to its copy.
         /// </summary>
         internal static Object Clone(Object original)
         {
+            Dictionary<Object, Object> copies = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject go = original as GameObject;
             if (go != null)
             {
-                return CloneTree(go, null);
+                GameObject tree = CloneTree(go, null, copies);
+                RemapReferences(copies);
+                return tree;
             }
             Component c = original as Component;
-            GameObject copy = CloneTree(c.gameObject, null);
+            GameObject copy = CloneTree(c.gameObject, null, copies);
+            RemapReferences(copies);
             return copy.GetComponent(c.GetType());
         }
 
-        private static GameObject CloneTree(GameObject source, Transform parent)
+        private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> copies)
         {
             GameObject copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name);
             copy.m_activeSelf = source.m_activeSelf;
+            copy.tag = source.tag;
+            copy.layer = source.layer;
+            copies[source] = copy;
+            copies[source.transform] = copy.transform;
             if (parent != null)
             {
                 copy.transform.SetParent(parent, false);
@@ -316,11 +346,18 @@ namespace UnityEngine
             copy.transform.localPosition = from.localPosition;
             copy.transform.localScale = from.localScale;
             copy.transform.localRotation = from.localRotation;
+            RectTransform rectFrom = from as RectTransform;
+            RectTransform rectTo = copy.transform as RectTransform;
+            if (rectFrom != null && rectTo != null)
+            {
+                rectTo.sizeDelta = rectFrom.sizeDelta;
+                rectTo.pivot = rectFrom.pivot;
+            }
             foreach (Transform child in from.m_children)
             {
                 if (!child.m_destroyed)
                 {
-                    CloneTree(child.gameObject, copy.transform);
+                    CloneTree(child.gameObject, copy.transform, copies);
                 }
             }
             foreach (Component c in source.m_components)
@@ -331,16 +368,62 @@ namespace UnityEngine
                 }
                 if (c is MonoBehaviour && c.GetType().Assembly != typeof(Engine).Assembly)
                 {
-                    copy.AddComponent(c.GetType());
+                    copies[c] = copy.AddComponent(c.GetType());
                 }
                 else
                 {
                     Component clone = (Component)c.CloneValues();
                     clone.m_gameObject = copy;
                     copy.m_components.Add(clone);
+                    copies[c] = clone;
                 }
             }
             return copy;
+        }
+
+        /// <summary>Points the copied engine components' references into the copied tree.</summary>
+        private static void RemapReferences(Dictionary<Object, Object> copies)
+        {
+            foreach (Object copy in copies.Values)
+            {
+                if (!(copy is Component) || copy is Transform || copy.GetType().Assembly != typeof(Engine).Assembly)
+                {
+                    continue;
+                }
+                for (Type t = copy.GetType(); t != typeof(Object); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.Name == "m_gameObject")
+                        {
+                            continue;
+                        }
+                        object value = f.GetValue(copy);
+                        Object mapped;
+                        if (value != null && copies.TryGetValue((Object)value, out mapped) && f.FieldType.IsInstanceOfType(mapped))
+                        {
+                            f.SetValue(copy, mapped);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>Every live component of type T, in the order their GameObjects were made.</summary>
+        internal static List<T> Components<T>() where T : Component
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in s_objects)
+            {
+                foreach (Component c in go.m_components)
+                {
+                    if (c is T && !c.m_destroyed)
+                    {
+                        found.Add((T)c);
+                    }
+                }
+            }
+            return found;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)

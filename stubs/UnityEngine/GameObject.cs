@@ -9,7 +9,11 @@ namespace UnityEngine
     {
         internal List<Component> m_components = new List<Component>();
         internal bool m_activeSelf = true;
+        internal bool m_prefab = false;
         private Transform m_transform;
+
+        public string tag = "Untagged";
+        public int layer = 0;
 
         public GameObject() : this("New Game Object")
         {
@@ -34,6 +38,11 @@ namespace UnityEngine
             get { return this; }
         }
 
+        public bool CompareTag(string tag)
+        {
+            return this.tag == tag;
+        }
+
         public bool activeSelf
         {
             get { return m_activeSelf; }
@@ -45,7 +54,7 @@ namespace UnityEngine
             {
                 for (Transform t = m_transform; t != null; t = t.parent)
                 {
-                    if (!t.gameObject.m_activeSelf)
+                    if (!t.gameObject.m_activeSelf || t.gameObject.m_prefab)
                     {
                         return false;
                     }
@@ -65,7 +74,7 @@ namespace UnityEngine
             Engine.ActiveChanged(this, wasActive);
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
         }

@@ -145,7 +145,63 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
+        public enum Edge
+        {
+            Left = 0,
+            Right = 1,
+            Top = 2,
+            Bottom = 3
+        }
+
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 anchoredPosition = Vector2.zero;
+        public Vector2 pivot = new Vector2(0.5f, 0.5f);
+
+        /// <summary>The position in the parent (the anchors are kept at the parent's centre).</summary>
+        public Vector2 anchoredPosition
+        {
+            get { return new Vector2(localPosition.x, localPosition.y); }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+
+        /// <summary>The rectangle around the pivot, in local coordinates.</summary>
+        public Rect rect
+        {
+            get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
+        }
+
+        /// <summary>Sets the width (Left/Right) or height (Top/Bottom) and the distance from that edge of the parent.</summary>
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
+        {
+            RectTransform parentRect = parent as RectTransform;
+            Vector2 parentSize = parentRect == null ? Vector2.zero : parentRect.sizeDelta;
+            Vector2 p = anchoredPosition;
+            if (edge == Edge.Left || edge == Edge.Right)
+            {
+                sizeDelta = new Vector2(size, sizeDelta.y);
+                float fromLeft = edge == Edge.Left ? inset + size * pivot.x : parentSize.x - inset - size * (1f - pivot.x);
+                p.x = fromLeft - parentSize.x * 0.5f;
+            }
+            else
+            {
+                sizeDelta = new Vector2(sizeDelta.x, size);
+                float fromBottom = edge == Edge.Bottom ? inset + size * pivot.y : parentSize.y - inset - size * (1f - pivot.y);
+                p.y = fromBottom - parentSize.y * 0.5f;
+            }
+            anchoredPosition = p;
+        }
+    }
+
+    public static class RectTransformUtility
+    {
+        /// <summary>
+        /// The screen point in the rectangle's local coordinates. Screen and canvas share one scale (an
+        /// overlay canvas), so the camera does not change the answer.
+        /// </summary>
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            Vector3 origin = rect.position;
+            localPoint = new Vector2(screenPoint.x - Screen.width * 0.5f - origin.x, screenPoint.y - Screen.height * 0.5f - origin.y);
+            return true;
+        }
     }
 }
