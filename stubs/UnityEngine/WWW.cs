@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW and WWWForm: file:// paths (and plain paths) are read from disk,
 // http:// URLs go through HttpClient (a form is POSTed url-encoded). The request runs in the
-// background; a coroutine that yields the WWW waits until isDone.
+// background; a coroutine that yields the WWW waits until isDone. texture and assetBundle: see
+// Texture.cs and Resources.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -84,6 +85,23 @@ namespace UnityEngine
         public string text
         {
             get { return Encoding.UTF8.GetString(bytes); }
+        }
+
+        /// <summary>A new texture from the downloaded image (8 x 8 and blank when the bytes are no image).</summary>
+        public Texture2D texture
+        {
+            get
+            {
+                Texture2D tex = new Texture2D(8, 8, TextureFormat.RGB24, false);
+                tex.LoadImage(bytes);
+                return tex;
+            }
+        }
+
+        /// <summary>The downloaded bundle (it loads nothing); null while loading or after an error.</summary>
+        public AssetBundle assetBundle
+        {
+            get { return isDone && m_error == null ? new AssetBundle(url) : null; }
         }
     }
 }
