@@ -2,7 +2,7 @@
 // what the code gives them (text, colour, sprite, fill, texture); nothing is drawn.
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
