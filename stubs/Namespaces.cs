@@ -28,3 +28,7 @@ namespace google.protobuf
 namespace xc
 {
 }
+
+namespace UnityEngine.Rendering
+{
+}

@@ -25,6 +25,12 @@ namespace UnityEngine
             Console.WriteLine("[AndroidJava] no Java VM: " + m_className + "." + methodName);
         }
 
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            Console.WriteLine("[AndroidJava] no Java VM: " + m_className + "." + methodName);
+            return default(T);
+        }
+
         public T GetStatic<T>(string fieldName)
         {
             Console.WriteLine("[AndroidJava] no Java VM: " + m_className + "." + fieldName);

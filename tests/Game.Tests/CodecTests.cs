@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using msg_class;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class CodecTests
 {
     [Fact]
@@ -63,9 +65,11 @@ public class CodecTests
     [Fact]
     public void HttpAuthSignsRoleKeyAndMessage()
     {
+        new UnityEngine.GameObject("ProtoManager").AddComponent<ProtoManager>().Init();
+
         http_auth auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(role_login_c2s.MSGID);
 
         Assert.Equal((uint)role_login_c2s.MSGID, auth.httpid);
-        Assert.Equal(LuaFramework.Util.md5(auth.roleid.ToString() + "" + auth.httpid), auth.md5);
+        Assert.Equal(LuaFramework.Util.md5(auth.roleid.ToString() + "qqkp_http_auth" + auth.httpid), auth.md5);
     }
 }

@@ -302,7 +302,7 @@ public class FireHallPanel : UIPanel
                 m_uAth = (ushort)fire.id;
                 AccountInfoMgr.Instance().RoomType = GameDefine.ROOMTYPE_HONGBAO;
 
-                if (NetManager.Instance().OnLineState == NetManager.eServerSocket.eSS_NoStart)
+                if (NetManager.Instance().OnLineState == GameDefine.eNetState.eNetState_NoStart)
                 {
                     ServerMsgMgr.Instance().DisConnectActive(8);
                 }
@@ -499,7 +499,7 @@ public class FireHallPanel : UIPanel
         m_uAth = fire.uID;
         AccountInfoMgr.Instance().RoomType = GameDefine.ROOMTYPE_SHENGCUN;
 
-        if (NetManager.Instance().OnLineState == NetManager.eServerSocket.eSS_NoStart)
+        if (NetManager.Instance().OnLineState == GameDefine.eNetState.eNetState_NoStart)
         {
             ServerMsgMgr.Instance().DisConnectActive(8);
         }

@@ -23,6 +23,7 @@ public class MessageManager : MonoBehaviour
 
     void Update()
     {
+        LuaFramework.NetworkManager.Instance().Update();
     }
 
     void Awake()

@@ -10,3 +10,7 @@ namespace msg_message
 namespace msg_common
 {
 }
+
+namespace msg_queue
+{
+}

@@ -487,7 +487,7 @@ public partial class ServerMsgMgr
 
         ReLinkPanel.Instance().SetEnable(false);
 
-        if (NetManager.Instance().OnLineState == NetManager.eNetState.eNetState_Play)
+        if (NetManager.Instance().OnLineState == GameDefine.eNetState.eNetState_On)
             m_netServer.DisConnect(2);
     }
 

@@ -275,7 +275,7 @@ public class RankPersonPanel : MonoBehaviour
 
     void FollowJoinRoom()
     {
-        if (NetManager.Instance().OnLineState == NetManager.NetState.State_Login)
+        if (NetManager.Instance().OnLineState == GameDefine.eNetState.eNetState_On)
         {
             m_btnFollowJoinRoom.interactable = false;
             OnConnect(true);

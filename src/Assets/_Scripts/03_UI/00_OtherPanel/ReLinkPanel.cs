@@ -56,7 +56,7 @@ public class ReLinkPanel : UIPanel
         {
             AccountInfoMgr.Instance().RoomType = m_bRoomType;
 
-            if (NetManager.Instance().OnLineState == NetManager.NetState.State_Login)
+            if (NetManager.Instance().OnLineState == GameDefine.eNetState.eNetState_On)
             {
                 OnConnected(true);
             }

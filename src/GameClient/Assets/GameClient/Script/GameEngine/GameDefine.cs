@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public class GameDefine
+public partial class GameDefine
 {
     public static int SERVERMSGVERSION = 10;
     // 标准屏幕像素
@@ -553,13 +553,4 @@ public class GameDefine
         return AndroidInterface.GetVersionName();
     }
     #endregion
-
-    // 连接状态 (NetManager.OnLineState): 大厅在线而游戏服未连接时为 0
-    public enum eNetState
-    {
-        eNetState_On = 0,
-        eSS_NoStart = eNetState_On,
-        State_Login = 1,
-        eNetState_Play = 2
-    }
 }

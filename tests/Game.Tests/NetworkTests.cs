@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LuaFramework;
+using msg_class;
+using UnityEngine;
+using Xunit;
+
+public class NetworkTests : IDisposable
+{
+    private readonly GameObject m_root;
+
+    public NetworkTests()
+    {
+        m_root = new GameObject("NetRoot");
+        m_root.AddComponent<MessageManager>();
+        NetworkManager.Instance().Clear();
+    }
+
+    public void Dispose()
+    {
+        NetworkManager.Instance().Clear();
+        UnityEngine.Object.Destroy(m_root);
+        Engine.Step();
+    }
+
+    private static bool StepUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Engine.Step();
+            Thread.Sleep(10);
+        }
+        return done();
+    }
+
+    private static int FreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    [Fact]
+    public void RequestReachesServerStandInAndReplyReachesHandlerOnMainThread()
+    {
+        int port = FreePort();
+        string replies = Path.GetTempFileName();
+        File.WriteAllText(replies, "{\"role_login_c2s\": [{\"msg\": \"role_login_s2c\", \"fields\": {\"roleid\": 70001, \"logintime\": 1700000000, \"loginresult\": -3}}]}");
+        ProcessStartInfo info = new ProcessStartInfo("dotnet", "GameServer.dll --port " + port + " --replies " + replies);
+        info.WorkingDirectory = AppContext.BaseDirectory;
+        info.RedirectStandardOutput = true;
+        List<string> lines = new List<string>();
+        using (Process server = Process.Start(info))
+        {
+            server.OutputDataReceived += (s, e) => { lock (lines) { if (e.Data != null) lines.Add(e.Data); } };
+            server.BeginOutputReadLine();
+            try
+            {
+                Assert.True(SpinWait.SpinUntil(() => { lock (lines) { return lines.Count > 0; } }, 20000));
+                AppConst.HttpUrl = "http://127.0.0.1:" + port + "/";
+                role_login_s2c.Data got = null;
+                int thread = -1;
+                MessageManager.Instance().RegisterListener(role_login_s2c.MSGID, (object msg) =>
+                {
+                    got = (role_login_s2c.Data)msg;
+                    thread = Thread.CurrentThread.ManagedThreadId;
+                });
+
+                role_login_c2s.Data sent = new role_login_c2s.Data();
+                sent.account = "guest_0815";
+                NetworkManager.Instance().Send(role_login_c2s.MSGID, sent.ToBytes());
+
+                Assert.True(StepUntil(() => got != null));
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread);
+                Assert.Equal(70001UL, got.roleid);
+                Assert.Equal(-3, got.loginresult);
+                lock (lines)
+                {
+                    Assert.Contains(lines, l => l.StartsWith("recv role_login_c2s ") && l.Contains("guest_0815"));
+                }
+            }
+            finally
+            {
+                server.Kill();
+            }
+        }
+    }
+
+    [Fact]
+    public void FrameSplitAcrossTwoReadsIsReadWhole()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        bool connected = false;
+        NetworkManager.Instance().SendConnect("127.0.0.1", port, (bool bOK) => connected = bOK);
+        using (TcpClient peer = listener.AcceptTcpClient())
+        {
+            Assert.True(StepUntil(() => connected));
+            Assert.Equal(GameDefine.eNetState.eNetState_On, NetManager.Instance().OnLineState);
+            List<role_login_s2c.Data> got = new List<role_login_s2c.Data>();
+            MessageManager.Instance().RegisterListener(role_login_s2c.MSGID, (object msg) => got.Add((role_login_s2c.Data)msg));
+            role_login_s2c.Data reply = new role_login_s2c.Data();
+            reply.roleid = 99;
+            byte[] frame = NetworkManager.Frame(reply.ToBytes());
+
+            peer.GetStream().Write(frame, 0, 7);
+            peer.GetStream().Flush();
+            for (int i = 0; i < 5; i++)
+            {
+                Engine.Step();
+                Thread.Sleep(10);
+            }
+            Assert.Empty(got);
+            peer.GetStream().Write(frame, 7, frame.Length - 7);
+
+            Assert.True(StepUntil(() => got.Count == 1));
+            Assert.Equal(99UL, got[0].roleid);
+        }
+        listener.Stop();
+    }
+
+    [Fact]
+    public void DroppedConnectionRunsDisconnectPathAndCallback()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        List<bool> results = new List<bool>();
+        NetworkManager.Instance().SendConnect("127.0.0.1", port, (bool bOK) => results.Add(bOK));
+        TcpClient peer = listener.AcceptTcpClient();
+        Assert.True(StepUntil(() => results.Count == 1));
+
+        peer.Close();
+        listener.Stop();
+
+        Assert.True(StepUntil(() => results.Count == 2));
+        Assert.Equal(new List<bool> { true, false }, results);
+        Assert.Equal(GameDefine.eNetState.eNetState_NoStart, NetManager.Instance().OnLineState);
+    }
+}
