@@ -861,4 +861,213 @@ public partial class ServerMsgMgr
         AccountInfoMgr.Instance().SetAllClothes(v.allclothesids);
         AccountInfoMgr.Instance().SetUsedClothes(v.curclothesid, true);
     }
+
+    public void RequestFirework(int nType)
+    {
+        fireworks_c2s.Data v = MessageSender.Fireworks_c2s_data;
+        v.fireworktype = (UInt16)nType;
+        m_netServer.Send(fireworks_c2s.MSGID, v.ToBytes());
+    }
+
+    private void handle_fireworks_s2c(object msg)
+    {
+        fireworks_s2c.Data v = (fireworks_s2c.Data)msg;
+        if (v.result != 0)
+        {
+            if (v.playerid == AccountInfoMgr.Instance().PlayerID)
+            {
+                NoticeMgr.Instance().Notice((int)v.result);
+            }
+            return;
+        }
+
+        Protofireworks info = Singleton<ProtoManager>.instance.ProtoFireWorkTable.get(v.fireworktype);
+        if (info == null)
+            return;
+
+        Transform tfParent = ObserverMgr.Instance().InObserver ? ObserverPanel.Instance().transform : GamePanel.Instance().transform;
+        UIEffectMgr.Instance().AddEffect(info.effect, tfParent, Vector3.one, Vector3.zero, null);
+        AudioMgr.Instance().PlayAudio(info.aodiu);
+    }
+
+    // 观战
+    private int m_nObserverGiftID = 0;
+
+    public void RequestWatch(ulong uWatchID)
+    {
+        if (NetManager.Instance().OnLineState == GameDefine.eNetState.eNetState_On)
+        {
+            WatchJoinRoom(uWatchID);
+            return;
+        }
+
+        server sv = ServerList[0];
+        ConnectServer(sv.serverip, sv.port, (bool bConnect) =>
+        {
+            if (!bConnect)
+            {
+                NoticeMgr.Instance().Notice(5008);
+                return;
+            }
+            WatchJoinRoom(uWatchID);
+        });
+    }
+
+    private void WatchJoinRoom(ulong uWatchID)
+    {
+        watch_join_room_c2s.Data v = MessageSender.Watch_join_room_c2s_data;
+        v.selfroleid = AccountInfoMgr.Instance().PlayerID;
+        v.watchroleid = uWatchID;
+        v.joinroomkey = AccountInfoMgr.Instance().JoinRoomKey;
+        m_netServer.Send(watch_join_room_c2s.MSGID, v.ToBytes());
+    }
+
+    private void handle_watch_join_room_s2c(object msg)
+    {
+        watch_join_room_s2c.Data v = (watch_join_room_s2c.Data)msg;
+        if (v.result != 0)
+        {
+            ObserverMgr.Instance().ObServerdID = 0;
+            NoticeMgr.Instance().Notice((int)v.result);
+            return;
+        }
+
+        RankInfoPanel.Instance().SetEnable(false);
+        RelationPanel.Instance().SetEnable(false);
+        RankPanel.Instance().SetEnable(false);
+
+        ObserverMgr.Instance().InObserver = true;
+        GameStateMgr.Instance().ChangeGameState(eGameState.eGameState_Game);
+        GetRoomData();
+    }
+
+    private void handle_watch_room_init(object msg)
+    {
+        watch_room_init_s2c.Data v = (watch_room_init_s2c.Data)msg;
+        if (ObserverMgr.Instance().InObserver)
+        {
+            ObserverMgr.Instance().ObServerdID = v.watchroleid;
+        }
+        ObserverMgr.Instance().ObserversNum = v.watchroles;
+    }
+
+    private void handle_update_watch_rolenums_s2c(object msg)
+    {
+        update_watch_rolenums_s2c.Data v = (update_watch_rolenums_s2c.Data)msg;
+        ObserverMgr.Instance().ObserversNum = v.watchroles;
+    }
+
+    public void ExitObserver()
+    {
+        watch_leave_room_c2s.Data v = MessageSender.Watch_leave_room_c2s_data;
+        m_netServer.Send(watch_leave_room_c2s.MSGID, v.ToBytes());
+    }
+
+    private void handle_watch_leave_room_s2c(object msg)
+    {
+        AccountInfoMgr.Instance().JoinRoomKey = string.Empty;
+        GameStateMgr.Instance().ChangeGameState(eGameState.eGameState_Hall);
+    }
+
+    public void JoinWithObservered()
+    {
+        watch_become_gamer_c2s.Data v = MessageSender.Watch_become_gamer_c2s_data;
+        v.gamename = AccountInfoMgr.Instance().RoomName;
+        m_netServer.Send(watch_become_gamer_c2s.MSGID, v.ToBytes());
+    }
+
+    private void handle_watch_become_gamer_s2c(object msg)
+    {
+        watch_become_gamer_s2c.Data v = (watch_become_gamer_s2c.Data)msg;
+        if (v.result == 1)
+        {
+            NoticeMgr.Instance().Notice("游戏已经开始，无法加入");
+            return;
+        }
+        if (v.result != 0)
+        {
+            NoticeMgr.Instance().Notice((int)v.result);
+            return;
+        }
+
+        ObserverMgr.Instance().InObserver = false;
+        ObserverMgr.Instance().ObServerdID = 0;
+        GetRoomData();
+    }
+
+    public void SendBarrage(string strWords)
+    {
+        watch_chat_c2s.Data v = MessageSender.Watch_chat_c2s_data;
+        v.words = strWords;
+        m_netServer.Send(watch_chat_c2s.MSGID, v.ToBytes());
+    }
+
+    private void handle_watch_chat_s2c(object msg)
+    {
+        watch_chat_s2c.Data v = (watch_chat_s2c.Data)msg;
+        Barrage br = new Barrage();
+        br.strSourceName = v.wordsrolename;
+        br.strMessage = v.words;
+        BarrageMgr.Instance().OnReceiveBarrage(br);
+    }
+
+    public void SendGiftInObserver(int nGiftID, int nGiftNum)
+    {
+        m_nObserverGiftID = nGiftID;
+        watch_send_gift_c2s.Data v = MessageSender.Watch_send_gift_c2s_data;
+        v.toplayerid = ObserverMgr.Instance().ObServerdID;
+        v.giftid = nGiftID;
+        v.giftnum = nGiftNum;
+        m_netServer.Send(watch_send_gift_c2s.MSGID, v.ToBytes());
+    }
+
+    private void handle_watch_send_gift_s2c(object msg)
+    {
+        watch_send_gift_s2c.Data v = (watch_send_gift_s2c.Data)msg;
+        if (v.result != 0)
+        {
+            NoticeMgr.Instance().Notice((int)v.result);
+            return;
+        }
+        ObserverGiftPanel.Instance().ReceiveGive(m_nObserverGiftID);
+    }
+
+    private void handle_watch_gift_s2c(object msg)
+    {
+        watch_gift_s2c.Data v = (watch_gift_s2c.Data)msg;
+        Barrage br = new Barrage();
+        br.strSourceName = v.giftrolename;
+        br.strTargetName = v.torolename;
+        br.nGiftID = v.giftid;
+        br.nGiftNum = v.giftnum;
+        BarrageMgr.Instance().OnReceiveBarrage(br);
+    }
+
+    private void handle_watch_voice_s2c(object msg)
+    {
+        watch_voice_s2c.Data v = (watch_voice_s2c.Data)msg;
+        YWSoundMgr.Instance().ReceiveTalk(v.voiceroleid, v.voice);
+    }
+
+    private void handle_watch_role_die_s2c(object msg)
+    {
+        watch_role_die_s2c.Data v = (watch_role_die_s2c.Data)msg;
+        if (!ObserverMgr.Instance().InObserver || v.dieroleid != ObserverMgr.Instance().ObServerdID)
+            return;
+
+        // 被观察者死亡，镜头跟随击杀者直到其复活
+        ObserverMgr.Instance().ObserverdDie(v.enemyroleid);
+        CameraMgr.Instance().SetTrackMainPlayer(true, v.enemyroleid);
+        ObserverPanel.Instance().GameNotice("你观察的玩家被" + v.enemyname + "吃掉了");
+    }
+
+    // 服务器询问是否在游戏中，在房间中则应答
+    private void handle_ask_ingame_s2c(object msg)
+    {
+        if (GameStateMgr.Instance().CurrentGameState != eGameState.eGameState_Game)
+            return;
+
+        ask_ingame_c2s.Data v = MessageSender.Ask_ingame_c2s_data;
+        m_netServer.Send(ask_ingame_c2s.MSGID, v.ToBytes());
+    }
 }
