@@ -944,4 +944,111 @@ public partial class ServerMsgMgr
         msg_class.charm_third_rank_c2s.Data sendMsg = MessageSender.Charm_third_rank_c2s_data;
         m_netServer.Send(charm_third_rank_c2s.MSGID, sendMsg.ToBytes());
     }
+
+    private void Handle_charm_third_rank_s2c(System.Object msg)
+    {
+        msg_class.charm_third_rank_s2c.Data recMsg = (msg_class.charm_third_rank_s2c.Data)msg;
+        GiftRankingDataMgr.Instance().SetLastWeekCharm(recMsg.rankdata);
+    }
+
+    /// <summary>
+    /// 魅力名人堂(历届周魅力第一)
+    /// </summary>
+    private void handle_charm_first_rank_s2c(System.Object msg)
+    {
+        msg_class.charm_first_rank_s2c.Data recMsg = (msg_class.charm_first_rank_s2c.Data)msg;
+        GiftRankingDataMgr.Instance().SetHallOfFameCharm(recMsg.rankdata);
+    }
+
+    /// <summary>
+    /// 请求礼物获赠记录
+    /// </summary>
+    public void SendGetGiftList()
+    {
+        msg_class.gift_list_c2s.Data sendMsg = MessageSender.Gift_list_c2s_data;
+        m_netServer.Send(gift_list_c2s.MSGID, sendMsg.ToBytes());
+    }
+
+    private void Handle_gift_list_s2c(System.Object msg)
+    {
+        msg_class.gift_list_s2c.Data recMsg = (msg_class.gift_list_s2c.Data)msg;
+
+        List<CharmDataComponent.GiftRecordInfo> templist = new List<CharmDataComponent.GiftRecordInfo>();
+        for (int i = 0; i < recMsg.datas.Count; ++i)
+        {
+            CharmDataComponent.GiftRecordInfo tempitem = new CharmDataComponent.GiftRecordInfo();
+            tempitem.m_lPlayerID = recMsg.datas[i].playerid;
+            tempitem.m_nIcon = recMsg.datas[i].icon;
+            tempitem.m_strName = recMsg.datas[i].name;
+            tempitem.m_giftTime = recMsg.datas[i].gifttime;
+            for (int j = 0; j < recMsg.datas[i].gifts.Count; ++j)
+            {
+                CharmDataComponent.GiftSingleInfo gift = new CharmDataComponent.GiftSingleInfo();
+                gift.m_nGiftID = recMsg.datas[i].gifts[j].giftid;
+                gift.m_nGiftCount = recMsg.datas[i].gifts[j].giftnum;
+                tempitem.m_listGifts.Add(gift);
+            }
+            templist.Add(tempitem);
+        }
+
+        AccountInfoMgr.Instance().GetCharmDataComponent().SetGiftRecordData(templist);
+    }
+
+    /// <summary>
+    /// 打开/关闭送礼界面
+    /// </summary>
+    public void SendBeforeSendGift()
+    {
+        msg_class.before_send_c2s.Data sendMsg = MessageSender.Before_send_c2s_data;
+        m_netServer.Send(before_send_c2s.MSGID, sendMsg.ToBytes());
+    }
+
+    public void SendEndSendGift()
+    {
+        msg_class.end_send_c2s.Data sendMsg = MessageSender.End_send_c2s_data;
+        m_netServer.Send(end_send_c2s.MSGID, sendMsg.ToBytes());
+    }
+
+    /// <summary>
+    /// 送礼物
+    /// </summary>
+    public void SendGift(UInt64 toPlayerID, Int32 giftID, Int32 giftNum)
+    {
+        msg_class.send_gift_c2s.Data sendMsg = MessageSender.Send_gift_c2s_data;
+        sendMsg.toplayerid = toPlayerID;
+        sendMsg.giftid = giftID;
+        sendMsg.giftnum = giftNum;
+        m_netServer.Send(send_gift_c2s.MSGID, sendMsg.ToBytes());
+    }
+
+    private void Handle_send_gift_s2c(System.Object msg)
+    {
+        msg_class.send_gift_s2c.Data recMsg = (msg_class.send_gift_s2c.Data)msg;
+
+        // 被送礼玩家的魅力值和自己对其的友爱值
+        if (recMsg.toplayerid == RankPersonInfoMgr.Instance().PlayerID)
+        {
+            RankPersonInfoMgr.Instance().GetCharmDataComponent().AddCharmFriendly(AccountInfoMgr.Instance().PlayerID,
+                recMsg.addcharm, recMsg.addfriendly, (ushort)AccountInfoMgr.Instance().m_attr.sHeadIconID, AccountInfoMgr.Instance().Name);
+        }
+        GiveGiftPanel.Instance().ReceiveGive(recMsg.giftid);
+    }
+
+    private void handle_receive_gift_s2c(System.Object msg)
+    {
+        msg_class.receive_gift_s2c.Data recMsg = (msg_class.receive_gift_s2c.Data)msg;
+        for (int i = 0; i < recMsg.gifts.Count; ++i)
+        {
+            NoticeMgr.Instance().NoticeGift(recMsg.sendname, AccountInfoMgr.Instance().Name, recMsg.gifts[i].giftnum, recMsg.gifts[i].giftid);
+        }
+    }
+
+    private void handle_broadcast_send_gift_s2c(System.Object msg)
+    {
+        msg_class.broadcast_send_gift_s2c.Data recMsg = (msg_class.broadcast_send_gift_s2c.Data)msg;
+        if (NoticeMgr.Instance().NeedBroadCastGift(recMsg.giftid))
+        {
+            NoticeMgr.Instance().BroadcastGift(recMsg.sendname, recMsg.toname, recMsg.giftnum, recMsg.giftid);
+        }
+    }
 }
