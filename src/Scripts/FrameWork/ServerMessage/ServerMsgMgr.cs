@@ -849,5 +849,84 @@ public partial class ServerMsgMgr
         ischarge_ok_c2s.Data sMsg = MessageSender.Ischarge_ok_c2s_data;
         m_netServer.Send(ischarge_ok_c2s.MSGID, sMsg.ToBytes());
     }
+
+    // 个人相册
+    public void RequestPlayerPicture(ulong uPlayerID)
+    {
+        view_picture_c2s.Data sMsg = MessageSender.View_picture_c2s_data;
+        sMsg.viewroleid = uPlayerID;
+        m_netServer.Send(view_picture_c2s.MSGID, sMsg.ToBytes());
+    }
+
+    void handle_view_picture_s2c(object msg)
+    {
+        view_picture_s2c.Data sMsg = (view_picture_s2c.Data)msg;
+        List<PhotoInfo> listPicture = GetPhotoInfoList(sMsg.picts);
+        if (sMsg.viewroleid == AccountInfoMgr.Instance().PlayerID)
+        {
+            AccountInfoMgr.Instance().ListPicture = listPicture;
+            PersonPhotoPanel.Instance().Refresh();
+        }
+        else if (sMsg.viewroleid == RankPersonInfoMgr.Instance().PlayerID)
+        {
+            RankPersonInfoMgr.Instance().ListPicture = listPicture;
+            RankPersonPhotoPanel.Instance().Refresh();
+        }
+    }
+
+    void handle_init_picture_s2c(object msg)
+    {
+        init_picture_s2c.Data sMsg = (init_picture_s2c.Data)msg;
+        AccountInfoMgr.Instance().ListPicture = GetPhotoInfoList(sMsg.picts);
+    }
+
+    public void AddPicture(string strName)
+    {
+        add_picture_c2s.Data sMsg = MessageSender.Add_picture_c2s_data;
+        sMsg.name = strName;
+        m_netServer.Send(add_picture_c2s.MSGID, sMsg.ToBytes());
+    }
+
+    void handle_add_picture_s2c(object msg)
+    {
+        add_picture_s2c.Data sMsg = (add_picture_s2c.Data)msg;
+        List<PhotoInfo> listPicture = AccountInfoMgr.Instance().ListPicture;
+        PhotoInfo info = listPicture.Find(p => p.m_strPhotoName == sMsg.pict.name);
+        if (info == null)
+        {
+            info = new PhotoInfo();
+            info.m_strPhotoName = sMsg.pict.name;
+            listPicture.Insert(0, info);
+        }
+        info.m_photoState = (ePhotoState)sMsg.pict.state;
+        info.m_fPercentage = 1;
+        PersonPhotoPanel.Instance().Refresh();
+    }
+
+    public void DelPicture(string strName, int nPlatID)
+    {
+        del_picture_c2s.Data sMsg = MessageSender.Del_picture_c2s_data;
+        sMsg.name = strName;
+        sMsg.platid = (ushort)nPlatID;
+        m_netServer.Send(del_picture_c2s.MSGID, sMsg.ToBytes());
+    }
+
+    void handle_del_picture_s2c(object msg)
+    {
+        PersonPhotoPanel.Instance().Refresh();
+    }
+
+    List<PhotoInfo> GetPhotoInfoList(List<pictstate> listPict)
+    {
+        List<PhotoInfo> listPicture = new List<PhotoInfo>();
+        for (int i = 0; i < listPict.Count; i++)
+        {
+            PhotoInfo info = new PhotoInfo();
+            info.m_strPhotoName = listPict[i].name;
+            info.m_photoState = (ePhotoState)listPict[i].state;
+            listPicture.Add(info);
+        }
+        return listPicture;
+    }
     #endregion
 }
