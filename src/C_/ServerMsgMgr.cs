@@ -823,4 +823,65 @@ public partial class ServerMsgMgr
 		string strMsg = data.gamename + "|" + data.hbbi;
 		NoticeMgr.Instance().BroadcastBigHB(strMsg, 1);
 	}
+
+	//月卡
+	List<MonthCardData> m_listMonthCard = new List<MonthCardData>();
+
+	public void SendMonthCardReward(ushort uChargeID)
+	{
+		msg_class.monthcard_reward_c2s.Data data = MessageSender.Monthcard_reward_c2s_data;
+		data.chargeid = uChargeID;
+		m_netServer.Send(msg_class.monthcard_reward_c2s.MSGID, data.ToBytes());
+	}
+
+	void handle_init_monthcard_s2c(object msg)
+	{
+		msg_class.init_monthcard_s2c.Data data = (msg_class.init_monthcard_s2c.Data)msg;
+		m_listMonthCard = new List<MonthCardData>();
+		for (int i = 0; i < data.state.Count; ++i)
+		{
+			SetMonthCard(data.state[i]);
+		}
+		MonthCardMgr.Instance.GetData(m_listMonthCard);
+	}
+
+	void handle_charge_monthcard_s2c(object msg)
+	{
+		msg_class.charge_monthcard_s2c.Data data = (msg_class.charge_monthcard_s2c.Data)msg;
+		SetMonthCard(data.state);
+		MonthCardMgr.Instance.GetData(m_listMonthCard);
+	}
+
+	void handle_monthcard_reward_s2c(object msg)
+	{
+		msg_class.monthcard_reward_s2c.Data data = (msg_class.monthcard_reward_s2c.Data)msg;
+		if (data.result != 0)
+		{
+			NoticeMgr.Instance().Notice((int)data.result);
+			return;
+		}
+
+		MonthCardData card = m_listMonthCard.Find(c => c.chargeId == data.chargeid);
+		if (card != null)
+		{
+			card.rewardTime = data.rewardtime;
+		}
+		MonthCardMgr.Instance.GetRewardState(data.chargeid, false);
+		MonthCardPanel.Instance().GetChargeState(data.chargeid, false);
+	}
+
+	//同一张月卡(chargeid)只保留一份，续费时更新
+	void SetMonthCard(msg_class.monthcard state)
+	{
+		MonthCardData card = m_listMonthCard.Find(c => c.chargeId == state.chargeid);
+		if (card == null)
+		{
+			card = new MonthCardData();
+			card.chargeId = state.chargeid;
+			m_listMonthCard.Add(card);
+		}
+		card.startTime = state.starttime;
+		card.endTime = state.endtime;
+		card.rewardTime = state.rewardtime;
+	}
 }
