@@ -842,4 +842,251 @@ public partial class ServerMsgMgr
 		data.roleid = roleId;
 		m_netServer.Send(del_black_role_c2s.MSGID, data.ToBytes());
 	}
+	
+	//fengchanchoujiang
+	private void handle_init_luck_lottery_s2c(object msg)
+	{
+		var data = (init_luck_lottery_s2c.Data)msg;
+		FeastLotteryMgr.Instance().InitData(data.starttime, data.endtime, data.lotteryitem, data.pdatas);
+	}
+	
+	public void TryLottery()
+	{
+		var data = MessageSender.Luck_lottery_c2s_data;
+		m_netServer.Send(luck_lottery_c2s.MSGID, data.ToBytes());
+	}
+	
+	//chongzhi huodong
+	private void handle_init_chargeact_s2c(object msg)
+	{
+		var data = (init_chargeact_s2c.Data)msg;
+		FeastChargeMgr.Instance().InitData(data.starttime, data.endtime, data.chargegold, data.rewardids, data.pdatas);
+	}
+	
+	public void RequestGetChargeactReward(int rewardId)
+	{
+		var data = MessageSender.Chargeact_reward_c2s_data;
+		data.rewardid = rewardId;
+		m_netServer.Send(chargeact_reward_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_chargeact_reward_s2c(object msg)
+	{
+		var data = (chargeact_reward_s2c.Data)msg;
+		if (data.result != 0)
+		{
+			NoticeMgr.Instance().Notice(data.result);
+			return;
+		}
+		FeastChargeMgr.Instance().HaveGetReward(data.rewardid);
+	}
+	
+	private void handle_up_charageact_s2c(object msg)
+	{
+		var data = (up_chargegold_s2c.Data)msg;
+		FeastChargeMgr.Instance().ChargegoldChanged(data.chargegold);
+	}
+	
+	//youai huodong (xiaofei)
+	private void handle_init_friendly_act_s2c(object msg)
+	{
+		var data = (init_friendly_act_s2c.Data)msg;
+		FeastCostMgr.Instance().InitData((uint)data.starttime, (uint)data.endtime, data.friendly, data.rewards, data.protodata);
+	}
+	
+	private void handle_friendly_reward_s2c(object msg)
+	{
+		var data = (friendly_reward_s2c.Data)msg;
+		GiftActivityPanel.Instance().SetData(data.friendly, data.rewards, data.starttime, data.endtime);
+	}
+	
+	public void SendGiftActivityGet(uint rewardId)
+	{
+		var data = MessageSender.Get_friendly_reward_c2s_data;
+		data.rewardid = rewardId;
+		m_netServer.Send(get_friendly_reward_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_get_friendly_reward_s2c(object msg)
+	{
+		var data = (get_friendly_reward_s2c.Data)msg;
+		if (data.result != 0)
+		{
+			NoticeMgr.Instance().Notice((int)data.result);
+			return;
+		}
+		FeastCostMgr.Instance().HaveGetReward(data.rewardid);
+		GiftActivityPanel.Instance().SetHasGet(new List<uint> { (uint)data.rewardid });
+		
+		var listItems = new List<ShowItem>();
+		ShowItem item = new ShowItem();
+		item.nID = (int)data.item.protoid;
+		item.nNum = data.item.num;
+		listItems.Add(item);
+		ShowGetitemPanel.Instance().SetReward(listItems);
+	}
+	
+	private void handle_update_friendly_s2c(object msg)
+	{
+		var data = (update_friendly_s2c.Data)msg;
+		FeastCostMgr.Instance().OnContributionChanged(data.friendly);
+		if (GiftActivityPanel.Instance().gameObject.activeSelf)
+		{
+			GiftActivityPanel.Instance().SetContribution(data.friendly);
+		}
+	}
+	
+	//meiri qiandao
+	private void handle_init_daysign_s2c(object msg)
+	{
+		var data = (init_daysign_s2c.Data)msg;
+		DailySignMgr.Instance().InitData(data.items, data.todaysign, data.issign);
+	}
+	
+	public void RequestSignDay(ushort day)
+	{
+		var data = MessageSender.Daysign_c2s_data;
+		data.daysign = day;
+		m_netServer.Send(daysign_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_daysign_s2c(object msg)
+	{
+		var data = (daysign_s2c.Data)msg;
+		DailySignMgr.Instance().HaveSign(data.daysign);
+	}
+	
+	//xuyuanchi
+	private void handle_init_wish_s2c(object msg)
+	{
+		var data = (init_wish_s2c.Data)msg;
+		DailyWishMgr.Instance().InitData(data.wishitem, data.itempools, data.isget, data.selectid, data.refreshgold);
+	}
+	
+	public void RequesetWishReward()
+	{
+		var data = MessageSender.Get_wish_c2s_data;
+		m_netServer.Send(get_wish_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_get_wish_s2c(object msg)
+	{
+		var data = (get_wish_s2c.Data)msg;
+		if (data.result != 0)
+		{
+			NoticeMgr.Instance().Notice(data.result);
+			return;
+		}
+		DailyWishMgr.Instance().HaveGetReward();
+	}
+	
+	public void SelectWish(ushort selectId)
+	{
+		var data = MessageSender.Select_wish_c2s_data;
+		data.selectid = selectId;
+		m_netServer.Send(select_wish_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_select_wish_s2c(object msg)
+	{
+		var data = (select_wish_s2c.Data)msg;
+		DailyWishMgr.Instance().TommrowSelectChanged(data.selectid);
+	}
+	
+	public void RequestRefreshWish()
+	{
+		var data = MessageSender.Refresh_wishs_c2s_data;
+		m_netServer.Send(refresh_wishs_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_refresh_wishs_s2c(object msg)
+	{
+		var data = (refresh_wishs_s2c.Data)msg;
+		DailyWishMgr.Instance().SelectListChanged(data.itempools);
+	}
+	
+	//meiri renwu
+	private void handle_init_quest_s2c(object msg)
+	{
+		var data = (init_quest_s2c.Data)msg;
+		DailyMissonMgr.Instance().InitData(data.finish_ids, data.accept_quest, data.actrewardids);
+	}
+	
+	public void RequestGetquestreward(int actRewardId)
+	{
+		var data = MessageSender.Get_quest_reward_c2s_data;
+		data.actrewardid = actRewardId;
+		m_netServer.Send(get_quest_reward_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_get_quest_reward_s2c(object msg)
+	{
+		var data = (get_quest_reward_s2c.Data)msg;
+		DailyMissonMgr.Instance().HaveGetReward(data.actrewardid);
+	}
+	
+	private void handle_update_quest_s2c(object msg)
+	{
+		var data = (update_quest_s2c.Data)msg;
+		DailyMissonMgr.Instance().MissionChanged(data.quest);
+	}
+	
+	//qiri denglu
+	private void handle_init_sevenland_s2c(object msg)
+	{
+		var data = (init_sevenland_s2c.Data)msg;
+		SevenLandMgr.Instance().InitData(data.starttime, data.endtime, data.rewards, data.resigned_money);
+	}
+	
+	public void RequestSevenlandReward(short rewardId)
+	{
+		var data = MessageSender.Sevenland_reward_c2s_data;
+		data.rewardid = rewardId;
+		m_netServer.Send(sevenland_reward_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_sevenland_reward_s2c(object msg)
+	{
+		var data = (sevenland_reward_s2c.Data)msg;
+		if (data.state != 0)
+		{
+			NoticeMgr.Instance().Notice(data.state);
+			return;
+		}
+		SevenLandMgr.Instance().HaveGetReward(data.rewardid);
+	}
+	
+	public void RequestResignSevenland(short rewardId)
+	{
+		var data = MessageSender.Sevenland_resign_c2s_data;
+		data.rewardid = rewardId;
+		m_netServer.Send(sevenland_resign_c2s.MSGID, data.ToBytes());
+	}
+	
+	private void handle_sevenland_resign_s2c(object msg)
+	{
+		var data = (sevenland_resign_s2c.Data)msg;
+		if (data.result != 1)
+		{
+			NoticeMgr.Instance().Notice(data.result);
+			return;
+		}
+		SevenLandMgr.Instance().ResignMoney = data.resigned_money;
+		SevenLandMgr.Instance().HaveGetReward(data.rewardid);
+	}
+	
+	//huode daoju
+	private void handle_items_reward_s2c(object msg)
+	{
+		var data = (items_rewards_s2c.Data)msg;
+		var listItems = new List<ShowItem>();
+		for (int i = 0; i < data.items.Count; ++i)
+		{
+			ShowItem item = new ShowItem();
+			item.nID = (int)data.items[i].protoid;
+			item.nNum = data.items[i].num;
+			listItems.Add(item);
+		}
+		ShowGetitemPanel.Instance().SetReward(listItems);
+	}
 }
