@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 聊天界面: 会话列表, 当前会话的标题, 喇叭消息的发送
+/// </summary>
+public class ChatPanel : UIPanel
+{
+    private static ChatPanel m_instance;
+
+    Text m_textTitle;
+    Transform m_tfBothFlag;
+    InputField m_input;
+
+    Transform m_tfConvParent;
+    Transform m_tfConvTemplete;
+
+    //会话: 频道名 -> 频道ID, 频道名 -> 对方昵称
+    List<string> m_listConvName = new List<string>();
+    Dictionary<string, string> m_dicConvChannel = new Dictionary<string, string>();
+    Dictionary<string, string> m_dicConvTitle = new Dictionary<string, string>();
+    List<Text> m_listConvText = new List<Text>();
+
+    string m_strCurChannelName = string.Empty;
+    string m_strCurConvType = string.Empty;
+
+    public static ChatPanel Instance()
+    {
+        return m_instance;
+    }
+
+    void Awake()
+    {
+        m_instance = this;
+
+        m_textTitle = transform.Find("Title/Text").GetComponent<Text>();
+        m_tfBothFlag = transform.Find("Title/BothFlag");
+        m_tfBothFlag.gameObject.SetActive(false);
+
+        m_input = transform.Find("InputField").GetComponent<InputField>();
+        m_input.characterLimit = ChatDefine.InputStrLength;
+
+        Button btnTrumpet = transform.Find("ButtonTrumpet").GetComponent<Button>();
+        btnTrumpet.onClick.AddListener(OnSendTrumpet);
+
+        Button btnClose = transform.Find("ButtonClose").GetComponent<Button>();
+        btnClose.onClick.AddListener(() =>
+        {
+            SetEnable(false);
+            MainPanel.Instance().SetEnable(true);
+        });
+
+        m_tfConvParent = transform.Find("Conversation/Viewport/Content");
+        m_tfConvTemplete = m_tfConvParent.Find("ConvItem");
+        m_tfConvTemplete.gameObject.SetActive(false);
+    }
+
+    public override void SetEnable(bool bEnable)
+    {
+        base.SetEnable(bEnable);
+        if (bEnable)
+        {
+            RefreshTitle();
+        }
+    }
+
+    /// <summary>
+    /// 发起(或切换到)一个会话
+    /// </summary>
+    public void ReqCreateConversation(string strChannelID, string strChannelName, string strType)
+    {
+        if (!m_dicConvChannel.ContainsKey(strChannelName))
+        {
+            m_listConvName.Add(strChannelName);
+            m_dicConvChannel.Add(strChannelName, strChannelID);
+        }
+        m_strCurChannelName = strChannelName;
+        m_strCurConvType = strType;
+        if (m_dicConvTitle.ContainsKey(strChannelName))
+        {
+            m_textTitle.text = m_dicConvTitle[strChannelName];
+        }
+
+        RefreshConversation();
+    }
+
+    /// <summary>
+    /// 单聊会话的标题: 对方昵称以及是否互相关注
+    /// </summary>
+    public void FromSingleTitle(string strNickName, ushort uIsBoth, string strChannelName)
+    {
+        m_strCurChannelName = strChannelName;
+        m_dicConvTitle[strChannelName] = strNickName;
+        m_textTitle.text = strNickName;
+        m_tfBothFlag.gameObject.SetActive(uIsBoth == 1);
+        RefreshConversation();
+    }
+
+    void RefreshTitle()
+    {
+        if (m_strCurChannelName == string.Empty)
+        {
+            m_textTitle.text = ChatDefine.StrNotifyDefaultTitle;
+            m_tfBothFlag.gameObject.SetActive(false);
+        }
+    }
+
+    void RefreshConversation()
+    {
+        for (int i = 0; i < m_listConvName.Count; i++)
+        {
+            if (i >= m_listConvText.Count)
+            {
+                GameObject go = GameObject.Instantiate(m_tfConvTemplete.gameObject) as GameObject;
+                go.SetActive(true);
+                go.transform.SetParent(m_tfConvParent);
+                go.transform.localScale = Vector3.one;
+                go.transform.localPosition = new Vector3(0, -(ChatDefine.ConvItemSpacingY + 100f) * i, 0);
+                string strName = m_listConvName[i];
+                go.GetComponent<Button>().onClick.AddListener(() =>
+                {
+                    ReqCreateConversation(m_dicConvChannel[strName], strName, m_strCurConvType);
+                });
+                m_listConvText.Add(go.transform.Find("Text").GetComponent<Text>());
+            }
+            string strConv = m_listConvName[i];
+            m_listConvText[i].text = m_dicConvTitle.ContainsKey(strConv) ? m_dicConvTitle[strConv] : strConv;
+        }
+    }
+
+    //喇叭: 全服广播
+    void OnSendTrumpet()
+    {
+        string strInfo = m_input.text;
+        if (strInfo == string.Empty)
+        {
+            return;
+        }
+        if (strInfo.Length > ChatDefine.InputStrLength)
+        {
+            strInfo = strInfo.Substring(0, ChatDefine.InputStrLength);
+        }
+        ServerMsgMgr.Instance().ReqChatTrumpet(strInfo);
+        m_input.text = string.Empty;
+    }
+}
