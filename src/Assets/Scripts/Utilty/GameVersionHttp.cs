@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using System.ComponentModel;
 using System.IO;
-using System.Net;
 using System.Net.Http;
 
 /// <summary>
@@ -12,8 +10,6 @@ public class GameVersionHttp
 {
     private static GameVersionHttp m_instance = null;
     private static readonly HttpClient m_http = new HttpClient();
-
-    private string m_strTarget = string.Empty;
 
     public static GameVersionHttp Instance()
     {
@@ -43,7 +39,7 @@ public class GameVersionHttp
         }
     }
 
-    // 把安装包下载到 strPath 目录
+    // 把安装包下载到 strPath 目录 (在后台线程里下)
     public void DownLoad(string strUrl, string strPath)
     {
         string strName = Path.GetFileName(new Uri(strUrl).AbsolutePath);
@@ -51,37 +47,51 @@ public class GameVersionHttp
         {
             Directory.CreateDirectory(strPath);
         }
-        m_strTarget = Path.Combine(strPath, strName);
+        string strTarget = Path.Combine(strPath, strName);
 
-        WebClient wc = new WebClient();
-        wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
-        wc.DownloadFileCompleted += new AsyncCompletedEventHandler(FileCompleted);
-        wc.DownloadFileAsync(new Uri(strUrl), m_strTarget);
+        System.Threading.Tasks.Task.Run(() => DownLoadFile(strUrl, strTarget));
     }
 
-    // 进度以 KB 计
-    void ProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+    // 进度以 KB 计; 下完交给系统安装, 出错时报给 ResDownMgr
+    void DownLoadFile(string strUrl, string strTarget)
     {
-        if (e.TotalBytesToReceive > 0)
+        try
         {
-            ResDownMgr.Instance().TotalRes = (int)(e.TotalBytesToReceive / 1024);
+            using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, strUrl))
+            using (HttpResponseMessage response = m_http.Send(request, HttpCompletionOption.ResponseHeadersRead))
+            {
+                response.EnsureSuccessStatusCode();
+                long? length = response.Content.Headers.ContentLength;
+                if (length.HasValue)
+                {
+                    ResDownMgr.Instance().TotalRes = (int)(length.Value / 1024);
+                }
+
+                using (Stream input = response.Content.ReadAsStream())
+                using (FileStream output = File.Create(strTarget))
+                {
+                    byte[] buffer = new byte[64 * 1024];
+                    long lReceived = 0;
+                    int nRead;
+                    while ((nRead = input.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        output.Write(buffer, 0, nRead);
+                        lReceived += nRead;
+                        ResDownMgr.Instance().CurrentResCursor = (int)(lReceived / 1024);
+                    }
+                }
+            }
         }
-        ResDownMgr.Instance().CurrentResCursor = (int)(e.BytesReceived / 1024);
-    }
-
-    void FileCompleted(object sender, AsyncCompletedEventArgs e)
-    {
-        ((WebClient)sender).Dispose();
-        if (e.Error != null)
+        catch (Exception e)
         {
-            Debug.LogError("DownLoad APK:" + m_strTarget + " Error! ErrorMsg = " + e.Error.Message);
+            Debug.LogError("DownLoad APK:" + strTarget + " Error! ErrorMsg = " + e.Message);
             if (ResDownMgr.Instance().m_eventError != null)
             {
-                ResDownMgr.Instance().m_eventError(m_strTarget, e.Error.Message);
+                ResDownMgr.Instance().m_eventError(strTarget, e.Message);
             }
             return;
         }
 
-        Application.OpenURL(m_strTarget);
+        Application.OpenURL(strTarget);
     }
 }
