@@ -56,11 +56,16 @@ public class Spore : MonoBehaviour
     }
 
     /// <summary>
-    /// 回收前关闭碰撞
+    /// 回收前关闭碰撞, 停下还没飞完的追踪
     /// </summary>
     public void DisablePhysics()
     {
         m_fPhysicsDelay = 0;
+        TrackAcceleratePlayer track = gameObject.GetComponent<TrackAcceleratePlayer>();
+        if (track != null)
+        {
+            track.enabled = false;
+        }
         if (m_collider != null)
         {
             Destroy(m_collider);
