@@ -57,11 +57,11 @@ public class SevenLandMgr
     }
 
     /// <summary>
-    /// 某一天的奖励状态变了 (签到, 补签)
+    /// 某一天的奖励已领取 (签到或补签成功)
     /// </summary>
-    public void SetLandState(int nID, eSevenLandState eState)
+    public void HaveGetReward(int nID)
     {
-        m_dicState[nID] = eState;
+        m_dicState[nID] = eSevenLandState.eSevenLandState_already;
         NotifyChange();
     }
 
