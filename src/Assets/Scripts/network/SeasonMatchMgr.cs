@@ -32,12 +32,17 @@ public class SeasonMatchMgr
     }
 
     /// <summary>
-    /// 显示保存的赛季结算 (只显示一次)
+    /// 显示保存的赛季结算 (只显示一次, 界面关闭时结算流程继续);
+    /// 结算流程中没有赛季结算可显示时, 流程直接继续
     /// </summary>
     public void RefreshSeasonData()
     {
         if (m_data == null)
         {
+            if (!isLoginOpen)
+            {
+                ProceduresSettlementMgr.Instance().GoNext();
+            }
             return;
         }
         SeasonMatchData data = m_data;
