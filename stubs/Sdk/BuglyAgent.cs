@@ -3,6 +3,17 @@ using UnityEngine;
 
 public static class BuglyAgent
 {
+    public delegate void LogCallbackDelegate(string condition, string stackTrace, LogType type);
+
+    private static LogCallbackDelegate s_logCallback;
+
+    /// <summary>Bugly hands the game's log lines to this callback; with no capture here it is only kept.</summary>
+    public static void RegisterLogCallback(LogCallbackDelegate handler)
+    {
+        s_logCallback = handler;
+        Debug.Log("[Bugly] RegisterLogCallback");
+    }
+
     public static void ConfigDebugMode(bool enable)
     {
         Debug.Log("[Bugly] ConfigDebugMode " + enable);

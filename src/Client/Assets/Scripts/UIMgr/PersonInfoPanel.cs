@@ -102,12 +102,12 @@ public class PersonInfoPanel : MonoBehaviour {
     {
         switch (msgKV.key)
         {
-            case (ushort)ePlayerAttr.eOtherInfo_NickName:
+            case (short)ePlayerAttr.eOtherInfo_NickName:
                 {
                     m_textName.text =msgKV._value_string;
                     break;
                 }
-            case (ushort)ePlayerAttr.eOtherInfo_Sex:
+            case (short)ePlayerAttr.eOtherInfo_Sex:
                 {
                     short nValue = (short)msgKV._value_short;
                     if (nValue == 0)
@@ -122,23 +122,23 @@ public class PersonInfoPanel : MonoBehaviour {
                     }
                     break;
                 }
-            case (ushort)ePlayerAttr.eOtherInfo_Age:
+            case (short)ePlayerAttr.eOtherInfo_Age:
                 {
                     Int32 nValue = (Int32)msgKV._value_short;
                     m_textAge.text = nValue.ToString();
                     break;
                 }
-            case (ushort)ePlayerAttr.eOtherInfo_Signature:
+            case (short)ePlayerAttr.eOtherInfo_Signature:
                 {
                     m_inputfSigture.text = msgKV._value_string;
                     break;
                 }
-            case (ushort)ePlayerAttr.eOtherInfo_HeadIconID:
+            case (short)ePlayerAttr.eOtherInfo_HeadIconID:
                 {
                     m_hItem.SetData(AccountInfoMgr.Instance().PlayerID, (short)msgKV._value_short);
                     break;
                 }
-            case (ushort)ePlayerAttr.eAT_facescore:
+            case (short)ePlayerAttr.eAT_facescore:
                 {
                     m_textFaceScore.text = AccountInfoMgr.Instance().m_attr.nFaceScore.ToString();
                     break;
