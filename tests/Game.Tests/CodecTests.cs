@@ -66,10 +66,12 @@ public class CodecTests
     public void HttpAuthSignsRoleKeyAndMessage()
     {
         new UnityEngine.GameObject("ProtoManager").AddComponent<ProtoManager>().Init();
+        new UnityEngine.GameObject("AccountInfoMgr").AddComponent<AccountInfoMgr>().PlayerID = 70001;
 
         http_auth auth = LuaFramework.NetworkManager.Instance().GetHttpAuth(role_login_c2s.MSGID);
 
+        Assert.Equal(70001UL, auth.roleid);
         Assert.Equal((uint)role_login_c2s.MSGID, auth.httpid);
-        Assert.Equal(LuaFramework.Util.md5(auth.roleid.ToString() + "qqkp_http_auth" + auth.httpid), auth.md5);
+        Assert.Equal(LuaFramework.Util.md5("70001" + "qqkp_http_auth" + role_login_c2s.MSGID), auth.md5);
     }
 }

@@ -145,4 +145,30 @@ public class NetworkTests : IDisposable
         Assert.Equal(new List<bool> { true, false }, results);
         Assert.Equal(GameDefine.eNetState.eNetState_NoStart, NetManager.Instance().OnLineState);
     }
+
+    [Fact]
+    public void SilentGameServerTimesOut()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        List<bool> results = new List<bool>();
+        NetworkManager.Instance().SendConnect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, (bool bOK) => results.Add(bOK));
+        using (TcpClient peer = listener.AcceptTcpClient())
+        {
+            Assert.True(StepUntil(() => results.Count == 1));
+            int old = GameDefine.MAX_HEART_BEAT;
+            GameDefine.MAX_HEART_BEAT = 0;
+            try
+            {
+                Assert.True(StepUntil(() => results.Count == 2));
+            }
+            finally
+            {
+                GameDefine.MAX_HEART_BEAT = old;
+            }
+            Assert.False(results[1]);
+            Assert.Equal(GameDefine.eNetState.eNetState_NoStart, NetManager.Instance().OnLineState);
+        }
+        listener.Stop();
+    }
 }

@@ -28,6 +28,8 @@ namespace LuaFramework
         private readonly ConcurrentQueue<byte[]> m_recvQueue = new ConcurrentQueue<byte[]>();
         private readonly ConcurrentQueue<Action> m_events = new ConcurrentQueue<Action>();
         private bool m_bHttpAnswered = true;
+        private bool m_bHeartBeat = false;
+        private float m_fLastRecv = 0f;
 
         public static NetworkManager Instance()
         {
@@ -92,6 +94,8 @@ namespace LuaFramework
                     if (bOK)
                     {
                         m_stream = client.GetStream();
+                        m_bHeartBeat = true;
+                        m_fLastRecv = Time.realtimeSinceStartup;
                         Thread reader = new Thread(() => Receive(client));
                         reader.IsBackground = true;
                         reader.Start();
@@ -195,11 +199,16 @@ namespace LuaFramework
             return !m_bHttpAnswered;
         }
 
+        /// <summary>Stops watching the game server's heart beat for its time-out.</summary>
         public void StopHearBeat()
         {
+            m_bHeartBeat = false;
         }
 
-        /// <summary>Runs on the main thread: connection events, then every whole frame received.</summary>
+        /// <summary>
+        /// Runs on the main thread: connection events, then every whole frame received; a game server
+        /// that has sent nothing (not even a heart beat) for GameDefine.MAX_HEART_BEAT seconds is dropped.
+        /// </summary>
         public void Update()
         {
             Action act;
@@ -210,7 +219,13 @@ namespace LuaFramework
             byte[] frame;
             while (m_recvQueue.TryDequeue(out frame))
             {
+                m_fLastRecv = Time.realtimeSinceStartup;
                 Dispatch(frame);
+            }
+            if (m_stream != null && m_bHeartBeat && Time.realtimeSinceStartup - m_fLastRecv > GameDefine.MAX_HEART_BEAT)
+            {
+                Debug.LogWarning("game server heart beat timed out");
+                Dropped(m_client);
             }
         }
 
@@ -256,19 +271,22 @@ namespace LuaFramework
                     Debug.LogWarning("socket closed: " + e.Message);
                 }
             }
-            m_events.Enqueue(() =>
+            m_events.Enqueue(() => Dropped(client));
+        }
+
+        /// <summary>The connection is lost: it is closed and its connect callback hears false.</summary>
+        private void Dropped(TcpClient client)
+        {
+            if (client != m_client)
             {
-                if (client != m_client)
-                {
-                    return;
-                }
-                NetManager.EventNetOperaete callback = m_connectCallback;
-                Close();
-                if (callback != null)
-                {
-                    callback(false);
-                }
-            });
+                return;
+            }
+            NetManager.EventNetOperaete callback = m_connectCallback;
+            Close();
+            if (callback != null)
+            {
+                callback(false);
+            }
         }
 
         public static byte[] Frame(byte[] bytes)
@@ -326,7 +344,7 @@ namespace LuaFramework
         public http_auth GetHttpAuth(int msgid)
         {
             uint httpid = (uint)msgid;
-            ulong roleid = 0;
+            ulong roleid = AccountInfoMgr.Instance() != null ? AccountInfoMgr.Instance().PlayerID : 0;
             string key = Singleton<ProtoManager>.instance != null ? Singleton<ProtoManager>.instance.HttpAuthKey : string.Empty;
             return new http_auth(roleid, Util.md5(roleid.ToString() + key + httpid), httpid);
         }

@@ -1,11 +1,8 @@
 /// <summary>
-/// 房间延迟测试: 进入房间后发心跳, 每收到一次回包 (TimeSynchronization.RoomDelay 更新) 隔一会再发下一次
+/// 房间延迟测试: 进入房间后发心跳, 每收到一次回包 (TimeSynchronization.RoomDelay 更新) 隔 GameDefine.CONFIG_HEART_BEAT 秒再发下一次
 /// </summary>
 public class TestDelayMgr
 {
-    // 两次测试的间隔 (秒)
-    private const float TEST_INTERVAL = 1f;
-
     private static TestDelayMgr m_instance;
 
     private int m_nTimerID = 0;
@@ -40,7 +37,7 @@ public class TestDelayMgr
     private void OnRoomDelay(float fDelay)
     {
         StopTimer();
-        m_nTimerID = Timer.Instance().AddTimer(TEST_INTERVAL, false, () =>
+        m_nTimerID = Timer.Instance().AddTimer(GameDefine.CONFIG_HEART_BEAT, false, () =>
         {
             m_nTimerID = 0;
             if (GameStateMgr.Instance().CurrentGameState == eGameState.eGameState_Game)

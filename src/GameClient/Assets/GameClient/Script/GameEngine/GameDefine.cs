@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public partial class GameDefine
+public class GameDefine
 {
     public static int SERVERMSGVERSION = 10;
     // 标准屏幕像素
@@ -553,4 +553,11 @@ public partial class GameDefine
         return AndroidInterface.GetVersionName();
     }
     #endregion
+
+    // 游戏服连接状态 (NetManager.OnLineState): 未连接时为 0, 大厅仍在线
+    public enum eNetState
+    {
+        eNetState_NoStart = 0,
+        eNetState_On = 1
+    }
 }
