@@ -1,6 +1,6 @@
-// The host example: it does the engine's part for the game. It makes the scene's root GameObject
-// "GameRoot" with the MonoBehaviour named on the command line, then reads commands from standard input,
-// one a line, and runs one frame after each:
+// The host example: it does the engine's part for the game. It makes the scene through the game's
+// start class GameStart (or, given a class name, only a root GameObject "GameRoot" carrying that
+// MonoBehaviour), then reads commands from standard input, one a line, and runs one frame after each:
 //   click PATH        pointer down, up and click at that object (a Button, a Toggle, a pointer handler)
 //   type PATH TEXT    types TEXT into the InputField there (onValueChanged, then onEndEdit)
 //   frames N          runs N frames
@@ -18,12 +18,11 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        if (args.Length < 1)
+        if (args.Length == 0)
         {
-            Console.Error.WriteLine("usage: Host CLASS   (a MonoBehaviour of the game to put on GameRoot)");
-            return 2;
+            GameStart.Create();
         }
-        if (!MakeScene(args[0]))
+        else if (!MakeScene(args[0]))
         {
             return 2;
         }

@@ -91,8 +91,14 @@ namespace UnityEngine
             Engine.ActiveChanged(gameObject, wasActive);
         }
 
+        /// <summary>The child at that index; missing children up to it are made, as the scene would have held them.</summary>
         public Transform GetChild(int index)
         {
+            while (m_children.Count <= index)
+            {
+                GameObject go = new GameObject(name + "_" + m_children.Count);
+                go.transform.SetParent(this, false);
+            }
             return m_children[index];
         }
 

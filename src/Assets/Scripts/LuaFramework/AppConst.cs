@@ -18,8 +18,8 @@ namespace LuaFramework
         public static bool UpdateMode = false;
 
         /// <summary>
-        /// 登录地址，由版本配置给出
+        /// 登录地址，由版本配置给出 (未取到时指向本机)
         /// </summary>
-        public static string HttpUrl = string.Empty;
+        public static string HttpUrl = "http://127.0.0.1:9080/";
     }
 }

@@ -1,0 +1,151 @@
+using UnityEngine;
+
+/// <summary>
+/// 启动: 搭起场景里原有的东西 —— 游戏根节点 GameRoot 挂着 GameStateMgr 与各个管理器,
+/// 界面根节点 UIRoot 下每个界面一个 GameObject (以界面类命名)。两个根节点先不激活,
+/// 挂好后再激活, 各组件的 Awake 都在第一帧的 Start 之前跑完, 与场景加载时一样。
+/// </summary>
+public class GameStart
+{
+    public static void Create()
+    {
+        GameObject gameRoot = new GameObject("GameRoot");
+        gameRoot.SetActive(false);
+        gameRoot.AddComponent<MessageManager>();
+        gameRoot.AddComponent<ProtoManager>();
+        gameRoot.AddComponent<Timer>();
+        gameRoot.AddComponent<AccountInfoMgr>();
+        gameRoot.AddComponent<BulletinMgr>();
+        gameRoot.AddComponent<BuyGoldMgr>();
+        gameRoot.AddComponent<CameraMgr>();
+        gameRoot.AddComponent<HeadIconMgr>();
+        gameRoot.AddComponent<MonthCardMgr>();
+        gameRoot.AddComponent<OSInterface>();
+        gameRoot.AddComponent<PhotoLoadMgr>();
+        gameRoot.AddComponent<ProceduresSettlementMgr>();
+        gameRoot.AddComponent<PublicSdkManager>();
+        gameRoot.AddComponent<RankMgr>();
+        gameRoot.AddComponent<RankPersonInfoMgr>();
+        gameRoot.AddComponent<ResDownMgr>();
+        gameRoot.AddComponent<ResLoadMgr>();
+        gameRoot.AddComponent<RoomBallMgr>();
+        gameRoot.AddComponent<SceneMgr>();
+        gameRoot.AddComponent<SkinNeedlingMgr>();
+        gameRoot.AddComponent<SporeMgr>();
+        gameRoot.AddComponent<SurpriseMgr>();
+        gameRoot.AddComponent<TextureLoadMgr>();
+        gameRoot.AddComponent<ThirdInterFace>();
+        gameRoot.AddComponent<ThreadResDownMgr>();
+        gameRoot.AddComponent<GameStateMgr>();
+
+        GameObject uiRoot = new GameObject("UIRoot");
+        uiRoot.SetActive(false);
+        uiRoot.AddComponent<UIMgr>();
+        uiRoot.AddComponent<UIEffectMgr>();
+        AddUI<UICamera>(uiRoot);
+        AddUI<Broadcast>(uiRoot);
+        AddUI<BroadHB>(uiRoot);
+        AddUI<InviteNotice>(uiRoot);
+        AddUI<ZDMatchInvite>(uiRoot);
+        AddUI<AccountInfoPanel>(uiRoot);
+        AddUI<ActiveRewardPanel>(uiRoot);
+        AddUI<AllLogResultPanel>(uiRoot);
+        AddUI<BagPanel>(uiRoot);
+        AddUI<BoxConfirmPanel>(uiRoot);
+        AddUI<BoxNoticePanel>(uiRoot);
+        AddUI<BulletinPanel>(uiRoot);
+        AddUI<BuyGoldPanel>(uiRoot);
+        AddUI<ChargeSelectPanel>(uiRoot);
+        AddUI<ChatPanel>(uiRoot);
+        AddUI<ChestPanel>(uiRoot);
+        AddUI<ChildPifuPanel>(uiRoot);
+        AddUI<ChildShengYiPanel>(uiRoot);
+        AddUI<DalyActivityPanel>(uiRoot);
+        AddUI<DiscontinuedPanel>(uiRoot);
+        AddUI<EndPanel>(uiRoot);
+        AddUI<ExchangeCodePanel>(uiRoot);
+        AddUI<ExchangePanel>(uiRoot);
+        AddUI<ExtendPanel>(uiRoot);
+        AddUI<FacescorePanel>(uiRoot);
+        AddUI<FeastActivityPanel>(uiRoot);
+        AddUI<FireChangeRecordPanel>(uiRoot);
+        AddUI<FireEndPanel>(uiRoot);
+        AddUI<FireHallPanel>(uiRoot);
+        AddUI<FirstChargePanel>(uiRoot);
+        AddUI<GameLoadingPanel>(uiRoot);
+        AddUI<GamePanel>(uiRoot);
+        AddUI<GiftActivityPanel>(uiRoot);
+        AddUI<GiftRankingPanel>(uiRoot);
+        AddUI<GiftRecordPanel>(uiRoot);
+        AddUI<GiveGiftPanel>(uiRoot);
+        AddUI<GradeChangePanel>(uiRoot);
+        AddUI<GuestNoticePanel>(uiRoot);
+        AddUI<GuidePanel>(uiRoot);
+        AddUI<HallPanel>(uiRoot);
+        AddUI<ImageShowPanel>(uiRoot);
+        AddUI<InnerSetPanel>(uiRoot);
+        AddUI<LoadingPanel>(uiRoot);
+        AddUI<LoginPanel>(uiRoot);
+        AddUI<MailItemPanel>(uiRoot);
+        AddUI<MailPanel>(uiRoot);
+        AddUI<MessageReplyPanel>(uiRoot);
+        AddUI<ModifyPanel>(uiRoot);
+        AddUI<MoneyInfoPanel>(uiRoot);
+        AddUI<MonthCardPanel>(uiRoot);
+        AddUI<MyHongBaoPanel>(uiRoot);
+        AddUI<MysteryStorePanel>(uiRoot);
+        AddUI<NoticePanel>(uiRoot);
+        AddUI<ObserverGiftPanel>(uiRoot);
+        AddUI<ObserverPanel>(uiRoot);
+        AddUI<OrganizePanel>(uiRoot);
+        AddUI<PersonChildInfoPanel>(uiRoot);
+        AddUI<QueryWaitPanel>(uiRoot);
+        AddUI<QueuePanel>(uiRoot);
+        AddUI<QuitPanel>(uiRoot);
+        AddUI<RankInfoPanel>(uiRoot);
+        AddUI<RankPanel>(uiRoot);
+        AddUI<ReLinkPanel>(uiRoot);
+        AddUI<ReconnectPanel>(uiRoot);
+        AddUI<RegisterPanel>(uiRoot);
+        AddUI<RegisterPasswordPanel>(uiRoot);
+        AddUI<RegisterPhonePanel>(uiRoot);
+        AddUI<RelationFindFriendPanel>(uiRoot);
+        AddUI<RelationPanel>(uiRoot);
+        AddUI<RelivePanel>(uiRoot);
+        AddUI<SeasonSettlementPanel>(uiRoot);
+        AddUI<SelectHeadIconPanel>(uiRoot);
+        AddUI<SelectZDIconPanel>(uiRoot);
+        AddUI<ServerNoticePanel>(uiRoot);
+        AddUI<SetPersonInfoPanel>(uiRoot);
+        AddUI<SetUpPanel>(uiRoot);
+        AddUI<SevenLandPanel>(uiRoot);
+        AddUI<SharePanel>(uiRoot);
+        AddUI<ShengYiPanel>(uiRoot);
+        AddUI<ShowBoxRewardPanel>(uiRoot);
+        AddUI<ShowGetitemPanel>(uiRoot);
+        AddUI<ShowRecordPanel>(uiRoot);
+        AddUI<SurePanel>(uiRoot);
+        AddUI<TTGoodGiftPanel>(uiRoot);
+        AddUI<TipPanel>(uiRoot);
+        AddUI<VestmentShowPanel>(uiRoot);
+        AddUI<WaitPanel>(uiRoot);
+        AddUI<ZDEndFightPanel>(uiRoot);
+        AddUI<ZDFirePanel>(uiRoot);
+        AddUI<ZDInvitePanel>(uiRoot);
+        AddUI<ZDMatchWaitingPanel>(uiRoot);
+        AddUI<ZDMemRecruitPanel>(uiRoot);
+        AddUI<ZDMemberOperPanel>(uiRoot);
+        AddUI<ZDViewRecuitInfoPanel>(uiRoot);
+        AddUI<ZDYulanPanel>(uiRoot);
+
+        gameRoot.SetActive(true);
+        uiRoot.SetActive(true);
+    }
+
+    static void AddUI<T>(GameObject uiRoot) where T : Component
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.transform.SetParent(uiRoot.transform, false);
+        go.AddComponent<T>();
+    }
+}
