@@ -26,7 +26,11 @@ public class Broadcast : MonoBehaviour
     void Awake()
     {
         m_instance = this;
+        Init();
+    }
 
+    protected void Init()
+    {
         m_rtMask = transform.Find("Mask").GetComponent<RectTransform>();
         m_text = transform.Find("Mask/Text").GetComponent<Text>();
 
