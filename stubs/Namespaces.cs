@@ -5,6 +5,10 @@ namespace LitJson
 {
 }
 
+namespace LuaInterface
+{
+}
+
 namespace UnityEngine.SceneManagement
 {
 }
