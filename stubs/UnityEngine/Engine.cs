@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop (not an engine type of its own): it keeps every live
 // GameObject, runs the lifecycle messages (Awake, OnEnable, Start, Update, LateUpdate, OnDisable,
-// OnDestroy, OnApplicationFocus/Pause) as Unity does, advances coroutines, and destroys at the end of
+// OnDestroy) as Unity does, advances coroutines, and destroys at the end of
 // the frame. A host program calls Step() once a frame.
 using System;
 using System.Collections;
@@ -85,18 +85,6 @@ namespace UnityEngine
             {
                 s_destroyQueue.Remove(due);
                 DestroyNow(due.Value);
-            }
-        }
-
-        /// <summary>Sends OnApplicationFocus or OnApplicationPause to every running behaviour.</summary>
-        public static void SendApplicationMessage(string message, bool value)
-        {
-            foreach (MonoBehaviour mb in LiveBehaviours())
-            {
-                if (IsRunning(mb))
-                {
-                    Call(mb, message, value);
-                }
             }
         }
 
