@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's WWW and WWWForm: file:// paths (and plain paths) are read from disk,
+// Stand-in for the Unity engine's WWW and WWWForm: file:// paths (their ?query dropped) and plain paths are read from disk,
 // http:// URLs go through HttpClient (a form is POSTed url-encoded). The request runs in the
 // background; a coroutine that yields the WWW waits until isDone. texture and assetBundle: see
 // Texture.cs and Resources.cs.
@@ -58,6 +58,10 @@ namespace UnityEngine
                 else
                 {
                     string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
+                    if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) && path.IndexOf('?') >= 0)
+                    {
+                        path = path.Substring(0, path.IndexOf('?'));   // a file URL's query names no file
+                    }
                     m_bytes = File.ReadAllBytes(path);
                 }
             }
