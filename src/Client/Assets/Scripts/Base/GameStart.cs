@@ -140,6 +140,12 @@ public class GameStart
 
         gameRoot.SetActive(true);
         uiRoot.SetActive(true);
+
+        // 邀请提示与送礼界面醒来后先隐藏 (不是 UIPanel, UIMgr 不管), 用到时再打开
+        InviteNotice.Instance().gameObject.SetActive(false);
+        ZDMatchInvite.Instance().gameObject.SetActive(false);
+        GiveGiftPanel.Instance().gameObject.SetActive(false);
+        ObserverGiftPanel.Instance().gameObject.SetActive(false);
     }
 
     static void AddUI<T>(GameObject uiRoot) where T : Component
