@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -141,11 +142,16 @@ public class GameStart
         gameRoot.SetActive(true);
         uiRoot.SetActive(true);
 
-        // 邀请提示与送礼界面醒来后先隐藏 (不是 UIPanel, UIMgr 不管), 用到时再打开
-        InviteNotice.Instance().gameObject.SetActive(false);
-        ZDMatchInvite.Instance().gameObject.SetActive(false);
-        GiveGiftPanel.Instance().gameObject.SetActive(false);
-        ObserverGiftPanel.Instance().gameObject.SetActive(false);
+        // 不是 UIPanel 的界面 (UIMgr 不管) 醒来后先隐藏, 由流程需要时再打开; UICamera 常开
+        List<UIPanel> panels = new List<UIPanel>(uiRoot.GetComponentsInChildren<UIPanel>());
+        for (int i = 0; i < uiRoot.transform.childCount; i++)
+        {
+            GameObject go = uiRoot.transform.GetChild(i).gameObject;
+            if (go.name != typeof(UICamera).Name && !panels.Exists(p => p.gameObject == go))
+            {
+                go.SetActive(false);
+            }
+        }
     }
 
     static void AddUI<T>(GameObject uiRoot) where T : Component
