@@ -50,7 +50,8 @@ namespace UnityEngine
             return s_objects.FindAll(o => o.transform.parent == null && !o.m_destroyed);
         }
 
-        /// <summary>Runs one frame: Start where due, Update, LateUpdate, coroutines, then destruction.</summary>
+        /// <summary>Runs one frame: Start where due, Update, LateUpdate, coroutines, then destruction. A behaviour that
+        /// became active after the Start pass gets its Start next frame, before its first Update.</summary>
         public static void Step()
         {
             Time.Advance();
@@ -64,14 +65,14 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in live)
             {
-                if (IsRunning(mb))
+                if (IsRunning(mb) && s_started.Contains(mb))
                 {
                     Call(mb, "Update");
                 }
             }
             foreach (MonoBehaviour mb in live)
             {
-                if (IsRunning(mb))
+                if (IsRunning(mb) && s_started.Contains(mb))
                 {
                     Call(mb, "LateUpdate");
                 }

@@ -1,8 +1,9 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 大厅主页: 单人模式开局, 宝箱入口
+/// 大厅主页: 单人模式开局, 以及大厅各功能的入口
 /// </summary>
 public class MainPanel : UIPanel
 {
@@ -22,9 +23,40 @@ public class MainPanel : UIPanel
         Button btnSingle = transform.Find("ButtonSingle").GetComponent<Button>();
         btnSingle.onClick.AddListener(OnStartSingle);
 
-        // 宝箱入口 (BoxNoticePanel 把新得的宝箱飞向这里)
-        Button btnChest = transform.Find("ButtonChest").GetComponent<Button>();
-        btnChest.onClick.AddListener(() => { ChestPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonTeam", () => { OrganizePanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonSurvival", () => { FireHallPanel.Instance().RefreshData(0); });
+        AddOpenButton("ButtonFire", () => { FireHallPanel.Instance().RefreshData(1); });
+        AddOpenButton("ButtonZD", () => { ZDYulanPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonChest", () => { ChestPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonRank", () => { RankPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonFaceScore", () => { FacescorePanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonCharm", () => { GiftRankingPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonShop", () => { ExtendPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonShengYi", () => { ShengYiPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonMystery", () => { MysteryStorePanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonBag", () => { BagPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonMail", () => { MailPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonFriend", () => { RelationPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonPerson", () => { AccountInfoPanel.Instance().SetEnable(true, PageTab.PageTab_Person); });
+        AddOpenButton("ButtonSet", () => { SetUpPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonActivity", () => { DalyActivityPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonFeast", () => { FeastActivityPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonSevenLand", () => { SevenLandPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonFirstCharge", () => { FirstChargePanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonMonthCard", () => { MonthCardPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonGift", () => { TTGoodGiftPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonShare", () => { SharePanel.Instance().InviteShare(); });
+        AddOpenButton("ButtonCharge", () => { BuyGoldPanel.Instance().SetEnable(true); });
+        AddOpenButton("ButtonExchange", () => { ExchangePanel.Instance().SetEnable(true); });
+    }
+
+    void AddOpenButton(string strName, Action action)
+    {
+        Button btn = transform.Find(strName).GetComponent<Button>();
+        btn.onClick.AddListener(() =>
+        {
+            action();
+        });
     }
 
     /// <summary>
