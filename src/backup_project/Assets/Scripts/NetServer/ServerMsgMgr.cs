@@ -539,7 +539,7 @@ public partial class ServerMsgMgr  {
         TimeSynchronization.ServerTime = (float)msg.servertime / 1000;
         GamePanel.Instance().SetRoomTime(msg.lifetime);
         TestDelayMgr.Instance().StartTest();
-		CameraMgr.Instance().SetTrackMainPlayer(true, RoomPlayerMgr.Instance().GetMainRoomPlayer().PlayerID);
+		CameraMgr.Instance().SetTrackMainPlayer(true, ObserverMgr.Instance().InObserver ? ObserverMgr.Instance().ObServerdID : RoomPlayerMgr.Instance().GetMainRoomPlayer().PlayerID);
     }
 
     private void handle_role_stop_move_s2c(object message)    
