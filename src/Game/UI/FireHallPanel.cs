@@ -113,7 +113,7 @@ public class FireHallPanel : UIPanel
         });
 
         Button btnTiyanTip = this.transform.Find("Containers/SurvialMode/btn_tip").GetComponent<Button>();
-        btnClose.onClick.AddListener(() =>
+        btnTiyanTip.onClick.AddListener(() =>
         {
         });
 
