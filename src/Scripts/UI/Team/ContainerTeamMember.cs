@@ -162,6 +162,7 @@ public class ContainerTeamMember : MonoBehaviour
             return;
         }
         AccountInfoMgr.Instance().RoomName = strname;
+        ServerMsgMgr.Instance().NoticeChangeRoomNameInTeam();
     }
 
     void RankRoomName()
