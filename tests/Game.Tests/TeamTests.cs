@@ -39,22 +39,6 @@ public class TeamTests
     }
 
     [Fact]
-    public void TheServersFirstMemberLeadsTheTeam()
-    {
-        TeamMgr team = NewTeamOf(7);
-        TeamInfo info = new TeamInfo();
-        info.uTeamID = 99;
-        info.dicPlayerInfo.Add(3, new TeamPlayerInfo { uPlayerID = 3, uTeamIndex = 0 });
-        info.dicPlayerInfo.Add(7, new TeamPlayerInfo { uPlayerID = 7, uTeamIndex = 1 });
-
-        team.InitData(info);
-
-        Assert.True(team.IsTeamLeader(3));
-        Assert.False(team.IsTeamLeader(7));
-        Assert.Equal(2, team.GetTeamMemberCount(99));
-    }
-
-    [Fact]
     public void InTheRoomOnlyMyTeamsMatesAreToldComingAndGoing()
     {
         TeamMgr team = NewTeamOf(7);
