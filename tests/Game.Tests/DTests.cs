@@ -87,26 +87,49 @@ public class DTests
     [Fact]
     public void D3_AnswerAnInvite()
     {
-        // 邀请随组队界面每秒的 require_again_c2s 到来
-        string replies = "{" + Friends + ","
-            + "\"require_again_c2s\": [{\"msg\": \"team_notice_add_s2c\", \"fields\": {\"noticer_name\": \"小明\", \"noticer_icon\": 1, \"noticer_grade\": 2, "
-            + "\"noticer_star\": 1, \"teamid\": 501, \"noticer_roleid\": 20002, \"noticer_sex\": 0, \"friendstate\": 0}}],"
-            + "\"team_ask_notice_add_c2s\": [{\"msg\": \"init_team_s2c\", \"fields\": {\"team\": {\"teamid\": 501, \"teamname\": \"小明\", \"roles\": ["
-            + "{\"roleid\": 20002, \"icon\": 1, \"sex\": 0, \"gamename\": \"明明\", \"accountname\": \"小明\"},"
-            + "{\"roleid\": 10001, \"icon\": 1, \"sex\": 0, \"gamename\": \"\", \"accountname\": \"游客10001\"}]}}}]}";
-        using (Play play = Play.ToHall(replies))
+        using (Play play = Play.ToHall("{" + Friends + "," + Invited + "]}"))
         {
-            OpenTeamRoom(play);
-            Assert.True(play.StepUntil(() => play.Shown("UIRoot/InviteNotice")));
-            Assert.Equal("小明", play.Text("UIRoot/InviteNotice/Name"));
-
-            play.Click("UIRoot/InviteNotice/ButtonOK");
-            Assert.Contains(",501,20002,0,", play.Recv("team_ask_notice_add_c2s"));
+            AcceptXiaoMingsInvite(play);
 
             Assert.Equal("小明的队伍", play.Text(Team + "TeamName"));
             Assert.Equal("小明", play.Text(Team + "PlayerInfo0/PlayerInfo/Name"));
             Assert.Equal("游客10001", play.Text(Team + "PlayerInfo1/PlayerInfo/Name"));
             Assert.False(play.Shown(Room + "ButtonStart"));
+        }
+    }
+
+    // 邀请随组队界面每秒的 require_again_c2s 到来; 接受后服务器给出整个队伍
+    private const string Invited = "\"require_again_c2s\": [{\"msg\": \"team_notice_add_s2c\", \"fields\": {\"noticer_name\": \"小明\", \"noticer_icon\": 1, \"noticer_grade\": 2, "
+            + "\"noticer_star\": 1, \"teamid\": 501, \"noticer_roleid\": 20002, \"noticer_sex\": 0, \"friendstate\": 0}}],"
+            + "\"team_ask_notice_add_c2s\": [{\"msg\": \"init_team_s2c\", \"fields\": {\"team\": {\"teamid\": 501, \"teamname\": \"小明\", \"roles\": ["
+            + "{\"roleid\": 20002, \"icon\": 1, \"sex\": 0, \"gamename\": \"明明\", \"accountname\": \"小明\"},"
+            + "{\"roleid\": 10001, \"icon\": 1, \"sex\": 0, \"gamename\": \"\", \"accountname\": \"游客10001\"}]}}}";
+
+    private static void AcceptXiaoMingsInvite(Play play)
+    {
+        OpenTeamRoom(play);
+        Assert.True(play.StepUntil(() => play.Shown("UIRoot/InviteNotice")));
+        Assert.Equal("小明", play.Text("UIRoot/InviteNotice/Name"));
+
+        play.Click("UIRoot/InviteNotice/ButtonOK");
+        Assert.Contains(",501,20002,0,", play.Recv("team_ask_notice_add_c2s"));
+    }
+
+    [Fact]
+    public void AMemberFollowsHisLeaderIntoTheRoom()
+    {
+        // 队长开局: 队员收到 team_join_game_s2c, 连上房间服务器, 带着重连key跟进
+        string replies = "{" + Friends + "," + Invited + ",{\"msg\": \"team_join_game_s2c\", \"fields\": {\"teamid\": 501, \"roomtype\": 2, "
+            + "\"ip\": \"127.0.0.1\", \"port\": 9080, \"reconnectkey\": \"rk501\"}}],"
+            + "\"team_follow_join_c2s\": [{\"msg\": \"join_room_s2c\", \"fields\": {\"roomtype\": 2}}]," + RoomData(501) + "}";
+        using (Play play = Play.ToHall(replies))
+        {
+            AcceptXiaoMingsInvite(play);
+            Assert.Contains("10001,rk501,", play.Recv("team_follow_join_c2s"));
+            play.Recv("get_room_data_c2s");
+
+            Assert.True(play.Shown("UIRoot/GamePanel/RankTeam"));
+            Assert.Equal("明明", play.Text("UIRoot/GamePanel/MemberPointerComponent/Point(Clone)[0]/Text"));
         }
     }
 
