@@ -194,6 +194,7 @@ public class OSInterface : MonoBehaviour
     {
         m_strImgName = strPhoto;
         m_ePhotoModel = eMode;
+        Phone.PickImage(this);
     }
     
     private void TakePhotoCallBack(string base64)
@@ -201,6 +202,7 @@ public class OSInterface : MonoBehaviour
     }
     public void SavePhoto(string photoName)
     {
+        Phone.SavePhoto(this, Application.temporaryCachePath + "/", photoName);
     }
     private void SavePhotoCallBack(string strPhoto)
     {
@@ -209,11 +211,13 @@ public class OSInterface : MonoBehaviour
     public void UpLoadPhoto(string photoName)
     {
         m_ePhotoModel       = eIOS_TakePhotoMode.eIOS_TakePhotoMode_Normal;
+        Phone.UpLoad(this, Application.temporaryCachePath + "/", photoName);
     }
 
     public void UpLoadHeadIcon(string photoName)
     {
         m_ePhotoModel       = eIOS_TakePhotoMode.eIOS_TakePhotoMode_Head;
+        Phone.UpLoad(this, Application.temporaryCachePath + "/", photoName);
     }
 
     private void UploadedProgressChangedCallback(string strPhoto)
@@ -288,6 +292,7 @@ public class OSInterface : MonoBehaviour
 	//聊天服务器
     public void CallChatOSMethod(int funId, string args)
     {
+        Phone.CallChat(this, funId, args);
     }
     public void ReceiveChatCallBack(string jsonString)
     {

@@ -48,7 +48,7 @@ public class PhotoLoadMgr : MonoBehaviour
             AndroidJavaObject               jo = Player.GetStatic<AndroidJavaObject>("currentActivity");
             jc.CallStatic("TakePhoto", jo, Application.temporaryCachePath + "/", strHead ,1);
         }
-        else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
+        else
         {
             OSInterface.Instance().TakePhoto(strHead , eIOS_TakePhotoMode.eIOS_TakePhotoMode_Head);
         }

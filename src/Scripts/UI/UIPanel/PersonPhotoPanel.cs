@@ -125,7 +125,7 @@ public class PersonPhotoPanel : MonoBehaviour
             Debug.Log("will call TakePhoto");
             jo.CallStatic("TakePhoto", new System.Object[]{jo2, Application.temporaryCachePath + "/", strName, 0});
         }
-        else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
+        else
         {
             OSInterface.Instance().TakePhoto(strName, eIOS_TakePhotoMode.eIOS_TakePhotoMode_Normal);
         }
@@ -160,7 +160,7 @@ public class PersonPhotoPanel : MonoBehaviour
                     Debug.Log("will call uploadfile");
                     jo.CallStatic("UpLoadFile", new System.Object[]{jo2, Application.temporaryCachePath + "/", strPhotoName, ThirdInterFace.Instance().SelfPackage});
                 }
-                else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
+                else
                 {
                     OSInterface.Instance().UpLoadPhoto(strPhotoName);
                 }

@@ -119,6 +119,14 @@ public class ChatMgr
         {
             m_dicUserData[listUserData[i].RoleId] = listUserData[i];
         }
+        ChatPanel.Instance().RefreshConversation();
+    }
+
+    public ChatUserData GetChatUser(ulong uRoleID)
+    {
+        ChatUserData data;
+        m_dicUserData.TryGetValue(uRoleID, out data);
+        return data;
     }
 
     public void SetCorpsList(List<Corps> listCorps)

@@ -62,6 +62,11 @@ public class ChatPanel : UIPanel
         if (bEnable)
         {
             RefreshTitle();
+            //会话对象的昵称头像向服务器要
+            if (m_listConvName.Count > 0)
+            {
+                ServerMsgMgr.Instance().ReqGetChatRoleInfo(m_listConvName.ConvertAll(s => ConvRoleID(s)));
+            }
         }
     }
 
@@ -106,7 +111,13 @@ public class ChatPanel : UIPanel
         }
     }
 
-    void RefreshConversation()
+    //会话名: 对方角色ID_频道
+    ulong ConvRoleID(string strChannelName)
+    {
+        return ulong.Parse(strChannelName.Split('_')[0]);
+    }
+
+    public void RefreshConversation()
     {
         for (int i = 0; i < m_listConvName.Count; i++)
         {
@@ -125,7 +136,8 @@ public class ChatPanel : UIPanel
                 m_listConvText.Add(go.transform.Find("Text").GetComponent<Text>());
             }
             string strConv = m_listConvName[i];
-            m_listConvText[i].text = m_dicConvTitle.ContainsKey(strConv) ? m_dicConvTitle[strConv] : strConv;
+            ChatUserData user = ChatMgr.Instance.GetChatUser(ConvRoleID(strConv));
+            m_listConvText[i].text = user != null ? user.NickName : strConv;
         }
     }
 

@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LTests
+{
+    private const string FRIENDS = "UIRoot/RelationPanel/Scroll View/Viewport/Content";
+    private const string CONVS = "UIRoot/ChatPanel/Conversation/Viewport/Content";
+
+    private const string RELATIONS = @"
+        ""attention_list_c2s"": [{""msg"": ""attention_list_s2c"", ""fields"": {""startid"": ""$startid"", ""listnum"": 2, ""datas"": [
+            {""roleid"": 10002, ""icon"": 2, ""sex"": 0, ""name"": ""小红"", ""grade"": 3, ""star"": 2, ""status"": 1, ""eventid"": 0, ""eventdatas"": [], ""isboth"": 1, ""channel"": ""0000""},
+            {""roleid"": 10003, ""icon"": 3, ""sex"": 1, ""name"": ""阿明"", ""grade"": 5, ""star"": 4, ""status"": 0, ""eventid"": 0, ""eventdatas"": [], ""isboth"": 0, ""channel"": ""0000""}]}}]";
+
+    // 那一层下叫 row 的、显示着的各行的字
+    private static string Rows(Play play, string path, string row, string text)
+    {
+        Transform list = play.Find(path).transform;
+        string rows = string.Empty;
+        for (int i = 0; i < list.childCount; i++)
+        {
+            GameObject go = list.GetChild(i).gameObject;
+            if (go.name == row && go.activeSelf)
+            {
+                rows += (text == null ? "" : go.transform.Find(text).GetComponent<Text>().text) + "|";
+            }
+        }
+        return rows;
+    }
+
+    private static void ChatWithFriend(Play play, int k)
+    {
+        play.Click("UIRoot/HallPanel/MainPanel/ButtonFriend");
+        Assert.True(play.StepUntil(() => Rows(play, FRIENDS, "RelationItem(Clone)", "Name") == "小红|阿明|"));
+        play.Click(FRIENDS + "/RelationItem(Clone)[" + k + "]/BtnChat");
+    }
+
+    [Fact]
+    public void L1_Chat()
+    {
+        using (Play play = Play.ToHall("{" + RELATIONS + @",
+            ""get_roleicons_c2s"": [{""msg"": ""get_roleicons_s2c"", ""fields"": {""roles"": [
+                {""roleid"": 10002, ""icon"": 2, ""name"": ""小红"", ""isfriend"": 1}, {""roleid"": 10003, ""icon"": 3, ""name"": ""阿明"", ""isfriend"": 0}]}}]}"))
+        {
+            // 进大厅时聊天 SDK 注册 (账号由角色 ID 做成), 账号交给服务器
+            Assert.EndsWith(",chat10001,)", play.Recv("regist_chat_c2s"));
+
+            // 从好友列表和两人各开一个会话
+            ChatWithFriend(play, 0);
+            Assert.EndsWith("[10002,])", play.Recv("get_roleicons_c2s"));
+            play.Click("UIRoot/HallPanel/ButtonGame");
+            ChatWithFriend(play, 1);
+            Assert.EndsWith("[10002,10003,])", play.Recv("get_roleicons_c2s"));
+
+            // 大厅的聊天按钮: 会话对象的信息再要一次, 列出回来的聊天对象
+            play.Click("UIRoot/HallPanel/ButtonGame");
+            play.Click("UIRoot/HallPanel/ButtonChat");
+            play.Recv("get_roleicons_c2s");
+            Assert.True(play.StepUntil(() => Rows(play, CONVS, "ConvItem(Clone)", "Text") == "小红|阿明|"));
+        }
+    }
+}
