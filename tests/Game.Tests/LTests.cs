@@ -59,4 +59,25 @@ public class LTests
             Assert.True(play.StepUntil(() => Rows(play, CONVS, "ConvItem(Clone)", "Text") == "小红|阿明|"));
         }
     }
+
+    [Fact]
+    public void L2_HornMessage()
+    {
+        using (Play play = Play.ToHall(@"{""chat_c2s"": [
+            {""msg"": ""chat_s2c"", ""fields"": {""type"": 0, ""roleid"": 10001, ""rolename"": ""游客10001"", ""roleicon"": 1, ""msginfo"": ""$msginfo"", ""chattime"": 1765350100}},
+            {""msg"": ""chat_item_s2c"", ""fields"": {""chatitem"": 4}},
+            {""msg"": ""broadcast_chat_s2c"", ""fields"": {""type"": 1, ""chatid"": 0, ""num"": 1, ""datas"": [{""key"": 5001, ""_value_string"": ""服务器将于今晚24点维护""}]}}]}"))
+        {
+            play.Click("UIRoot/HallPanel/ButtonChat");
+            play.Type("UIRoot/ChatPanel/InputField", "今晚八点开黑, 来的加我");
+            play.Click("UIRoot/ChatPanel/ButtonTrumpet");
+            Assert.EndsWith(",今晚八点开黑, 来的加我,)", play.Recv("chat_c2s"));
+            Assert.Equal(string.Empty, play.Find("UIRoot/ChatPanel/InputField").GetComponent<InputField>().text);
+
+            // 喇叭在顶部滚动播出; 系统广播弹出提示
+            Assert.True(play.StepUntil(() => play.Text("UIRoot/Broadcast/Mask/Text") == "游客10001:今晚八点开黑, 来的加我"));
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/NoticePanel")));
+            Assert.Equal("服务器将于今晚24点维护", play.Text("UIRoot/NoticePanel/Text"));
+        }
+    }
 }
