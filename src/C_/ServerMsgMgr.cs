@@ -241,6 +241,15 @@ public partial class ServerMsgMgr
 		}
 		else
 		{
+			List<ShowItem> listItems = new List<ShowItem>();
+			foreach (msg_class.itemdata item in data.rewards)
+			{
+				ShowItem pItem = new ShowItem();
+				pItem.nID = (int)item.protoid;
+				pItem.nNum = item.num;
+				listItems.Add(pItem);
+			}
+			ShowGetitemPanel.Instance().SetReward(listItems);
 		}
 
 	}

@@ -246,6 +246,7 @@ namespace LuaFramework
             try
             {
                 protocol.Process(protocol.Unmarshal(bytes));
+                TaskMgr.Instance().CheckFlag(msgid);
             }
             catch (Exception e)
             {
