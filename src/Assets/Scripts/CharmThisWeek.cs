@@ -51,6 +51,7 @@ public class CharmThisWeek : MonoBehaviour
         gameObject.SetActive(bEnable);
         if (bEnable)
         {
+            ServerMsgMgr.Instance().SendGetCharmRank();
             RefreshUI();
         }
     }

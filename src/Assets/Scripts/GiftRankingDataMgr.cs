@@ -21,6 +21,8 @@ public class GiftRankingDataMgr
 
     public delegate void EventThisWeekReceive();
     public EventThisWeekReceive m_eventThisWeekReceive;
+    public EventThisWeekReceive m_eventLastWeekReceive;
+    public EventThisWeekReceive m_eventHallOfFameReceive;
 
     public static GiftRankingDataMgr Instance()
     {
@@ -48,11 +50,29 @@ public class GiftRankingDataMgr
     public void SetLastWeekCharm(List<msg_class.thirdrank> listData)
     {
         m_listLastWeekCharm = listData;
+        if (m_eventLastWeekReceive != null)
+        {
+            m_eventLastWeekReceive();
+        }
+    }
+
+    public List<msg_class.thirdrank> GetLastWeekCharm()
+    {
+        return m_listLastWeekCharm;
     }
 
     public void SetHallOfFameCharm(List<msg_class.firstrank> listData)
     {
         m_listHallOfFameCharm = listData;
+        if (m_eventHallOfFameReceive != null)
+        {
+            m_eventHallOfFameReceive();
+        }
+    }
+
+    public List<msg_class.firstrank> GetHallOfFameCharm()
+    {
+        return m_listHallOfFameCharm;
     }
 
     public void Clear()

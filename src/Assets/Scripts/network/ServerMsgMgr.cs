@@ -945,6 +945,15 @@ public partial class ServerMsgMgr
         m_netServer.Send(charm_third_rank_c2s.MSGID, sendMsg.ToBytes());
     }
 
+    /// <summary>
+    /// 请求魅力名人堂(历届周魅力第一)
+    /// </summary>
+    public void SendGetFirstCharmRank()
+    {
+        msg_class.charm_first_rank_c2s.Data sendMsg = MessageSender.Charm_first_rank_c2s_data;
+        m_netServer.Send(charm_first_rank_c2s.MSGID, sendMsg.ToBytes());
+    }
+
     private void Handle_charm_third_rank_s2c(System.Object msg)
     {
         msg_class.charm_third_rank_s2c.Data recMsg = (msg_class.charm_third_rank_s2c.Data)msg;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 查看其他玩家时的魅力页: 本周 / 上周的亲密度排行, 数据来自 RankPersonInfoMgr
+/// 查看其他玩家时的魅力页: 本周 / 上周的亲密度排行, 数据来自 RankPersonInfoMgr; 可给他送礼物
 /// </summary>
 public class RankCharmPanel : UIPanel
 {
@@ -37,6 +37,12 @@ public class RankCharmPanel : UIPanel
         m_instance = this;
 
         m_textCharmValue = transform.Find("TitleBK/CharmValue").GetComponent<Text>();
+        // 给这位玩家送礼物
+        Button btnGift = transform.Find("TitleBK/ButtonGift").GetComponent<Button>();
+        btnGift.onClick.AddListener(() =>
+        {
+            GiveGiftPanel.Instance().SetEnable(true, transform, RankPersonInfoMgr.Instance().PlayerID);
+        });
 
         m_toggleWeekList = transform.Find("InfoBK/Weak").GetComponent<Toggle>();
         m_toggleWeekList.onValueChanged.AddListener((bool b) =>
