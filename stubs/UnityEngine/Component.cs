@@ -49,8 +49,8 @@ namespace UnityEngine
             return m_gameObject.GetComponentsInChildren<T>();
         }
 
-        /// <summary>Calls the method of that name on every MonoBehaviour of this GameObject and of its parents.</summary>
-        public void SendMessageUpwards(string methodName)
+        /// <summary>Calls the method of that name (with its one argument, if given) on every MonoBehaviour of this GameObject and of its parents.</summary>
+        public void SendMessageUpwards(string methodName, params object[] value)
         {
             for (Transform t = transform; t != null; t = t.parent)
             {
@@ -59,7 +59,7 @@ namespace UnityEngine
                     MonoBehaviour mb = c as MonoBehaviour;
                     if (mb != null && !mb.m_destroyed)
                     {
-                        Engine.Call(mb, methodName);
+                        Engine.Call(mb, methodName, value);
                     }
                 }
             }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 留言板上的一条留言: 头像、名字、时间、内容(私密留言只给相关的人看), 回复的原文;
-/// 点赞/取消点赞, 删除(板主或作者), 举报(别人的留言)
+/// 点此条留言回复它; 点赞/取消点赞, 删除(板主或作者), 删除此人的全部留言(板主), 举报(别人的留言)
 /// </summary>
 public class MessageItem : MonoBehaviour
 {
@@ -21,6 +21,7 @@ public class MessageItem : MonoBehaviour
     private Text m_textLikeNum;
     private Transform m_tfLikeOn;
     private Button m_btnDelete;
+    private Button m_btnDeleteAll;
     private Button m_btnReport;
 
     void Awake()
@@ -40,8 +41,12 @@ public class MessageItem : MonoBehaviour
 
         m_btnDelete = transform.Find("Delete").GetComponent<Button>();
         m_btnDelete.onClick.AddListener(OnClickDelete);
+        m_btnDeleteAll = transform.Find("DeleteAll").GetComponent<Button>();
+        m_btnDeleteAll.onClick.AddListener(OnClickDeleteAll);
         m_btnReport = transform.Find("Report").GetComponent<Button>();
         m_btnReport.onClick.AddListener(OnClickReport);
+
+        transform.GetComponent<Button>().onClick.AddListener(OnClickReply);
     }
 
     public void SetData(LeaveMessage data)
@@ -108,6 +113,7 @@ public class MessageItem : MonoBehaviour
         m_hItem.SetData(m_data.uPlayerID, (short)m_data.uIcon);
 
         m_btnDelete.gameObject.SetActive(bMine || uOwner == uSelf);
+        m_btnDeleteAll.gameObject.SetActive(!bMine && uOwner == uSelf);
         m_btnReport.gameObject.SetActive(!bMine);
         RefreshLike();
     }
@@ -116,6 +122,16 @@ public class MessageItem : MonoBehaviour
     {
         m_tfLikeOn.gameObject.SetActive(m_bLike);
         m_textLikeNum.text = m_data == null ? "0" : m_data.uFabulousNum.ToString();
+    }
+
+    // 所在的留言板开始回复这条留言
+    void OnClickReply()
+    {
+        if (m_data == null)
+        {
+            return;
+        }
+        SendMessageUpwards("OnInputStart", m_data.strID);
     }
 
     void OnClickLike()
@@ -134,6 +150,15 @@ public class MessageItem : MonoBehaviour
             return;
         }
         ServerMsgMgr.Instance().RequestDelLeaveMessage(LeaveMessageMgr.Instance().CurOwner, m_data.strID);
+    }
+
+    void OnClickDeleteAll()
+    {
+        if (m_data == null)
+        {
+            return;
+        }
+        ServerMsgMgr.Instance().RequestDelAllMessageWithPlayerID(m_data.uPlayerID);
     }
 
     void OnClickReport()
