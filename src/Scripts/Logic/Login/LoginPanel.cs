@@ -177,6 +177,7 @@ public class LoginPanel : MonoBehaviour
     {
         m_ipAccount.text = strAccount;
         m_ipPwd.text = strPwd;
+        m_bSecWord = false;
     }
 
     void Refresh()
