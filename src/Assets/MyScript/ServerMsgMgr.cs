@@ -68,7 +68,6 @@ public partial class ServerMsgMgr
 
         MessageManager.Instance().RegisterListener(msg_class.request_voice_chat_s2c.MSGID, handle_request_voice_chat_s2c);
 
-        MessageManager.Instance().RegisterListener(msg_class.notice_s2c.MSGID, handle_notice_s2c);
         MessageManager.Instance().RegisterListener(msg_class.notice_value_s2c.MSGID, handle_notice_value_s2c);
 
         MessageManager.Instance().RegisterListener(msg_class.require_again_s2c.MSGID, handle_require_again_s2c);
