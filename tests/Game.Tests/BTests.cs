@@ -41,7 +41,7 @@ public class BTests
         using (Play.ToHall())
         {
         }
-        using (Play play = Boot.ToLogin())
+        using (Play play = Play.ToLogin())
         {
             // 存下的游客号自己登录, 不用点
             string login = play.Recv("role_login_c2s");
@@ -54,7 +54,7 @@ public class BTests
     [Fact]
     public void B2_GuestLogin()
     {
-        Boot.NewInstall();
+        Play.NewInstall();
         using (Play play = Play.ToHall())
         {
             Assert.Contains("(5002,,)", play.Recv("role_login_c2s"));
@@ -69,11 +69,11 @@ public class BTests
     [Fact]
     public void B3_SdkLogin()
     {
-        Boot.NewInstall();
+        Play.NewInstall();
         PlayerPrefs.SetString(GameDefine.KEY_CHANNELID, "000020");
         try
         {
-            using (Play play = Boot.ToLogin())
+            using (Play play = Play.ToLogin())
             {
                 Assert.True(play.Shown("UIRoot/LoginPanel/OtherModel/QuickStart"));
                 // 渠道 SDK 没有登录的用户: 留在登录界面, 不发登录
@@ -86,15 +86,15 @@ public class BTests
         finally
         {
             PlayerPrefs.SetString(GameDefine.KEY_CHANNELID, string.Empty);
-            Boot.NewInstall();
+            Play.NewInstall();
         }
     }
 
     [Fact]
     public void B4_WaitInLoginQueue()
     {
-        Boot.NewInstall();
-        using (Play play = Boot.ToLogin("{\"role_login_c2s\":[{\"msg\":\"login_queue_s2c\",\"fields\":{\"queueid\":88,\"queuenum\":25}}]}"))
+        Play.NewInstall();
+        using (Play play = Play.ToLogin("{\"role_login_c2s\":[{\"msg\":\"login_queue_s2c\",\"fields\":{\"queueid\":88,\"queuenum\":25}}]}"))
         {
             play.Click("UIRoot/LoginPanel/SelfModel/BeginGame");
             Assert.True(play.StepUntil(() => play.Shown("UIRoot/QueuePanel")));
@@ -109,8 +109,8 @@ public class BTests
     [Fact]
     public void B5_RegisterByPhone()
     {
-        Boot.NewInstall();
-        using (Play play = Boot.ToLogin(RegistReplies))
+        Play.NewInstall();
+        using (Play play = Play.ToLogin(RegistReplies))
         {
             play.Click("UIRoot/LoginPanel/SelfModel/ButtonRegister");
             PhoneAndPassword(play, 0, "abc12345");
@@ -129,14 +129,14 @@ public class BTests
             Assert.Contains("(5007," + Util.md5(time + Util.md5("abc12345")) + ",)", login);
             Assert.True(play.StepUntil(() => play.Shown("UIRoot/GuidePanel") || play.Shown("UIRoot/HallPanel")));
         }
-        Boot.NewInstall();
+        Play.NewInstall();
     }
 
     [Fact]
     public void B6_ResetPassword()
     {
-        Boot.NewInstall();
-        using (Play play = Boot.ToLogin(RegistReplies))
+        Play.NewInstall();
+        using (Play play = Play.ToLogin(RegistReplies))
         {
             play.Click("UIRoot/LoginPanel/SelfModel/ButtonGetBack");
             PhoneAndPassword(play, 1, "new54321");
@@ -178,7 +178,7 @@ public class BTests
             Assert.Equal(Phone, play.Find("UIRoot/LoginPanel/SelfModel/InputAccount").GetComponent<UnityEngine.UI.InputField>().text);
             Assert.Equal(GameDefine.LOGIN_TAG_ACCOUNT, AccountInfoMgr.Instance().LoginModel);
         }
-        Boot.NewInstall();
+        Play.NewInstall();
     }
 
     [Fact]
@@ -202,7 +202,7 @@ public class BTests
             Assert.Equal("密码修改成功", play.Text("UIRoot/UICamera/Notice(Clone)/Text"));
             Assert.Equal(Util.md5("new54321"), AccountInfoMgr.Instance().MemberPwd);
         }
-        Boot.NewInstall();
+        Play.NewInstall();
     }
 
     [Fact]
@@ -239,9 +239,9 @@ public class BTests
     [Fact]
     public void B11_FirstTimeGuide()
     {
-        Boot.NewInstall();
+        Play.NewInstall();
         PlayerPrefs.SetInt(GameDefine.KEY_FIRSTGUIDE, 0);
-        using (Play play = Boot.ToLogin())
+        using (Play play = Play.ToLogin())
         {
             play.Click("UIRoot/LoginPanel/SelfModel/BeginGame");
             Assert.True(play.StepUntil(() => play.Shown("UIRoot/GuidePanel")));

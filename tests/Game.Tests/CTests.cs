@@ -40,8 +40,8 @@ public class CTests
             + "\"reconnet_room_c2s\":[{\"msg\":\"get_room_data_s2c\",\"fields\":{\"joinroomkey\":\"rk-7782\",\"gameid\":\"g-3301\",\"servertime\":1765350100,\"lifetime\":300,\"players\":["
             + "{\"playerid\":10001,\"gamename\":\"游客10001\",\"ballcolor\":1,\"ballmovedata\":[],\"skinids\":[],\"attrs\":[],\"buffs\":[]},"
             + "{\"playerid\":10002,\"gamename\":\"小球王\",\"ballcolor\":2,\"ballmovedata\":[],\"skinids\":[],\"attrs\":[],\"buffs\":[]}]}}]}";
-        Boot.NewInstall();
-        using (Play play = Boot.ToLogin(replies))
+        Play.NewInstall();
+        using (Play play = Play.ToLogin(replies))
         {
             play.Click("UIRoot/LoginPanel/SelfModel/BeginGame");
             Assert.True(play.StepUntil(() => play.Shown("UIRoot/GuidePanel") || play.Shown("UIRoot/ReLinkPanel")));

@@ -56,28 +56,66 @@ public sealed class Play : IDisposable
         Assert.True(SpinWait.SpinUntil(() => { lock (m_lines) { return m_lines.Count > 0; } }, 20000), "the stand-in did not start");
     }
 
+    /// <summary>
+    /// The scene made by GameStart as a program that has just started (every singleton anew; PlayerPrefs
+    /// stay, as on a phone), the stand-in answering with the default replies and these (a JSON object);
+    /// web, if given, first changes the version files in the web folder.
+    /// </summary>
+    public static Play Start(string replies = "{}", Action<string> web = null)
+    {
+        Play play = new Play(replies);
+        if (web != null)
+        {
+            web(play.m_dir + "/");
+        }
+        foreach (Type t in typeof(GameStart).Assembly.GetTypes())
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (f.FieldType == t && !t.ContainsGenericParameters && !f.IsInitOnly && !f.IsLiteral)
+                {
+                    f.SetValue(null, null);
+                }
+            }
+        }
+        GameStart.Create();
+        Engine.Step();
+        return play;
+    }
+
+    /// <summary>Through the login notice to the login panel.</summary>
+    public static Play ToLogin(string replies = "{}")
+    {
+        Play play = Start(replies);
+        try
+        {
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/ServerNoticePanel")));
+            play.Click("UIRoot/ServerNoticePanel");
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/LoginPanel")));
+        }
+        catch
+        {
+            play.Dispose();
+            throw;
+        }
+        return play;
+    }
+
+    /// <summary>As on a phone where the game was just put: no login kept, so the login panel waits for the player.</summary>
+    public static void NewInstall()
+    {
+        PlayerPrefs.SetInt(GameDefine.KEY_LOGINMODEL, GameDefine.LOGIN_TAG_GUEST);
+        PlayerPrefs.SetString(GameDefine.KEY_GUESTACCOUNT, string.Empty);
+        PlayerPrefs.SetString(GameDefine.KEY_PLATACCOUNT, string.Empty);
+        PlayerPrefs.SetString(GameDefine.KEY_PLATPWD, string.Empty);
+    }
+
     /// <summary>A guest in the hall, the stand-in answering with the default replies and these (a JSON object).</summary>
     public static Play ToHall(string replies = "{}")
     {
-        Play play = new Play(replies);
+        Play play = ToLogin(replies);
         try
         {
-            // 每次像新启动的程序一样: 各单例从头建起 (存过的 PlayerPrefs 像手机上一样留着)
-            foreach (Type t in typeof(GameStart).Assembly.GetTypes())
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.FieldType == t && !t.ContainsGenericParameters && !f.IsInitOnly && !f.IsLiteral)
-                    {
-                        f.SetValue(null, null);
-                    }
-                }
-            }
-            GameStart.Create();
-            Engine.Step();
-            Assert.True(play.StepUntil(() => ServerNoticePanel.Instance().gameObject.activeSelf));
-            ServerNoticePanel.Instance().OnPointerClick(new PointerEventData());
-            Assert.True(play.StepUntil(() => LoginPanel.Instance().gameObject.activeSelf));
             // 已存过游客号的, 快速登录自己登上; 否则点游客登录
             if (GameStateMgr.Instance().GameState == eGameState.eGameState_Login)
             {
