@@ -135,7 +135,7 @@ public class BagPanel : MonoBehaviour {
         if (m_tfItemsArea != null)
         {
             int nCount = m_tfItemsArea.childCount;
-            for (int i = nCount - 1; i > 0; i-- )
+            for (int i = nCount - 1; i >= 0; i-- )
             {
                 Transform child = m_tfItemsArea.GetChild(i);
                 GameObject.Destroy(child.gameObject);

@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using Xunit;
+
+public class OTests
+{
+    private const string SKINS = "UIRoot/ExtendPanel/one/PiFuPanel/Scroll View/Viewport/Content/PiFuContainer(Clone)";
+
+    /// <summary>默认的进入游戏回复, 再加上登录时服务器推来的这些消息 (JSON 数组的各项)</summary>
+    private static string Joined(string pushes, string more = "")
+    {
+        JsonArray join = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].AsArray();
+        foreach (JsonNode push in JsonNode.Parse("[" + pushes + "]").AsArray())
+        {
+            join.Add(push.DeepClone());
+        }
+        return "{\"role_join_game_c2s\":" + join.ToJsonString() + more + "}";
+    }
+
+    [Fact]
+    public void O1_BuySkin()
+    {
+        using (Play play = Play.ToHall("{\"buy_skin_c2s\":[{\"msg\":\"buy_skin_s2c\",\"fields\":{\"skinid\":\"$skinid\"}}]}"))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonShop");
+            play.Click(SKINS + "[3]");
+            Assert.Equal("星空", play.Text("UIRoot/ChildPifuPanel/Name"));
+            play.Click("UIRoot/ChildPifuPanel/TypeNotBuyContainer/Buy");
+            Assert.Equal("确定购买这个皮肤吗?", play.Text("UIRoot/SurePanel/Text"));
+            play.Click("UIRoot/SurePanel/ButtonOK");
+
+            Assert.EndsWith(",4,)", play.Recv("buy_skin_c2s"));
+            Assert.False(play.Shown("UIRoot/ChildPifuPanel"));
+            Assert.True(play.Shown(SKINS + "[3]/HasFlag"));
+            Assert.False(play.Shown(SKINS + "[1]/HasFlag"));
+        }
+    }
+
+    [Fact]
+    public void O2_WearSkin()
+    {
+        string init = "{\"msg\":\"init_skin_s2c\",\"fields\":{\"used_skinids\":[1],\"all_skinids\":[1,2],\"time_skins\":[],\"emojis\":[]}}";
+        using (Play play = Play.ToHall(Joined(init, ",\"use_skin_c2s\":[{\"msg\":\"use_skin_s2c\",\"fields\":{\"skinid\":\"$skinid\",\"flag\":\"$flag\"}}]")))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonShop");
+            Assert.False(play.Shown(SKINS + "[1]/UseFlag"));
+            play.Click(SKINS + "[1]");
+            play.Click("UIRoot/ChildPifuPanel/TypeBuyContainer/ButtonUse");
+
+            Assert.EndsWith(",2,1,)", play.Recv("use_skin_c2s"));
+            Assert.True(play.Shown(SKINS + "[1]/UseFlag"));
+        }
+    }
+
+    [Fact]
+    public void O3_EvolveSkin()
+    {
+        string init = "{\"msg\":\"init_skin_s2c\",\"fields\":{\"used_skinids\":[1],\"all_skinids\":[1],\"time_skins\":[],\"emojis\":[]}},"
+            + "{\"msg\":\"init_items_s2c\",\"fields\":{\"itemdata\":[{\"protoid\":101,\"num\":5},{\"protoid\":6,\"num\":2}]}}";
+        string evolve = ",\"evolution_c2s\":[{\"msg\":\"evolution_s2c\",\"fields\":{\"evolutiontid\":4}},{\"msg\":\"add_skin_s2c\",\"fields\":{\"skinid\":4}}]";
+        using (Play play = Play.ToHall(Joined(init, evolve)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonShop");
+            play.Click(SKINS + "[0]");
+            Assert.Equal("5/5", play.Text("UIRoot/ChildPifuPanel/TypeEvolutionContainer /NeedItem/Progress/Text"));
+            play.Click("UIRoot/ChildPifuPanel/TypeEvolutionContainer /ButtonUP");
+
+            Assert.EndsWith(",1,)", play.Recv("evolution_c2s"));
+            Assert.True(play.StepUntil(() => play.Text("UIRoot/ChildPifuPanel/Name") == "星空"));
+            Assert.True(play.Shown(SKINS + "[3]/HasFlag"));
+        }
+    }
+
+    [Fact]
+    public void O4_WearClothes()
+    {
+        string init = "{\"msg\":\"init_clothes_s2c\",\"fields\":{\"curclothesid\":0,\"allclothesids\":[1,2]}}";
+        using (Play play = Play.ToHall(Joined(init, ",\"use_clothes_c2s\":[{\"msg\":\"use_clothes_s2c\",\"fields\":{\"clothesid\":\"$clothesid\",\"flag\":\"$flag\"}}]")))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonShengYi");
+            Assert.Equal("疾风战衣", play.Text("UIRoot/ShengYiPanel/Content/ShengYiContainer(Clone)[0]/Name"));
+            Assert.False(play.Shown("UIRoot/ShengYiPanel/Content/ShengYiContainer(Clone)[0]/UseFlag"));
+            play.Click("UIRoot/ShengYiPanel/Content/ShengYiContainer(Clone)[0]");
+            play.Click("UIRoot/ChildShengYiPanel/ButtonUse");
+
+            Assert.EndsWith(",1,1,)", play.Recv("use_clothes_c2s"));
+            Assert.True(play.Shown("UIRoot/ShengYiPanel/Content/ShengYiContainer(Clone)[0]/UseFlag"));
+            Assert.False(play.Shown("UIRoot/ShengYiPanel/Content/ShengYiContainer(Clone)[1]/UseFlag"));
+        }
+    }
+
+    [Fact]
+    public void O5_Bag()
+    {
+        string init = "{\"msg\":\"init_items_s2c\",\"fields\":{\"itemdata\":[{\"protoid\":4,\"num\":3},{\"protoid\":6,\"num\":2},{\"protoid\":101,\"num\":5}]}}";
+        using (Play play = Play.ToHall(Joined(init)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonBag");
+            Assert.Equal(3, play.Find("UIRoot/BagPanel/Scroll View/Viewport/Content").transform.childCount);
+            Assert.Equal("入场券", play.Text("UIRoot/BagPanel/Info/LabelName"));
+            Assert.Equal("3", play.Text("UIRoot/BagPanel/Info/LabelNum"));
+
+            play.Click("UIRoot/BagPanel/ButtonPage3");
+            play.Frames(2);
+            Assert.Equal(1, play.Find("UIRoot/BagPanel/Scroll View/Viewport/Content").transform.childCount);
+            Assert.Equal("进化碎片", play.Text("UIRoot/BagPanel/Info/LabelName"));
+            Assert.Equal("5", play.Text("UIRoot/BagPanel/Scroll View/Viewport/Content/UIItem(Clone)/Num"));
+        }
+    }
+}
