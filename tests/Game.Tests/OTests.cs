@@ -40,8 +40,10 @@ public class OTests
     [Fact]
     public void O2_WearSkin()
     {
-        string init = "{\"msg\":\"init_skin_s2c\",\"fields\":{\"used_skinids\":[1],\"all_skinids\":[1,2],\"time_skins\":[],\"emojis\":[]}}";
-        using (Play play = Play.ToHall(Joined(init, ",\"use_skin_c2s\":[{\"msg\":\"use_skin_s2c\",\"fields\":{\"skinid\":\"$skinid\",\"flag\":\"$flag\"}}]")))
+        string init = "{\"msg\":\"init_skin_s2c\",\"fields\":{\"used_skinids\":[1],\"all_skinids\":[1,2,41],\"time_skins\":[],\"emojis\":[]}}";
+        string wear = ",\"use_skin_c2s\":[{\"msg\":\"use_skin_s2c\",\"fields\":{\"skinid\":\"$skinid\",\"flag\":\"$flag\"}}]"
+            + ",\"equip_emoji_c2s\":[{\"msg\":\"equip_emoji_s2c\",\"fields\":{\"result\":0,\"emojiids\":[41]}}]";
+        using (Play play = Play.ToHall(Joined(init, wear)))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonShop");
             Assert.False(play.Shown(SKINS + "[1]/UseFlag"));
@@ -50,6 +52,13 @@ public class OTests
 
             Assert.EndsWith(",2,1,)", play.Recv("use_skin_c2s"));
             Assert.True(play.Shown(SKINS + "[1]/UseFlag"));
+
+            play.Click("UIRoot/ExtendPanel/one/PiFuPanel/Type/Toggle5");
+            Assert.Equal("笑脸表情", play.Text(SKINS + "[0]/Name"));
+            play.Click(SKINS + "[0]");
+            play.Click("UIRoot/ChildPifuPanel/TypeBuyContainer/ButtonUse");
+            Assert.EndsWith(",41,0,)", play.Recv("equip_emoji_c2s"));
+            Assert.True(play.Shown(SKINS + "[0]/UseFlag"));
         }
     }
 
@@ -106,6 +115,53 @@ public class OTests
             Assert.Equal(1, play.Find("UIRoot/BagPanel/Scroll View/Viewport/Content").transform.childCount);
             Assert.Equal("进化碎片", play.Text("UIRoot/BagPanel/Info/LabelName"));
             Assert.Equal("5", play.Text("UIRoot/BagPanel/Scroll View/Viewport/Content/UIItem(Clone)/Num"));
+        }
+    }
+
+    [Fact]
+    public void O6_Chests()
+    {
+        string init = "{\"msg\":\"init_box_s2c\",\"fields\":{\"itemdata\":[{\"slot\":1,\"protoid\":1,\"num\":1,\"state\":3,\"boxtime\":0},"
+            + "{\"slot\":2,\"protoid\":2,\"num\":1,\"state\":1,\"boxtime\":0}],\"freebox_gettimer\":0,\"goldbox_freetimer\":0,\"goldbox_num\":2}}";
+        string open = ",\"open_box_c2s\":[{\"msg\":\"open_box_s2c\",\"fields\":{\"type\":1,\"result\":0,\"items\":[{\"protoid\":4,\"num\":2},{\"protoid\":101,\"num\":3}],\"exchanges\":[]}},"
+            + "{\"msg\":\"del_box_s2c\",\"fields\":{\"slot\":\"$slot\"}}]";
+        using (Play play = Play.ToHall(Joined(init, open)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonChest");
+            Assert.Equal("2级宝箱", play.Text("UIRoot/ChestPanel/one/Chests/Chest1/State_lock/Level"));
+            play.Click("UIRoot/ChestPanel/one/Chests/Chest0/Button");
+
+            Assert.EndsWith(",1,)", play.Recv("open_box_c2s"));
+            Assert.False(play.Shown("UIRoot/ChestPanel/one/Chests/Chest0"));
+            string items = "UIRoot/ShowBoxRewardPanel/Scroll View/Viewport/Content/UIItem(Clone)";
+            UnityEngine.Transform content = play.Find("UIRoot/ShowBoxRewardPanel/Scroll View/Viewport/Content").transform;
+            Assert.True(play.StepUntil(() => content.childCount == 2 && content.GetChild(1).gameObject.activeInHierarchy));
+            Assert.Equal("2", play.Text(items + "[0]/Num"));
+            Assert.Equal("3", play.Text(items + "[1]/Num"));
+        }
+    }
+
+    [Fact]
+    public void O7_MysteryStore()
+    {
+        string shop = "{\"secret_shop_c2s\":[{\"msg\":\"secret_shop_s2c\",\"fields\":{\"items\":[{\"shopid\":1,\"itemid\":4,\"itemnum\":2,\"moneytype\":1,\"moneynum\":100},"
+            + "{\"shopid\":2,\"itemid\":6,\"itemnum\":1,\"moneytype\":2,\"moneynum\":50}],\"refreshtime\":21,\"refreshgold\":20,\"buyshopids\":[2]}}],"
+            + "\"secret_shop_buy_c2s\":[{\"msg\":\"secret_shop_buy_s2c\",\"fields\":{\"result\":0,\"shopid\":\"$shopid\"}}]}";
+        using (Play play = Play.ToHall(shop))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonMystery");
+            play.Recv("secret_shop_c2s");
+            string goods = "UIRoot/MysteryStorePanel/BackGround/Goods/ScrollView/Viewport/Content/_0(Clone)";
+            Assert.Equal("2", play.Text(goods + "[0]/UIItem/Num"));
+            Assert.Equal("购买", play.Text(goods + "[0]/BtnBuy/Text"));
+            Assert.Equal("已购买", play.Text(goods + "[1]/BtnBuy/Text"));
+            Assert.Equal("下一次刷新时间：" + (System.DateTime.Now.Hour > 21 ? "明日" : "") + "21点整", play.Text("UIRoot/MysteryStorePanel/BackGround/Bottom/Time"));
+
+            play.Click(goods + "[0]/BtnBuy");
+            Assert.Equal("购买入场券？", play.Text("UIRoot/MysteryStorePanel/BackGround/BuySurePanel/BuyInfo/MoneyIcon/Text"));
+            play.Click("UIRoot/MysteryStorePanel/BackGround/BuySurePanel/BtnConfirm");
+            Assert.EndsWith(",1,)", play.Recv("secret_shop_buy_c2s"));
+            Assert.Equal("已购买", play.Text(goods + "[0]/BtnBuy/Text"));
         }
     }
 }
