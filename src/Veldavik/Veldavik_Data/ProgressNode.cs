@@ -40,9 +40,8 @@ public class ProgressNode : MonoBehaviour
         {
             return;
         }
-        bool bCan = DailyMissonMgr.Instance().GetActiveValue() >= GetNeedValue();
-        m_eState = bCan ? eActiveItemState.eActiveItemState_can : eActiveItemState.eActiveItemState_not;
-        m_tfCan.gameObject.SetActive(bCan);
+        m_eState = DailyMissonMgr.Instance().GetRewardState(m_data.id);
+        m_tfCan.gameObject.SetActive(m_eState == eActiveItemState.eActiveItemState_can);
     }
 
     void OnClick()

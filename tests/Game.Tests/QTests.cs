@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json.Nodes;
+using msg_class;
+using UnityEngine;
+using Xunit;
+
+public class QTests
+{
+    private const string HUB = "UIRoot/DalyActivityPanel/";
+    private const string PAGE = "UIRoot/DalyActivityPanel/Page/";
+
+    // 登录时服务器推来的签到、每日任务 (1、2 已完成, 活跃度 30)、许愿数据
+    private const string DAILY = "{\"msg\":\"init_daysign_s2c\",\"fields\":{\"items\":[{\"protoid\":1,\"num\":500},{\"protoid\":2,\"num\":10},{\"protoid\":6,\"num\":1},"
+        + "{\"protoid\":1,\"num\":800},{\"protoid\":4,\"num\":1},{\"protoid\":2,\"num\":20},{\"protoid\":101,\"num\":5}],\"todaysign\":3,\"issign\":0}},"
+        + "{\"msg\":\"init_quest_s2c\",\"fields\":{\"finish_ids\":[],\"accept_quest\":[{\"questid\":1,\"state\":1,\"parms\":[3]},{\"questid\":2,\"state\":1,\"parms\":[10]},"
+        + "{\"questid\":3,\"state\":0,\"parms\":[0]}],\"actrewardids\":[]}},"
+        + "{\"msg\":\"init_wish_s2c\",\"fields\":{\"wishitem\":{\"protoid\":6,\"num\":2},\"itempools\":[{\"protoid\":1,\"num\":300},{\"protoid\":2,\"num\":5},{\"protoid\":4,\"num\":1}],"
+        + "\"isget\":0,\"selectid\":0,\"refreshgold\":20}}";
+
+    /// <summary>默认的进入游戏回复, 再加上登录时服务器推来的这些消息</summary>
+    private static string Joined(string pushes, string more = "")
+    {
+        JsonArray join = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].AsArray();
+        foreach (JsonNode push in JsonNode.Parse("[" + pushes + "]").AsArray())
+        {
+            join.Add(push.DeepClone());
+        }
+        return "{\"role_join_game_c2s\":" + join.ToJsonString() + more + "}";
+    }
+
+    [Fact]
+    public void Q1_DailyHub()
+    {
+        using (Play play = Play.ToHall(Joined(DAILY)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonActivity");
+            Assert.True(play.Shown(PAGE + "DailySignPanel(Clone)"));
+            Assert.Equal("800", play.Text(PAGE + "DailySignPanel(Clone)/SignReward3/UIItem/Num"));
+            Assert.True(play.Shown(HUB + "Select/TgQianDao/FocusTag"));
+            Assert.True(play.Shown(HUB + "Select/TgRenWu/FocusTag"));
+            Assert.True(play.Shown(HUB + "Select/TgYuanWang/FocusTag"));
+
+            play.Click(HUB + "Select/TgRenWu");
+            Assert.False(play.Shown(PAGE + "DailySignPanel(Clone)"));
+            Assert.Equal("吃掉10个玩家", play.Text(PAGE + "DailyMissionPanel(Clone)/MissionCtrl/Scroll View/Viewport/Content/MissionItem(Clone)[2]/Describe"));
+            Assert.Equal("0/1", play.Text(PAGE + "DailyMissionPanel(Clone)/MissionCtrl/Scroll View/Viewport/Content/MissionItem(Clone)[0]/Progress"));
+
+            play.Click(HUB + "Select/TgYuanWang");
+            Assert.False(play.Shown(PAGE + "DailyMissionPanel(Clone)"));
+            Assert.Equal("2", play.Text(PAGE + "DailyWishPanel(Clone)/RewardBg/UIItem/Num"));
+            Assert.Equal("300", play.Text(PAGE + "DailyWishPanel(Clone)/SelectArea/SelectBg/UIItem0/Num"));
+        }
+    }
+
+    [Fact]
+    public void Q2_SignMissionsWish()
+    {
+        string replies = ",\"daysign_c2s\":[{\"msg\":\"daysign_s2c\",\"fields\":{\"daysign\":\"$daysign\"}}]"
+            + ",\"get_quest_reward_c2s\":[{\"msg\":\"get_quest_reward_s2c\",\"fields\":{\"actrewardid\":\"$actrewardid\"}}]"
+            + ",\"select_wish_c2s\":[{\"msg\":\"select_wish_s2c\",\"fields\":{\"selectid\":\"$selectid\"}}]";
+        using (Play play = Play.ToHall(Joined(DAILY, replies)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonActivity");
+            string sign = PAGE + "DailySignPanel(Clone)/SignReward2/UIItem";
+            play.Click(sign + "/Button");
+            Assert.EndsWith(",3,)", play.Recv("daysign_c2s"));
+            Assert.True(play.Find(sign).GetComponent<UnityEngine.UI.Toggle>().isOn);
+            Assert.True(play.StepUntil(() => !play.Shown(HUB + "Select/TgQianDao/FocusTag")));
+
+            play.Click(HUB + "Select/TgRenWu");
+            string node = PAGE + "DailyMissionPanel(Clone)/ProgressCtrl/Node0";
+            Assert.True(play.Shown(node + "/effect"));
+            play.Click(node);
+            Assert.Equal("可领取", play.Text("UIRoot/ActiveRewardPanel/bg/Button/Text"));
+            play.Click("UIRoot/ActiveRewardPanel/bg/Button");
+            Assert.EndsWith(",1,)", play.Recv("get_quest_reward_c2s"));
+            Assert.False(play.Shown(node + "/effect"));
+            play.Click(node);
+            Assert.Equal("已领取", play.Text("UIRoot/ActiveRewardPanel/bg/Button/Text"));
+            play.Click("UIRoot/ActiveRewardPanel/bg/ButtonClose");
+
+            play.Click(HUB + "Select/TgYuanWang");
+            string wish = PAGE + "DailyWishPanel(Clone)/SelectArea/";
+            play.Click(wish + "SelectBg/UIItem1");
+            play.Click(wish + "ButtonOK");
+            Assert.EndsWith(",2,)", play.Recv("select_wish_c2s"));
+            Assert.True(play.Shown(wish + "Text"));
+            Assert.False(play.Shown(wish + "ButtonRefresh"));
+        }
+    }
+
+    [Fact]
+    public void Q2_ActiveRewardNodeFollowsTheRewardState()
+    {
+        new GameObject("ProtoManager").AddComponent<ProtoManager>();
+        // 活跃度 30: 奖励 1 (要 20) 已领, 2 (要 60) 还不够
+        DailyMissonMgr.Instance().InitData(new List<int> { 1, 2 }, new List<qdata>(), new List<int> { 1 });
+        GameObject go = new GameObject("Node0");
+        ProgressNode taken = go.AddComponent<ProgressNode>();
+        taken.SetData(0);
+        taken.RefreshState();
+        Assert.False(go.transform.Find("effect").gameObject.activeSelf);
+
+        DailyMissonMgr.Instance().InitData(new List<int> { 1, 2 }, new List<qdata>(), new List<int>());
+        taken.RefreshState();
+        Assert.True(go.transform.Find("effect").gameObject.activeSelf);
+    }
+}
