@@ -107,4 +107,40 @@ public class QTests
         taken.RefreshState();
         Assert.True(go.transform.Find("effect").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void Q3_FeastChargeAndCostRewards()
+    {
+        string feast = "{\"msg\":\"init_chargeact_s2c\",\"fields\":{\"rewardids\":[],\"chargegold\":300,\"starttime\":1765000000,\"endtime\":1766000000,\"pdatas\":["
+            + "{\"rewardid\":1,\"needchargegold\":60,\"rewarditems\":[{\"protoid\":6,\"num\":5}]},{\"rewardid\":2,\"needchargegold\":980,\"rewarditems\":[{\"protoid\":4,\"num\":3}]}]}},"
+            + "{\"msg\":\"init_friendly_act_s2c\",\"fields\":{\"friendly\":50,\"rewards\":[],\"starttime\":1765000000,\"endtime\":1766000000,\"protodata\":["
+            + "{\"rewardid\":11,\"friendlyvalue\":30,\"items\":[{\"protoid\":2,\"num\":20}]},{\"rewardid\":12,\"friendlyvalue\":100,\"items\":[{\"protoid\":2,\"num\":50}]}]}}";
+        string take = ",\"chargeact_reward_c2s\":[{\"msg\":\"chargeact_reward_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"result\":0}}]"
+            + ",\"get_friendly_reward_c2s\":[{\"msg\":\"get_friendly_reward_s2c\",\"fields\":{\"result\":0,\"rewardid\":\"$rewardid\",\"item\":{\"protoid\":2,\"num\":20}}}]";
+        using (Play play = Play.ToHall(Joined(feast, take)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonFeast");
+            string charge = "UIRoot/FeastActivityPanel/Page/FeastChargePanel(Clone)/Scroll View/Viewport/Content/TempelateItem(Clone)";
+            Assert.Equal("(300/980)", play.Text(charge + "[1]/DescribeArea/LabelCur"));
+            Assert.Equal("去充值", play.Text(charge + "[1]/Button/Text"));
+            Assert.Equal("领取", play.Text(charge + "[0]/Button/Text"));
+            play.Click(charge + "[0]/Button");
+            Assert.EndsWith(",1,)", play.Recv("chargeact_reward_c2s"));
+            Assert.Equal("已领取", play.Text(charge + "[0]/Button/Text"));
+
+            play.Click(charge + "[1]/Button");
+            Assert.True(play.Shown("UIRoot/BuyGoldPanel"));
+            Assert.False(play.Shown("UIRoot/FeastActivityPanel"));
+
+            play.Click("UIRoot/BuyGoldPanel/ButtonClose");
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonFeast");
+            play.Click("UIRoot/FeastActivityPanel/Select/TgXiaofei");
+            string cost = "UIRoot/FeastActivityPanel/Page/FeastCostPanel(Clone)/Scroll View/Viewport/Content/TempelateItem(Clone)";
+            Assert.Equal("未达成", play.Text(cost + "[1]/Button/Text"));
+            play.Click(cost + "[0]/Button");
+            Assert.EndsWith(",11,)", play.Recv("get_friendly_reward_c2s"));
+            Assert.Equal("已领取", play.Text(cost + "[0]/Button/Text"));
+            Assert.Equal("20", play.Text("UIRoot/ShowGetitemPanel/Items/UIItem(Clone)/Num"));
+        }
+    }
 }
