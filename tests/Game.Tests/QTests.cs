@@ -143,4 +143,29 @@ public class QTests
             Assert.Equal("20", play.Text("UIRoot/ShowGetitemPanel/Items/UIItem(Clone)/Num"));
         }
     }
+
+    [Fact]
+    public void Q4_FeastLottery()
+    {
+        string pool = "{\"needlotteryitem\":1,\"needgold\":10,\"rewarditems\":[{\"protoid\":1,\"num\":500},{\"protoid\":2,\"num\":20},{\"protoid\":6,\"num\":1},{\"protoid\":4,\"num\":2}]}";
+        string lottery = "{\"msg\":\"init_luck_lottery_s2c\",\"fields\":{\"lotteryitem\":2,\"starttime\":1765000000,\"endtime\":1766000000,\"pdatas\":" + pool + "}}";
+        string draw = ",\"luck_lottery_c2s\":[{\"msg\":\"luck_lottery_s2c\",\"fields\":{\"pdatas\":" + pool + ",\"rewarditem\":{\"protoid\":6,\"num\":1}}},"
+            + "{\"msg\":\"update_luck_lottery_s2c\",\"fields\":{\"lotteryitem\":1}}]";
+        using (Play play = Play.ToHall(Joined(lottery, draw)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonFeast");
+            play.Click("UIRoot/FeastActivityPanel/Select/TgChoujiang");
+            string area = "UIRoot/FeastActivityPanel/Page/FeastLotteryPanel(Clone)/Area/";
+            Assert.Equal("2", play.Text(area + "Info/LabelNum"));
+            Assert.Equal("消耗:10钻+1个券", play.Text(area + "Button/LabelCost"));
+            Assert.Equal("20", play.Text(area + "SelectArea/UIItem1/Num"));
+            play.Click(area + "Button");
+
+            play.Recv("luck_lottery_c2s");
+            Assert.Equal("1", play.Text(area + "Info/LabelNum"));
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/ShowGetitemPanel")));
+            Assert.True(play.Find(area + "SelectArea/UIItem2").GetComponent<UnityEngine.UI.Toggle>().isOn);
+            Assert.Equal("1", play.Text("UIRoot/ShowGetitemPanel/Items/UIItem(Clone)/Num"));
+        }
+    }
 }
