@@ -168,4 +168,33 @@ public class QTests
             Assert.Equal("1", play.Text("UIRoot/ShowGetitemPanel/Items/UIItem(Clone)/Num"));
         }
     }
+
+    [Fact]
+    public void Q5_SevenDayLogin()
+    {
+        string land = "{\"msg\":\"init_sevenland_s2c\",\"fields\":{\"starttime\":1765000000,\"endtime\":1766000000,\"resigned_money\":20,\"rewards\":["
+            + "{\"rewardid\":1,\"state\":" + (int)eSevenLandState.eSevenLandState_pass + "},{\"rewardid\":2,\"state\":" + (int)eSevenLandState.eSevenLandState_can + "}]}}";
+        string take = ",\"sevenland_reward_c2s\":[{\"msg\":\"sevenland_reward_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"state\":0}}]"
+            + ",\"sevenland_resign_c2s\":[{\"msg\":\"sevenland_resign_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"result\":1,\"resigned_money\":40}}]";
+        using (Play play = Play.ToHall(Joined(land, take)))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonSevenLand");
+            string days = "UIRoot/SevenLandPanel/one/Scroll View/Viewport/Content/LandRewardItem(Clone)";
+            play.Frames(2);
+            Assert.Equal("入场券", play.Text(days + "[1]/Title"));
+            Assert.Equal("未达成", play.Text(days + "[2]/Button/Text"));
+            Assert.Equal("签 到", play.Text(days + "[1]/Button/Text"));
+            play.Click(days + "[1]/Button");
+            Assert.EndsWith(",2,)", play.Recv("sevenland_reward_c2s"));
+            Assert.Equal("已签到", play.Text(days + "[1]/Button/Text"));
+
+            Assert.Equal("可补签", play.Text(days + "[0]/Button/Text"));
+            play.Click(days + "[0]/Button");
+            Assert.Equal("此次补签需要花费20钻石，是否继续", play.Text("UIRoot/SurePanel/Text"));
+            play.Click("UIRoot/SurePanel/ButtonOK");
+            Assert.EndsWith(",1,)", play.Recv("sevenland_resign_c2s"));
+            Assert.Equal("已签到", play.Text(days + "[0]/Button/Text"));
+            Assert.True(play.Shown(days + "[0]/Flag"));
+        }
+    }
 }
