@@ -46,6 +46,7 @@ public class EndPanel : UIPanel {
 		});
 		Button btnSelf = this.transform.Find ("ButtonSelf").GetComponent<Button> ();
 		btnSelf.onClick.AddListener (()=>{
+			ShareSelf();
 		});
 
 
@@ -152,6 +153,20 @@ public class EndPanel : UIPanel {
 
 	private void RefreshSelfData()
 	{
+	}
+
+	//分享自己本局的成绩
+	private void ShareSelf()
+	{
+		msg_class.result data = m_listData.Find (r => r.playerid == AccountInfoMgr.Instance().PlayerID);
+		if (data == null)
+			return;
+		SharePanel.ShareDataSettlement share = new SharePanel.ShareDataSettlement ();
+		share.m_strNickName = data.gamename;
+		share.m_nDevourCount = data.eatplaynum;
+		share.m_nFinalWeight = data.weight;
+		share.m_nFinalRanking = data.rank;
+		SharePanel.Instance().SetEnable (eSharePanelType.eShareType_Settlement, share);
 	}
 
 	private void DoReturn()
