@@ -197,4 +197,25 @@ public class QTests
             Assert.True(play.Shown(days + "[0]/Flag"));
         }
     }
+
+    [Fact]
+    public void Q6_InviteShare()
+    {
+        using (Play play = Play.ToHall("{\"share_web_c2s\":[{\"msg\":\"share_web_s2c\",\"fields\":{\"url\":\"http://127.0.0.1/invite?roleid=10001\"}}]}"))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonShare");
+            play.Recv("share_web_c2s");
+            Assert.True(play.Shown("UIRoot/SharePanel/InviteShare"));
+            Assert.False(play.Shown("UIRoot/SharePanel/SettlementShare"));
+            Assert.Equal("http://127.0.0.1/invite?roleid=10001", play.Text("UIRoot/SharePanel/InviteShare/TextLink/Text"));
+            Assert.Equal("邀请好友下载游戏\n双方都可获得奖励", play.Text("UIRoot/SharePanel/InviteShare/Image/Text"));
+
+            play.Click("UIRoot/SharePanel/InviteShare/BtnShare");
+            // 朋友圈: 交给分享服务 (这里没有装微信, 不会分享成功, 也就不领分享奖励)
+            play.Click("UIRoot/SharePanel/Button/ShareToWeixinCircle");
+            play.Frames(30);
+            Assert.False(play.Received("share_web_ok_c2s"));
+            Assert.False(play.Shown("UIRoot/ShowGetitemPanel"));
+        }
+    }
 }
