@@ -77,6 +77,8 @@ public class QTests
             play.Click("UIRoot/ActiveRewardPanel/bg/Button");
             Assert.EndsWith(",1,)", play.Recv("get_quest_reward_c2s"));
             Assert.False(play.Shown(node + "/effect"));
+            Assert.False(play.Shown(PAGE + "DailyMissionPanel(Clone)/ProgressCtrl/Node1/effect"));
+            Assert.True(play.StepUntil(() => !play.Shown(HUB + "Select/TgRenWu/FocusTag")));
             play.Click(node);
             Assert.Equal("已领取", play.Text("UIRoot/ActiveRewardPanel/bg/Button/Text"));
             play.Click("UIRoot/ActiveRewardPanel/bg/ButtonClose");
