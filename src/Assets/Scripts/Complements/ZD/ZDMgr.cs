@@ -206,6 +206,9 @@ public class ZDMgr
     {
         if (m_dicZDInfo.ContainsKey(info.nID))
         {
+            //查看信息不带招募条件, 沿用招募列表里的
+            info.chktype = m_dicZDInfo[info.nID].chktype;
+            info.needgrade = m_dicZDInfo[info.nID].needgrade;
             m_dicZDInfo[info.nID] = info;
         }
         else

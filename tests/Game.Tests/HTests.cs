@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using Xunit;
+
+/// <summary>H: the battle team (战队, ZD), from the hall's ZD entry.</summary>
+public class HTests
+{
+    private const string Yulan = "UIRoot/ZDYulanPanel/";
+    private const string Content = "/Scroll View/Viewport/Content/";
+
+    /// <summary>The test's replies, the role joining the game already in ZD 3001 with this post (1 leader, 0 member).</summary>
+    private static string InZD(int post, string replies)
+    {
+        JsonObject all = JsonNode.Parse(replies).AsObject();
+        JsonArray join = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].AsArray();
+        join.Add(JsonNode.Parse("{\"msg\": \"init_zhandui_s2c\", \"fields\": {\"zhanduiid\": 3001, \"attentions\": [], \"zhanduiname\": \"飞龙队\", \"identity\": " + post + ", \"matchleaderid\": 10001}}"));
+        all["role_join_game_c2s"] = join.DeepClone();
+        return all.ToJsonString();
+    }
+
+    [Fact]
+    public void H1_CreateZD()
+    {
+        using (Play play = Play.ToHall(@"{
+            ""zhandui_create_c2s"": [{""msg"": ""zhandui_create_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""$name"", ""icon"": ""$icon"", ""notice"": ""$notice"", ""level"": 1, ""curnum"": 1, ""maxnum"": 30}}],
+            ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""notice"": ""一起玩"", ""level"": 1, ""curnum"": 1, ""maxnum"": 30, ""leader"": 10001, ""eventdata"": []}}]}"))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "JoinSelect/TgCreate");
+            play.Type(Yulan + "one/ZDCreatePanel/InputName", "飞龙队");
+            play.Type(Yulan + "one/ZDCreatePanel/InputNotice", "一起玩");
+            play.Click(Yulan + "one/ZDCreatePanel/Button");
+            Assert.EndsWith(",飞龙队,2,一起玩,)", play.Recv("zhandui_create_c2s"));
+            Assert.Contains(",3001,)", play.Recv("zhandui_info_c2s"));
+            Assert.True(play.Shown(Yulan + "MineSelect"));
+            Assert.Equal("飞龙队", play.Text(Yulan + "one/ZDInfoPanel/Title/Name"));
+            Assert.Equal("1/30", play.Text(Yulan + "one/ZDInfoPanel/InfoArea/Members"));
+        }
+    }
+
+    [Fact]
+    public void H2_BrowseRecruitingZDs()
+    {
+        using (Play play = Play.ToHall(@"{
+            ""zhandui_list_c2s"": [{""msg"": ""zhandui_list_s2c"", ""fields"": {""list"": [
+                {""zhanduiid"": 3001, ""zhanduiname"": ""飞龙队"", ""leader"": ""阿龙"", ""attentions"": 12, ""members"": 8, ""chktype"": 1, ""needgrade"": 3, ""icon"": 2, ""level"": 2, ""maxnum"": 30, ""rankno"": 5},
+                {""zhanduiid"": 3002, ""zhanduiname"": ""猛虎队"", ""leader"": ""小虎"", ""attentions"": 4, ""members"": 20, ""icon"": 1, ""level"": 1, ""maxnum"": 30}]}}],
+            ""zhandui_view_c2s"": [{""msg"": ""zhandui_view_s2c"", ""fields"": {""zhanduiid"": ""$zhanduiid"", ""name"": ""飞龙队"", ""icon"": 2, ""notice"": ""欢迎高手"", ""level"": 2, ""curnum"": 8, ""maxnum"": 30,
+                ""rankno"": 5, ""fansnum"": 12, ""leader"": ""阿龙"", ""honors"": [{""rankno"": 1, ""score"": 5000, ""starttime"": 1760000000}, {""rankno"": 4, ""score"": 3000, ""starttime"": 1750000000}]}}]}"))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Recv("zhandui_list_c2s");
+            string list = Yulan + "one/ZDRecruitPanel" + Content;
+            Assert.Equal("猛虎队", play.Text(list + "RecruitItem(Clone)[1]/Name"));
+            play.Click(list + "RecruitItem(Clone)[0]");
+            Assert.Contains(",3001,)", play.Recv("zhandui_view_c2s"));
+            Assert.Equal("欢迎高手", play.Text("UIRoot/ZDViewRecuitInfoPanel/Notice"));
+            Assert.Equal("需要通过审核\n黄金段位以上", play.Text("UIRoot/ZDViewRecuitInfoPanel/Condition"));
+            Assert.Equal("第4名", play.Text("UIRoot/ZDViewRecuitInfoPanel/Honor" + Content + "ZDHonorContainer(Clone)[1]/bg1/Text"));
+        }
+    }
+}
