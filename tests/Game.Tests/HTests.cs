@@ -60,4 +60,33 @@ public class HTests
             Assert.Equal("第4名", play.Text("UIRoot/ZDViewRecuitInfoPanel/Honor" + Content + "ZDHonorContainer(Clone)[1]/bg1/Text"));
         }
     }
+
+    [Fact]
+    public void H3_ApplyAndFollow()
+    {
+        using (Play play = Play.ToHall(@"{
+            ""zhandui_attentions_c2s"": [{""msg"": ""zhandui_attentions_s2c"", ""fields"": {""list"": [
+                {""zhanduiid"": 3001, ""zhanduiname"": ""飞龙队"", ""leader"": ""阿龙"", ""attentions"": 12, ""members"": 8, ""icon"": 2, ""level"": 2, ""maxnum"": 30, ""rankno"": 5, ""score"": 1200}]}}],
+            ""zhandui_view_c2s"": [{""msg"": ""zhandui_view_s2c"", ""fields"": {""zhanduiid"": ""$zhanduiid"", ""name"": ""飞龙队"", ""icon"": 2, ""level"": 2, ""curnum"": 8, ""maxnum"": 30, ""leader"": ""阿龙"", ""honors"": []}}],
+            ""zhandui_cancle_attention_c2s"": [{""msg"": ""zhandui_cancle_attention_s2c"", ""fields"": {""cancleid"": ""$cancleid""}}],
+            ""zhandui_attention_c2s"": [{""msg"": ""zhandui_attention_s2c"", ""fields"": {""zhanduiid"": ""$zhanduiid""}}],
+            ""zhandui_applyadd_c2s"": [{""msg"": ""zhandui_applyadd_s2c"", ""fields"": {""result"": 0, ""zhanduiid"": ""$zhanduiid"", ""applyresult"": 1}}]}"))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "JoinSelect/TgCare");
+            play.Recv("zhandui_attentions_c2s");
+            Assert.Equal("1200", play.Text(Yulan + "one/ZDCarePanel" + Content + "ZDCareItem(Clone)/Score"));
+            play.Click(Yulan + "one/ZDCarePanel" + Content + "ZDCareItem(Clone)");
+            Assert.Contains(",3001,)", play.Recv("zhandui_view_c2s"));
+            play.Click("UIRoot/ZDViewRecuitInfoPanel/ButtonCancelCare");
+            Assert.Contains(",3001,)", play.Recv("zhandui_cancle_attention_c2s"));
+            play.Click("UIRoot/ZDViewRecuitInfoPanel/ButtonCare");
+            Assert.Contains(",3001,)", play.Recv("zhandui_attention_c2s"));
+            Assert.True(play.Shown("UIRoot/ZDViewRecuitInfoPanel/ButtonCancelCare"));
+            play.Click("UIRoot/ZDViewRecuitInfoPanel/ButtonApply");
+            Assert.Contains(",3001,)", play.Recv("zhandui_applyadd_c2s"));
+            Assert.Contains(",3001,)", play.Recv("zhandui_info_c2s"));
+            Assert.True(play.Shown(Yulan + "MineSelect"));
+        }
+    }
 }
