@@ -89,4 +89,28 @@ public class HTests
             Assert.True(play.Shown(Yulan + "MineSelect"));
         }
     }
+
+    [Fact]
+    public void H4_MyZDInfo()
+    {
+        using (Play play = Play.ToHall(InZD(1, @"{
+            ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""notice"": ""一起玩"", ""level"": 3, ""curnum"": 12, ""maxnum"": 30,
+                ""score"": 880, ""rankno"": 7, ""fansnum"": 40, ""leader"": 10001, ""eventdata"": [{""eventid"": 1, ""eventparams"": [""小虎""], ""eventtime"": 1765350000}, {""eventid"": 4, ""eventparams"": [""3""], ""eventtime"": 1765360000}]}}],
+            ""zhandui_chgnotice_c2s"": [{""msg"": ""zhandui_chgnotice_s2c"", ""fields"": {""notice"": ""$notice""}}],
+            ""zhandui_chgicon_c2s"": [{""msg"": ""zhandui_chgicon_s2c"", ""fields"": {""icon"": ""$icon""}}]}")))
+        {
+            string info = Yulan + "one/ZDInfoPanel/";
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            Assert.Contains(",3001,)", play.Recv("zhandui_info_c2s"));
+            Assert.Equal("7", play.Text(info + "InfoArea/Rank"));
+            Assert.EndsWith("战队升到了3级", play.Text(info + "EventArea" + Content + "Text(Clone)[1]"));
+            play.Type(info + "NoticeArea/InputField", "周末一起冲分");
+            Assert.EndsWith(",周末一起冲分,)", play.Recv("zhandui_chgnotice_c2s"));
+            play.Click(info + "Title/IconBg");
+            play.Click("UIRoot/SelectZDIconPanel" + Content + "ZDIconContainer(Clone)[3]");
+            play.Click("UIRoot/SelectZDIconPanel/ButtonOK");
+            Assert.EndsWith(",4,)", play.Recv("zhandui_chgicon_c2s"));
+            Assert.Equal(4, ZDMgr.Instance().GetSelfIcon());
+        }
+    }
 }
