@@ -113,4 +113,30 @@ public class HTests
             Assert.Equal(4, ZDMgr.Instance().GetSelfIcon());
         }
     }
+
+    /// <summary>The members list's reply: me (10001, post as given), the leader 阿龙 (10002) or me as leader, and 小虎 (10003).</summary>
+    private static string Members(bool bLeader)
+    {
+        return @"""zhandui_members_c2s"": [{""msg"": ""zhandui_members_s2c"", ""fields"": {""members"": [
+                {""roleid"": 10001, ""name"": ""游客10001"", ""icon"": 1, ""grade"": 1, ""identity"": " + (bLeader ? 1 : 0) + @", ""contribution"": 30, ""state"": 1, ""channel"": """"},
+                {""roleid"": 10002, ""name"": ""阿龙"", ""icon"": 2, ""grade"": 5, ""star"": 2, ""identity"": " + (bLeader ? 0 : 1) + @", ""contribution"": 900, ""state"": 1, ""channel"": """"},
+                {""roleid"": 10003, ""name"": ""小虎"", ""icon"": 3, ""grade"": 3, ""star"": 1, ""contribution"": 120, ""state"": 0, ""channel"": """"}]}}]";
+    }
+
+    [Fact]
+    public void H5_Members()
+    {
+        using (Play play = Play.ToHall(InZD(0, "{" + Members(false) + "}")))
+        {
+            string list = Yulan + "one/ZDMemberPanel" + Content;
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "MineSelect/TgMember");
+            Assert.Contains(",3001,)", play.Recv("zhandui_members_c2s"));
+            Assert.Equal("阿龙", play.Text(list + "ZDMemberContainer(Clone)[1]/Name"));
+            Assert.Equal("队长", play.Text(list + "ZDMemberContainer(Clone)[1]/Post"));
+            Assert.Equal("队员", play.Text(list + "ZDMemberContainer(Clone)[2]/Post"));
+            play.Click(list + "ZDMemberContainer(Clone)[2]");
+            Assert.Contains(",10003,)", play.Recv("view_role_c2s"));
+        }
+    }
 }
