@@ -114,13 +114,13 @@ public class HTests
         }
     }
 
-    /// <summary>The members list's reply: me (10001, post as given), the leader 阿龙 (10002) or me as leader, and 小虎 (10003).</summary>
-    private static string Members(bool bLeader)
+    /// <summary>The members list's reply (and a push after it): me (10001, leader or not), 阿龙 (10002, leader if I am not), 小虎 (10003).</summary>
+    private static string Members(bool bLeader, string push = "")
     {
         return @"""zhandui_members_c2s"": [{""msg"": ""zhandui_members_s2c"", ""fields"": {""members"": [
                 {""roleid"": 10001, ""name"": ""游客10001"", ""icon"": 1, ""grade"": 1, ""identity"": " + (bLeader ? 1 : 0) + @", ""contribution"": 30, ""state"": 1, ""channel"": """"},
                 {""roleid"": 10002, ""name"": ""阿龙"", ""icon"": 2, ""grade"": 5, ""star"": 2, ""identity"": " + (bLeader ? 0 : 1) + @", ""contribution"": 900, ""state"": 1, ""channel"": """"},
-                {""roleid"": 10003, ""name"": ""小虎"", ""icon"": 3, ""grade"": 3, ""star"": 1, ""contribution"": 120, ""state"": 0, ""channel"": """"}]}}]";
+                {""roleid"": 10003, ""name"": ""小虎"", ""icon"": 3, ""grade"": 3, ""star"": 1, ""contribution"": 120, ""state"": 0, ""channel"": """"}]}}" + push + "]";
     }
 
     [Fact]
@@ -137,6 +137,33 @@ public class HTests
             Assert.Equal("队员", play.Text(list + "ZDMemberContainer(Clone)[2]/Post"));
             play.Click(list + "ZDMemberContainer(Clone)[2]");
             Assert.Contains(",10003,)", play.Recv("view_role_c2s"));
+        }
+    }
+
+    [Fact]
+    public void H6_ApproveApplicants()
+    {
+        using (Play play = Play.ToHall(InZD(1, "{" + Members(true, @", {""msg"": ""zhandui_newmem_apply_s2c"", ""fields"": {}}") + @",
+            ""zhandui_new_members_c2s"": [{""msg"": ""zhandui_new_members_s2c"", ""fields"": {""members"": [
+                {""roleid"": 10004, ""name"": ""小白"", ""icon"": 1, ""grade"": 2, ""star"": 3, ""state"": 1}, {""roleid"": 10005, ""name"": ""小黑"", ""icon"": 2, ""grade"": 1, ""state"": 1}]}}],
+            ""zhandui_newmember_permit_c2s"": [{""msg"": ""zhandui_newmember_permit_s2c"", ""fields"": {""roleid"": ""$roleid"", ""zhanduiid"": 3001}}],
+            ""zhandui_newmember_refuse_c2s"": [{""msg"": ""zhandui_newmember_refuse_s2c"", ""fields"": {""roleid"": ""$roleid"", ""zhanduiname"": ""飞龙队""}}]}")))
+        {
+            string list = "UIRoot/ZDMemberOperPanel/bg/page/ZDMemCheckPanel(Clone)" + Content;
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "MineSelect/TgMember");
+            play.Recv("zhandui_members_c2s");
+            Assert.True(play.StepUntil(() => play.Shown(Yulan + "one/ZDMemberPanel/ButtonManage/FocusTag")));
+            play.Click(Yulan + "one/ZDMemberPanel/ButtonManage");
+            play.Recv("zhandui_new_members_c2s");
+            Assert.Equal("小黑", play.Text(list + "ZDCheckMemContainer(Clone)[1]/Name"));
+            play.Click(list + "ZDCheckMemContainer(Clone)[0]/ButtonCross");
+            Assert.Contains(",10004,)", play.Recv("zhandui_newmember_permit_c2s"));
+            play.Click(list + "ZDCheckMemContainer(Clone)[1]/ButtonRefuse");
+            Assert.Contains(",10005,)", play.Recv("zhandui_newmember_refuse_c2s"));
+            Assert.False(play.Shown(list + "ZDCheckMemContainer(Clone)[0]"));
+            Assert.False(play.Shown(list + "ZDCheckMemContainer(Clone)[1]"));
+            Assert.False(ZDMgr.Instance().NeedNoticeCheckMember());
         }
     }
 }
