@@ -164,7 +164,7 @@ namespace UnityEngine
             }
         }
 
-        private static void Wake(MonoBehaviour mb)
+        internal static void Wake(MonoBehaviour mb)
         {
             if (s_awoken.Add(mb))
             {
@@ -323,6 +323,7 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name);
             copy.m_activeSelf = source.m_activeSelf;
+            copy.m_bornActive = source.m_activeSelf && (parent == null || parent.gameObject.m_bornActive);
             copy.tag = source.tag;
             copy.layer = source.layer;
             copies[source] = copy;

@@ -10,6 +10,7 @@ namespace UnityEngine
         internal List<Component> m_components = new List<Component>();
         internal bool m_activeSelf = true;
         internal bool m_prefab = false;
+        internal bool m_bornActive = false; // an Instantiate copy that was active when made: its prefab's components woke then
         private Transform m_transform;
 
         public string tag = "Untagged";
@@ -111,7 +112,12 @@ namespace UnityEngine
             {
                 return null;
             }
-            return AddComponent(type);
+            Component added = AddComponent(type);
+            if (m_bornActive && !activeInHierarchy && added is MonoBehaviour)
+            {
+                Engine.Wake((MonoBehaviour)added);
+            }
+            return added;
         }
 
         public T[] GetComponentsInChildren<T>() where T : Component

@@ -166,4 +166,32 @@ public class HTests
             Assert.False(ZDMgr.Instance().NeedNoticeCheckMember());
         }
     }
+
+    [Fact]
+    public void H7_KickAndTransferLead()
+    {
+        using (Play play = Play.ToHall(InZD(1, "{" + Members(true) + @",
+            ""zhandui_kick_member_c2s"": [{""msg"": ""zhandui_kick_member_s2c"", ""fields"": {""roleid"": ""$roleid""}}],
+            ""zhandui_chgleader_c2s"": [{""msg"": ""zhandui_chgleader_s2c"", ""fields"": {""newleaderid"": ""$roleid""}}]}")))
+        {
+            string page = "UIRoot/ZDMemberOperPanel/bg/page/";
+            string members = Yulan + "one/ZDMemberPanel" + Content;
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "MineSelect/TgMember");
+            play.Recv("zhandui_members_c2s");
+            play.Click(Yulan + "one/ZDMemberPanel/ButtonManage");
+            play.Click("UIRoot/ZDMemberOperPanel/bg/Group/TgKick");
+            play.Recv("zhandui_members_c2s");
+            play.Click(page + "ZDMemKickPanel(Clone)" + Content + "ZDMemberContainer(Clone)[1]/Oper/ButtonKick");
+            Assert.Contains(",10003,)", play.Recv("zhandui_kick_member_c2s"));
+            Assert.Equal(1, play.Find(page + "ZDMemKickPanel(Clone)/Scroll View/Viewport/Content").transform.childCount);
+            play.Click("UIRoot/ZDMemberOperPanel/bg/Group/TgTransfer");
+            play.Recv("zhandui_members_c2s");
+            play.Click(page + "ZDMemTransferPanel(Clone)" + Content + "ZDMemberContainer(Clone)[0]/Oper/ButtonTransfer");
+            Assert.Contains(",10002,)", play.Recv("zhandui_chgleader_c2s"));
+            Assert.False(play.Shown("UIRoot/ZDMemberOperPanel"));
+            Assert.Equal("队员", play.Text(members + "ZDMemberContainer(Clone)[0]/Post"));
+            Assert.Equal("队长", play.Text(members + "ZDMemberContainer(Clone)[1]/Post"));
+        }
+    }
 }

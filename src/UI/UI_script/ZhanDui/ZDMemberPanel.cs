@@ -90,7 +90,7 @@ public class ZDMemberPanel : MonoBehaviour {
 		ulong uMyId = AccountInfoMgr.Instance().PlayerID;
 		for(int i = 0; i < m_listMemberCon.Count; i++){
 			if(m_listMemberCon[i].GetDataRoleID() == uLeader || m_listMemberCon[i].GetDataRoleID() == uMyId){
-				m_listMemberCon[i].RefreshPost();
+				m_listMemberCon[i].RefreshPost(uLeader);
 			}
 		}
 	}

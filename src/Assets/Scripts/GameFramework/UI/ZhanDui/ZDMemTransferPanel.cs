@@ -46,7 +46,7 @@ public class ZDMemTransferPanel : MonoBehaviour
 		{
 			if (this.m_listMemberCon[i].GetDataRoleID() == uLeader || this.m_listMemberCon[i].GetDataRoleID() == playerID)
 			{
-				this.m_listMemberCon[i].RefreshPost();
+				this.m_listMemberCon[i].RefreshPost(uLeader);
 			}
 		}
 	}

@@ -102,9 +102,9 @@ public class ZDMemberContainer : MonoBehaviour
 		return this.m_uPlayerID;
 	}
 
-	public void RefreshPost()
+	public void RefreshPost(ulong uLeader)
 	{
-		if (ZDMgr.Instance().IsLeader())
+		if (this.m_uPlayerID == uLeader)
 		{
 			this.m_textPost.text = "队长";
 		}
