@@ -19,6 +19,24 @@ public class HTests
         return all.ToJsonString();
     }
 
+    /// <summary>Whether a floating notice with this text shows (it fades after a while).</summary>
+    private static bool Noticed(Play play, string text)
+    {
+        return play.StepUntil(() =>
+        {
+            UnityEngine.Transform camera = play.Find("UIRoot/UICamera").transform;
+            for (int i = 0; i < camera.childCount; i++)
+            {
+                UnityEngine.Transform t = camera.GetChild(i);
+                if (t.gameObject.name == "Notice(Clone)" && t.Find("Text").GetComponent<UnityEngine.UI.Text>().text == text)
+                {
+                    return true;
+                }
+            }
+            return false;
+        });
+    }
+
     [Fact]
     public void H1_CreateZD()
     {
@@ -192,6 +210,26 @@ public class HTests
             Assert.False(play.Shown("UIRoot/ZDMemberOperPanel"));
             Assert.Equal("队员", play.Text(members + "ZDMemberContainer(Clone)[0]/Post"));
             Assert.Equal("队长", play.Text(members + "ZDMemberContainer(Clone)[1]/Post"));
+        }
+    }
+
+    [Fact]
+    public void H8_RecruitmentAd()
+    {
+        using (Play play = Play.ToHall(InZD(1, "{" + Members(true) + @",
+            ""zhandui_notice_recruit_c2s"": [{""msg"": ""zhandui_notice_recruit_s2c"", ""fields"": {}}]}")))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "MineSelect/TgMember");
+            play.Recv("zhandui_members_c2s");
+            play.Click(Yulan + "one/ZDMemberPanel/ButtonBroadRecruit");
+            play.Type("UIRoot/ZDMemRecruitPanel/InputNotice", "招白银以上的高手");
+            play.Click("UIRoot/ZDMemRecruitPanel/NeedCheck");
+            play.Click("UIRoot/ZDMemRecruitPanel/ButtonRight");
+            play.Click("UIRoot/ZDMemRecruitPanel/ButtonRight");
+            play.Click("UIRoot/ZDMemRecruitPanel/Button");
+            Assert.EndsWith(",招白银以上的高手,0,2,)", play.Recv("zhandui_notice_recruit_c2s"));
+            Assert.True(Noticed(play, "招募信息已发布"));
         }
     }
 }
