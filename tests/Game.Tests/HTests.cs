@@ -232,4 +232,51 @@ public class HTests
             Assert.True(Noticed(play, "招募信息已发布"));
         }
     }
+
+    [Fact]
+    public void H9_InviteAPlayer()
+    {
+        using (Play play = Play.ToHall(InZD(1, "{" + Members(true) + @",
+            ""zhandui_new_members_c2s"": [{""msg"": ""zhandui_new_members_s2c"", ""fields"": {""members"": [{""roleid"": 10004, ""name"": ""小白"", ""icon"": 1, ""grade"": 2, ""state"": 1}]}}],
+            ""view_role_c2s"": [{""msg"": ""view_role_s2c"", ""fields"": {""roleid"": ""$roleid"", ""attrs"": [{""key"": 5002, ""_value_string"": ""小白""}, {""key"": 2001, ""_value_short"": 3}], ""gamedatas"": [], ""results"": [], ""gradescore"": []}}],
+            ""zhandui_invite_c2s"": [{""msg"": ""zhandui_invite_agree_s2c"", ""fields"": {""invitename"": ""小白""}}]}")))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "MineSelect/TgMember");
+            play.Recv("zhandui_members_c2s");
+            play.Click(Yulan + "one/ZDMemberPanel/ButtonManage");
+            play.Recv("zhandui_new_members_c2s");
+            play.Click("UIRoot/ZDMemberOperPanel/bg/page/ZDMemCheckPanel(Clone)" + Content + "ZDCheckMemContainer(Clone)");
+            Assert.Contains(",10004,)", play.Recv("view_role_c2s"));
+            play.Click("UIRoot/RankInfoPanel/one/RankPersonPanel(Clone)/BtnZDInvite");
+            Assert.EndsWith(",10004,飞龙队,)", play.Recv("zhandui_invite_c2s"));
+            Assert.True(Noticed(play, "对方同意了战队邀请"));
+        }
+    }
+
+    [Fact]
+    public void H9_AnswerAnInvite()
+    {
+        // 打开战队界面时先后收到两个邀请: 拒绝的不开任何界面, 同意的加入战队
+        const string Invite = @"{""msg"": ""zhandui_invite_notice_s2c"", ""fields"": {""invitename"": ""阿龙"", ""zhanduiname"": ""飞龙队"", ""zhanduiid"": 3001, ""zhanduileader"": 10002}}";
+        using (Play play = Play.ToHall(@"{
+            ""zhandui_list_c2s"": [{""msg"": ""zhandui_list_s2c"", ""fields"": {""list"": []}}, " + Invite + @"],
+            ""zhandui_invite_answer_c2s"": [{""msg"": ""zhandui_invite_answer_s2c"", ""fields"": {""result"": ""$answer"", ""zhanduiid"": 3001}}, " + Invite + @"],
+            ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""level"": 1, ""curnum"": 9, ""maxnum"": 30, ""leader"": 10002, ""eventdata"": []}}]}"))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Recv("zhandui_list_c2s");
+            play.Click(Yulan + "ButtonReturn");
+            Assert.Contains("阿龙", play.Text("UIRoot/ZDInvitePanel/BackGround/ContentImage/Text"));
+            play.Click("UIRoot/ZDInvitePanel/BackGround/BtnNO");
+            Assert.EndsWith(",1,3001,10002,)", play.Recv("zhandui_invite_answer_c2s"));
+            Assert.False(play.Shown(Yulan + "MineSelect"));
+            Assert.False(play.Shown("UIRoot/ZDYulanPanel"));
+            play.Click("UIRoot/ZDInvitePanel/BackGround/BtnOK");
+            Assert.EndsWith(",0,3001,10002,)", play.Recv("zhandui_invite_answer_c2s"));
+            play.Recv("zhandui_info_c2s");
+            Assert.True(play.Shown(Yulan + "MineSelect"));
+            Assert.Equal("9/30", play.Text(Yulan + "one/ZDInfoPanel/InfoArea/Members"));
+        }
+    }
 }

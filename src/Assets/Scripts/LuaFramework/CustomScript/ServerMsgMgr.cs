@@ -408,9 +408,12 @@ public partial class ServerMsgMgr
 	{
 		//answer_s2c
 		var data = (zhandui_invite_answer_s2c.Data)msg;
-		MailPanel.Instance().SetEnable(false);
-		ZDYulanPanel.Instance().SetEnable(true);
-		ZDMgr.Instance().OnJoinZD(data.zhanduiid, true);
+		if (data.result == 0)
+		{
+			MailPanel.Instance().SetEnable(false);
+			ZDYulanPanel.Instance().SetEnable(true);
+			ZDMgr.Instance().OnJoinZD(data.zhanduiid, true);
+		}
 	}
 	
 	//request answer to Leader
