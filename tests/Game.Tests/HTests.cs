@@ -279,4 +279,26 @@ public class HTests
             Assert.Equal("9/30", play.Text(Yulan + "one/ZDInfoPanel/InfoArea/Members"));
         }
     }
+
+    [Fact]
+    public void H10_Quit()
+    {
+        using (Play play = Play.ToHall(InZD(0, "{" + Members(false) + @",
+            ""zhandui_out_c2s"": [{""msg"": ""zhandui_out_s2c"", ""fields"": {}}, {""msg"": ""zhandui_out_cooltime_s2c"", ""fields"": {""cooltime"": 86400}}],
+            ""zhandui_list_c2s"": [{""msg"": ""zhandui_list_s2c"", ""fields"": {""list"": []}}]}")))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "MineSelect/TgMember");
+            play.Recv("zhandui_members_c2s");
+            play.Click(Yulan + "one/ZDMemberPanel/ButtonExit");
+            Assert.Equal("确定退出战队吗?", play.Text("UIRoot/SurePanel/Text"));
+            play.Click("UIRoot/SurePanel/ButtonOK");
+            play.Recv("zhandui_out_c2s");
+            Assert.True(Noticed(play, "你已退出战队"));
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Recv("zhandui_list_c2s");
+            Assert.True(play.Shown(Yulan + "JoinSelect"));
+            Assert.True(play.StepUntil(() => play.Shown(Yulan + "one/ZDRecruitPanel/CoolTime")));
+        }
+    }
 }
