@@ -301,4 +301,19 @@ public class HTests
             Assert.True(play.StepUntil(() => play.Shown(Yulan + "one/ZDRecruitPanel/CoolTime")));
         }
     }
+
+    [Fact]
+    public void H11_Honours()
+    {
+        using (Play play = Play.ToHall(InZD(0, @"{""zhandui_honor_c2s"": [{""msg"": ""zhandui_honor_s2c"", ""fields"": {""honors"": [
+            {""rankno"": 2, ""score"": 4200, ""starttime"": 1760000000}, {""rankno"": 9, ""score"": 2100, ""starttime"": 1750000000}]}}]}")))
+        {
+            string list = Yulan + "one/ZDHonorPanel" + Content;
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Click(Yulan + "MineSelect/TgHonor");
+            play.Recv("zhandui_honor_c2s");
+            Assert.Equal("第2名", play.Text(list + "ZDHonorContainer(Clone)[0]/bg1/Text"));
+            Assert.Equal("总积分:2100", play.Text(list + "ZDHonorContainer(Clone)[1]/bg2/Score"));
+        }
+    }
 }

@@ -28,11 +28,12 @@ public class ZDHonorPanel : MonoBehaviour
 
         if (bEnable)
         {
+            ServerMsgMgr.Instance().ZDHonor();
             Refresh();
         }
     }
 
-    void Refresh()
+    public void Refresh()
     {
         ulong uID = ZDMgr.Instance().GetMyID();
         List<zhdui_honor> list = ZDMgr.Instance().GetHonorList(uID);

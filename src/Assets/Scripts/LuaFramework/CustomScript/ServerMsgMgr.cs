@@ -439,6 +439,7 @@ public partial class ServerMsgMgr
 	{
 		var data = (zhandui_honor_s2c.Data)msg;
 		ZDMgr.Instance().OnAddHonorList(ZDMgr.Instance().GetMyID(), data.honors);
+		ZDHonorPanel.Instance().Refresh();
 	}//****************************
 	//****************************
 	
