@@ -316,4 +316,43 @@ public class HTests
             Assert.Equal("总积分:2100", play.Text(list + "ZDHonorContainer(Clone)[1]/bg2/Score"));
         }
     }
+
+    /// <summary>The ZD match lobby's reply: 阿龙 (10002) leads it, I (10001) am in it, 小虎 (10003) can be invited.</summary>
+    private const string Lobby = @"{""msg"": ""zhandui_match_s2c"", ""fields"": {""zhanduiid"": 3001, ""zhanduiname"": ""飞龙队"", ""icon"": 2, ""score"": 880, ""rankno"": 7, ""leader"": 10002,
+        ""matmembers"": [{""roleid"": 10002, ""icon"": 2, ""nickname"": ""阿龙"", ""gamename"": ""龙哥"", ""isleader"": 1}, {""roleid"": 10001, ""icon"": 1, ""nickname"": ""游客10001"", ""gamename"": ""$gamename""}],
+        ""members"": [{""roleid"": 10001, ""icon"": 1, ""nickname"": ""游客10001"", ""state"": 1}, {""roleid"": 10002, ""icon"": 2, ""nickname"": ""阿龙"", ""sex"": 1, ""state"": 1},
+            {""roleid"": 10003, ""icon"": 3, ""nickname"": ""小虎"", ""sex"": 1, ""state"": 1}]}}";
+
+    [Fact]
+    public void H12_ZDMatchLobby()
+    {
+        using (Play play = Play.ToHall(InZD(0, @"{
+            ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""level"": 3, ""curnum"": 3, ""maxnum"": 30, ""leader"": 10002, ""eventdata"": []}},
+                {""msg"": ""zhandui_match_tell_invite_s2c"", ""fields"": {""leadername"": ""阿龙""}}],
+            ""zhandui_match_answer_invite_c2s"": [" + Lobby + @"],
+            ""zhandui_match_chg_gamename_c2s"": [{""msg"": ""zhandui_match_chg_gamename_s2c"", ""fields"": {""roleid"": 10001, ""gamename"": ""$gamename""}}],
+            ""zhandui_out_match_c2s"": [{""msg"": ""zhandui_out_match_s2c"", ""fields"": {""outrole"": 10001}}]}")))
+        {
+            string lobby = "UIRoot/ZDFirePanel/";
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Recv("zhandui_info_c2s");
+            Assert.Equal("阿龙邀请你参加战队赛", play.Text("UIRoot/ZDMatchInvite/bg/Text"));
+            play.Click("UIRoot/ZDMatchInvite/bg/ButtonApply");
+            Assert.Contains("),1,", play.Recv("zhandui_match_answer_invite_c2s"));
+            Assert.Equal("飞龙队", play.Text(lobby + "bg/Info/Name"));
+            Assert.Equal("阿龙", play.Text(lobby + "bg/Player/Member1/AccountName"));
+            Assert.True(play.Shown(lobby + "bg/Player/Member1/LeaderFlag"));
+            Assert.False(play.Shown(lobby + "Bottom/CtrlMember/ButtonStart"));
+            Assert.Equal("小虎", play.Text(lobby + "bg" + Content + "Member(Clone)[1]/Name"));
+            play.Click(lobby + "bg" + Content + "Member(Clone)[1]/ButtonInvate");
+            Assert.EndsWith(",10003,)", play.Recv("zhandui_match_invite_c2s"));
+            play.Type(lobby + "bg/Player/Member0/RoomName", "球王");
+            Assert.EndsWith(",球王,)", play.Recv("zhandui_match_chg_gamename_c2s"));
+            Assert.EndsWith(",1,)", play.Recv("zhandui_match_isline_c2s"));
+            play.Click(lobby + "ButtonBack");
+            play.Recv("zhandui_out_match_c2s");
+            Assert.False(play.Shown("UIRoot/ZDFirePanel"));
+            Assert.Empty(ZDMgr.Instance().GetFireMemberList());
+        }
+    }
 }
