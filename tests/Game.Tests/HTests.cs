@@ -355,4 +355,38 @@ public class HTests
             Assert.Empty(ZDMgr.Instance().GetFireMemberList());
         }
     }
+
+    [Fact]
+    public void H13_PlayAZDMatch()
+    {
+        // 阿龙把比赛队长交给了我; 开赛后匹配到对手, 进入比赛, 比赛结束看结算
+        using (Play play = Play.ToHall(InZD(0, @"{
+            ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""curnum"": 4, ""maxnum"": 30, ""leader"": 10002, ""eventdata"": []}},
+                {""msg"": ""zhandui_match_tell_invite_s2c"", ""fields"": {""leadername"": ""阿龙""}}],
+            ""zhandui_match_answer_invite_c2s"": [" + Lobby + @",
+                {""msg"": ""zhandui_match_add_role_s2c"", ""fields"": {""members"": {""roleid"": 10003, ""icon"": 3, ""nickname"": ""小虎"", ""gamename"": ""虎仔""}}},
+                {""msg"": ""zhandui_match_add_role_s2c"", ""fields"": {""members"": {""roleid"": 10004, ""icon"": 1, ""nickname"": ""小白"", ""gamename"": ""白白""}}},
+                {""msg"": ""zhandui_match_newleader_s2c"", ""fields"": {""newleader"": 10001}}],
+            ""moneywar_time_c2s"": [{""msg"": ""moneywar_time_s2c"", ""fields"": {""times"": [{""athleticsid"": 1, ""roomtype"": 5, ""starttime"": 1765340000, ""endtime"": 1765390000}]}}],
+            ""zhandui_match_start_c2s"": [{""msg"": ""zhandui_match_start_s2c"", ""fields"": {""result"": 0}},
+                {""msg"": ""zhandui_match_waiting_s2c"", ""fields"": {""startroom"": 1, ""members"": [{""zhanduiid"": 3001, ""icon"": 2, ""zhanduinames"": ""飞龙队""}, {""zhanduiid"": 3002, ""icon"": 1, ""zhanduinames"": ""猛虎队""}]}},
+                {""msg"": ""zhandui_match_start_room_s2c"", ""fields"": {""roomtype"": 5}}],
+            ""zhandui_join_c2s"": [{""msg"": ""zhandui_gameover_s2c"", ""fields"": {""zhduiscores"": [
+                {""zhanduiid"": 3002, ""zhanduiname"": ""猛虎队"", ""icon"": 1, ""score"": 300, ""addscore"": -20, ""winflag"": 0},
+                {""zhanduiid"": 3001, ""zhanduiname"": ""飞龙队"", ""icon"": 2, ""score"": 900, ""addscore"": 20, ""winflag"": 1}]}}]}")))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
+            play.Recv("zhandui_info_c2s");
+            play.Click("UIRoot/ZDMatchInvite/bg/ButtonApply");
+            Assert.True(play.StepUntil(() => play.Text("UIRoot/ZDFirePanel/Bottom/OpenTime") != string.Empty));
+            play.Click("UIRoot/ZDFirePanel/Bottom/CtrlMember/ButtonStart");
+            play.Recv("zhandui_match_start_c2s");
+            Assert.Equal("猛虎队", play.Text("UIRoot/ZDMatchWaitingPanel/bg/MatchArea/ZDMatchContainer1/Text"));
+            Assert.Contains(",10001,)", play.Recv("zhandui_join_c2s"));
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/ZDEndFightPanel/bg/TitleWin")));
+            play.Click("UIRoot/ZDEndFightPanel");
+            play.Recv("out_room_c2s");
+            Assert.True(play.Shown("UIRoot/HallPanel"));
+        }
+    }
 }
