@@ -2,11 +2,19 @@
 // start class GameStart (or, given a class name, only a root GameObject "GameRoot" carrying that
 // MonoBehaviour), then reads commands from standard input, one a line, and runs one frame after each:
 //   click PATH        pointer down, up and click at that object (a Button, a Toggle, a pointer handler)
-//   type PATH TEXT    types TEXT into the InputField there (onValueChanged, then onEndEdit)
+//   type PATH|TEXT    types TEXT into the InputField there (onValueChanged, then onEndEdit); without a '|'
+//                     the line is "type PATH TEXT" and the first space ends the PATH
 //   frames N          runs N frames
 //   dump PATH         prints the active objects under PATH with their Text/InputField/Toggle/Slider/Image
+//   down PATH         pointer down at that object, held until "up" (frames run meanwhile)
+//   move DX DY        while held: the pointer moves to DX DY screen points from where it went down (OnBeginDrag
+//                     at the first move, OnDrag)
+//   up                the held pointer goes up (OnEndDrag after a drag, OnPointerUp; OnPointerClick if it never moved)
+//   focus false|true  the application goes to the background (OnApplicationFocus(false), OnApplicationPause(true))
+//                     or comes back (OnApplicationPause(false), OnApplicationFocus(true))
 //   quit
-// PATH is GameObject names joined by '/', the first naming a root (GameRoot/..., UIRoot/...).
+// PATH is GameObject names joined by '/', the first naming a root (GameRoot/..., UIRoot/...); it is the rest of
+// the line, spaces and all. "Name[k]" names the k-th (from 0) child of that name.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -30,7 +38,7 @@ public static class Program
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
         {
-            string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
             {
                 continue;
@@ -72,9 +80,43 @@ public static class Program
         return true;
     }
 
+    private static GameObject s_held;
+    private static PointerEventData s_press;
+
     private static void Run(string[] words)
     {
-        string arg = words.Length > 1 ? words[1] : string.Empty;
+        string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
+        string text = string.Empty;
+        if (words[0] == "type")
+        {
+            int split = arg.IndexOf('|') >= 0 ? arg.IndexOf('|') : arg.IndexOf(' ');
+            if (split >= 0)
+            {
+                text = arg.Substring(split + 1);
+                arg = arg.Substring(0, split).TrimEnd();
+            }
+        }
+        if (words[0] == "focus")
+        {
+            Engine.Focus(arg == "true");
+            return;
+        }
+        if (words[0] == "move" || words[0] == "up")
+        {
+            if (s_held == null)
+            {
+                Console.WriteLine("no pointer is down");
+            }
+            else if (words[0] == "move")
+            {
+                Move(arg);
+            }
+            else
+            {
+                Up();
+            }
+            return;
+        }
         if (words[0] == "frames")
         {
             int n;
@@ -89,7 +131,7 @@ public static class Program
             }
             return;
         }
-        if (words[0] != "click" && words[0] != "type" && words[0] != "dump")
+        if (words[0] != "click" && words[0] != "type" && words[0] != "dump" && words[0] != "down")
         {
             Console.WriteLine("unknown command " + words[0]);
             return;
@@ -105,7 +147,11 @@ public static class Program
         }
         else if (words[0] == "type")
         {
-            TypeText(go, words.Length > 2 ? words[2] : string.Empty);
+            TypeText(go, text);
+        }
+        else if (words[0] == "down")
+        {
+            Down(go);
         }
         else
         {
@@ -132,10 +178,17 @@ public static class Program
         }
         for (int i = 1; i < names.Length && t != null; i++)
         {
+            string name = names[i];
+            int k = 0;
+            int open = name.LastIndexOf('[');
+            if (name.EndsWith("]") && open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out k))
+            {
+                name = name.Substring(0, open);
+            }
             Transform next = null;
             for (int c = 0; c < t.childCount && next == null; c++)
             {
-                if (t.GetChild(c).gameObject.name == names[i])
+                if (t.GetChild(c).gameObject.name == name && k-- == 0)
                 {
                     next = t.GetChild(c);
                 }
@@ -191,6 +244,59 @@ public static class Program
         Send<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d));
         Send<IPointerUpHandler>(go, data, (h, d) => h.OnPointerUp(d));
         Send<IPointerClickHandler>(go, data, (h, d) => h.OnPointerClick(d));
+    }
+
+    /// <summary>A press that lasts: pointer down now, at the screen's centre; "up" ends it.</summary>
+    private static void Down(GameObject go)
+    {
+        if (!go.activeInHierarchy)
+        {
+            Console.WriteLine("not active: " + go.name);
+            return;
+        }
+        s_held = go;
+        s_press = new PointerEventData();
+        s_press.position = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        s_press.eligibleForClick = true;
+        s_press.pointerCurrentRaycast.gameObject = go;
+        Send<IPointerDownHandler>(go, s_press, (h, d) => h.OnPointerDown(d));
+    }
+
+    private static void Move(string offset)
+    {
+        string[] xy = offset.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        float dx, dy;
+        if (xy.Length != 2 || !float.TryParse(xy[0], out dx) || !float.TryParse(xy[1], out dy))
+        {
+            Console.WriteLine("move needs DX DY");
+            return;
+        }
+        Vector2 to = new Vector2(Screen.width / 2f + dx, Screen.height / 2f + dy);
+        s_press.delta = to - s_press.position;
+        s_press.position = to;
+        s_press.eligibleForClick = false;
+        if (!s_press.dragging)
+        {
+            s_press.dragging = true;
+            Send<IBeginDragHandler>(s_held, s_press, (h, d) => h.OnBeginDrag(d));
+        }
+        Send<IDragHandler>(s_held, s_press, (h, d) => h.OnDrag(d));
+    }
+
+    private static void Up()
+    {
+        GameObject go = s_held;
+        PointerEventData data = s_press;
+        s_held = null;
+        if (data.dragging)
+        {
+            Send<IEndDragHandler>(go, data, (h, d) => h.OnEndDrag(d));
+        }
+        Send<IPointerUpHandler>(go, data, (h, d) => h.OnPointerUp(d));
+        if (data.eligibleForClick && go.activeInHierarchy)
+        {
+            Send<IPointerClickHandler>(go, data, (h, d) => h.OnPointerClick(d));
+        }
     }
 
     private static void TypeText(GameObject go, string text)

@@ -18,6 +18,7 @@ namespace UnityEngine
         private static readonly HashSet<MonoBehaviour> s_started = new HashSet<MonoBehaviour>();
         private static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
         private static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
+        private static HashSet<KeyValuePair<Collider, Collider>> s_contacts = new HashSet<KeyValuePair<Collider, Collider>>();
 
         /// <summary>Set by Application.Quit: the host program ends its loop.</summary>
         public static bool QuitRequested { get; internal set; }
@@ -50,8 +51,9 @@ namespace UnityEngine
             return s_objects.FindAll(o => o.transform.parent == null && !o.m_destroyed);
         }
 
-        /// <summary>Runs one frame: Start where due, Update, LateUpdate, coroutines, then destruction. A behaviour that
-        /// became active after the Start pass gets its Start next frame, before its first Update.</summary>
+        /// <summary>Runs one frame: Start where due, FixedUpdate (one fixed step of Time.fixedDeltaTime), the trigger
+        /// contacts, Update, LateUpdate, coroutines, then destruction. A behaviour that became active after the Start
+        /// pass gets its Start next frame, before its first FixedUpdate and Update.</summary>
         public static void Step()
         {
             Time.Advance();
@@ -63,6 +65,14 @@ namespace UnityEngine
                     Call(mb, "Start");
                 }
             }
+            foreach (MonoBehaviour mb in live)
+            {
+                if (IsRunning(mb) && s_started.Contains(mb))
+                {
+                    Call(mb, "FixedUpdate");
+                }
+            }
+            Triggers();
             foreach (MonoBehaviour mb in live)
             {
                 if (IsRunning(mb) && s_started.Contains(mb))
@@ -86,6 +96,108 @@ namespace UnityEngine
             {
                 s_destroyQueue.Remove(due);
                 DestroyNow(due.Value);
+            }
+        }
+
+        /// <summary>
+        /// The trigger contacts of this frame, as the physics step sends them: two active colliders, one a trigger and
+        /// one on a GameObject with a Rigidbody, touch when their circles on the room's x/y plane overlap (a collider's
+        /// radius times the larger of its object's x/y scale, at its object's position). A new contact gets
+        /// OnTriggerEnter, a lasting one OnTriggerStay, an ended one OnTriggerExit, each sent to the behaviours of both
+        /// objects with the other's collider. A contact whose collider is gone or inactive ends without a message.
+        /// </summary>
+        private static void Triggers()
+        {
+            List<Collider> colliders = Components<Collider>().FindAll(c => c.gameObject.activeInHierarchy);
+            HashSet<Collider> active = new HashSet<Collider>(colliders);
+            HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+            for (int i = 0; i < colliders.Count; i++)
+            {
+                Collider a = colliders[i];
+                if (!HasBody(a))
+                {
+                    continue;
+                }
+                for (int j = 0; j < colliders.Count; j++)
+                {
+                    Collider b = colliders[j];
+                    if (b.gameObject == a.gameObject || (HasBody(b) && j < i) || !(a.isTrigger || b.isTrigger) || !Overlap(a, b))
+                    {
+                        continue;
+                    }
+                    KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
+                    now.Add(pair);
+                    string message = s_contacts.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter";
+                    SendTrigger(a, b, message);
+                    SendTrigger(b, a, message);
+                }
+            }
+            foreach (KeyValuePair<Collider, Collider> pair in s_contacts)
+            {
+                if (!now.Contains(pair) && active.Contains(pair.Key) && active.Contains(pair.Value))
+                {
+                    SendTrigger(pair.Key, pair.Value, "OnTriggerExit");
+                    SendTrigger(pair.Value, pair.Key, "OnTriggerExit");
+                }
+            }
+            s_contacts = now;
+        }
+
+        private static bool HasBody(Collider c)
+        {
+            return c.gameObject.m_components.Exists(r => r is Rigidbody && !r.m_destroyed);
+        }
+
+        private static bool Overlap(Collider a, Collider b)
+        {
+            Vector3 pa = a.transform.position;
+            Vector3 pb = b.transform.position;
+            float dx = pa.x - pb.x;
+            float dy = pa.y - pb.y;
+            float r = Radius(a) + Radius(b);
+            return dx * dx + dy * dy < r * r;
+        }
+
+        private static float Radius(Collider c)
+        {
+            float scale = 1f;
+            for (Transform t = c.transform; t != null; t = t.parent)
+            {
+                scale *= Math.Max(Math.Abs(t.localScale.x), Math.Abs(t.localScale.y));
+            }
+            CapsuleCollider capsule = c as CapsuleCollider;
+            return (capsule != null ? capsule.radius : 0.5f) * scale;
+        }
+
+        private static void SendTrigger(Collider to, Collider other, string message)
+        {
+            foreach (Component c in to.gameObject.m_components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null && !mb.m_destroyed && s_awoken.Contains(mb))
+                {
+                    Call(mb, message, other);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The application loses or regains the focus, as a phone's game goes to the background and back: every
+        /// running behaviour gets OnApplicationFocus(false) then OnApplicationPause(true), or on return
+        /// OnApplicationPause(false) then OnApplicationFocus(true).
+        /// </summary>
+        public static void Focus(bool focus)
+        {
+            List<MonoBehaviour> live = LiveBehaviours().FindAll(IsRunning);
+            foreach (string message in focus ? new[] { "OnApplicationPause", "OnApplicationFocus" } : new[] { "OnApplicationFocus", "OnApplicationPause" })
+            {
+                foreach (MonoBehaviour mb in live)
+                {
+                    if (IsRunning(mb))
+                    {
+                        Call(mb, message, message == "OnApplicationFocus" ? focus : !focus);
+                    }
+                }
             }
         }
 

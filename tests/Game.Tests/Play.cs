@@ -200,6 +200,44 @@ public sealed class Play : IDisposable
         Engine.Step();
     }
 
+    private GameObject m_held;
+    private PointerEventData m_press;
+
+    /// <summary>A press that lasts: pointer down on that object now, held while frames run, until Release.</summary>
+    public void Press(string path)
+    {
+        m_held = Find(path);
+        Assert.True(m_held.activeInHierarchy, path + " is not shown");
+        m_press = new PointerEventData();
+        m_press.position = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        m_press.pointerCurrentRaycast.gameObject = m_held;
+        Send<IPointerDownHandler>(m_held, h => h.OnPointerDown(m_press));
+        Engine.Step();
+    }
+
+    /// <summary>While pressed, the pointer moves to that offset (screen points) from where it went down.</summary>
+    public void Drag(float dx, float dy)
+    {
+        m_press.position = new Vector2(Screen.width / 2f + dx, Screen.height / 2f + dy);
+        m_press.dragging = true;
+        Send<IDragHandler>(m_held, h => h.OnDrag(m_press));
+        Engine.Step();
+    }
+
+    public void Release()
+    {
+        Send<IPointerUpHandler>(m_held, h => h.OnPointerUp(m_press));
+        m_held = null;
+        Engine.Step();
+    }
+
+    /// <summary>The game goes to the background (false) or comes back (true), as on a phone.</summary>
+    public void Focus(bool focus)
+    {
+        Engine.Focus(focus);
+        Engine.Step();
+    }
+
     private static void Send<T>(GameObject go, Action<T> call)
     {
         for (Transform t = go.transform; t != null; t = t.parent)
