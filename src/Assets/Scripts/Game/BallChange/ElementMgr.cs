@@ -59,6 +59,8 @@ public class ElementMgr
         else
         {
             GameObject go = new GameObject("Element");
+            go.tag = GameDefine.TAG_ELEMENT;
+            go.AddComponent<CapsuleCollider>().isTrigger = true;
             go.transform.SetParent(m_tfRoot);
             element = go.AddComponent<Element>();
         }

@@ -26,6 +26,7 @@ public class SkinNeedlingMgr : MonoBehaviour
 
         GameObject gameObj = new GameObject();
         gameObj.tag = GameDefine.TAG_SKINNEEDLING;
+        gameObj.AddComponent<CapsuleCollider>().isTrigger = true;
         gameObj.transform.SetParent(this.transform);
         SkinNeedling sn = gameObj.AddComponent<SkinNeedling>();
         sn.BallID = nID;

@@ -26,6 +26,7 @@ public class SurpriseMgr : MonoBehaviour
 
         GameObject gameObj = new GameObject();
         gameObj.tag = GameDefine.TAG_SURPRISE;
+        gameObj.AddComponent<CapsuleCollider>().isTrigger = true;
         gameObj.transform.SetParent(this.transform);
         Surprise surprise = gameObj.AddComponent<Surprise>();
         surprise.BallID = nID;

@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>In-match play (E): from the hall's single match (MainPanel/ButtonSingle -> join_room -> get_room_data).</summary>
+public class ETests
+{
+    // 单人房间: 自己 (10001) 的球 1 在 (10,10) 重 10; 小红 (10002) 的球 2 在 (30,30) 重 20
+    private const string Room = @"{
+      ""join_room_c2s"": [{""msg"": ""join_room_s2c"", ""fields"": {""roomtype"": 1}}],
+      ""get_room_data_c2s"": [{""msg"": ""get_room_data_s2c"", ""fields"": {""joinroomkey"": ""key-7f3a"", ""gameid"": ""g20251210"",
+        ""servertime"": 1000, ""hongbaotime"": 60000, ""lifetime"": 300000, ""players"": [
+          {""playerid"": 10001, ""gamename"": ""游客10001"", ""ballcolor"": 1, ""onlinestate"": 0, ""teamid"": 1,
+           ""ballmovedata"": [{""weight"": 10, ""ballmovedata"": {""ballid"": 1, ""posx"": 10, ""posy"": 10}}]},
+          {""playerid"": 10002, ""gamename"": ""小红"", ""ballcolor"": 2, ""onlinestate"": 0, ""teamid"": 2,
+           ""ballmovedata"": [{""weight"": 20, ""ballmovedata"": {""ballid"": 2, ""posx"": 30, ""posy"": 30}}]}]}}]
+    }";
+
+    /// <summary>A single match joined from the hall; replies (a JSON object) add to or replace the room's, and
+    /// push (JSON objects) comes right after the room data.</summary>
+    private static Play ToMatch(string replies = "{}", string push = "")
+    {
+        JsonObject all = JsonNode.Parse(Room).AsObject();
+        foreach (KeyValuePair<string, JsonNode> own in JsonNode.Parse(replies).AsObject())
+        {
+            all[own.Key] = own.Value == null ? null : own.Value.DeepClone();
+        }
+        foreach (JsonNode more in JsonNode.Parse("[" + push + "]").AsArray())
+        {
+            all["get_room_data_c2s"].AsArray().Add(more.DeepClone());
+        }
+        Play play = Play.ToHall(all.ToJsonString());
+        try
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonSingle");
+            Assert.True(play.StepUntil(() => Ball(1) != null && play.Shown("UIRoot/GamePanel")));
+            play.Frames(5);
+        }
+        catch
+        {
+            play.Dispose();
+            throw;
+        }
+        return play;
+    }
+
+    private static RoomBall Ball(ushort id)
+    {
+        return RoomBallMgr.Instance() == null ? null : RoomBallMgr.Instance().GetRoomBall(id);
+    }
+
+    private static float[] Numbers(string data)
+    {
+        List<float> numbers = new List<float>();
+        foreach (Match m in Regex.Matches(data, @"-?\d+(\.\d+)?"))
+        {
+            numbers.Add(float.Parse(m.Value));
+        }
+        return numbers.ToArray();
+    }
+
+    [Fact]
+    public void E1_Move()
+    {
+        using (Play play = ToMatch(@"{""role_move_pos_c2s"": [{""msg"": ""role_move_pos_s2c"", ""fields"": {""posinfo"": [{""ballid"": 1, ""posx"": 11, ""posy"": 60}]}}]}"))
+        {
+            play.Press("UIRoot/GamePanel");
+            play.Drag(60, 0);
+            play.Release();
+            // (msgid,[(ball,x,y,),][(ball,x to,y to,),]): the joystick's way, to the right
+            float[] move = Numbers(play.Recv("role_move_pos_c2s"));
+            while (move[5] <= move[2] + 5f)
+            {
+                move = Numbers(play.Recv("role_move_pos_c2s"));
+            }
+            Assert.Equal(1f, move[4]);
+            // 服务器的回包让球朝它给的点 (11,60) 走
+            play.Frames(30);
+            Assert.True(Ball(1).transform.position.y > 15f);
+        }
+    }
+
+    [Fact]
+    public void E2_Eat()
+    {
+        string food = @"{""msg"": ""create_element_s2c"", ""fields"": {""elementdata"": [
+            {""id"": 501, ""type"": 0, ""posx"": 10.2, ""posy"": 10.1, ""weight"": 1}, {""id"": 502, ""type"": 0, ""posx"": 60, ""posy"": 40, ""weight"": 1}]}}";
+        using (Play play = ToMatch(@"{""eat_ball_c2s"": [{""msg"": ""eat_ball_s2c"", ""fields"": {""eatballid"": ""$eatballid"", ""targetballid"": ""$targetballid"", ""targettype"": 4, ""weight"": 30}}]}", food))
+        {
+            Assert.Equal("(2312,1,501,)", play.Recv("eat_ball_c2s"));
+            Assert.True(play.StepUntil(() => play.Text("UIRoot/GamePanel/Weight") != "10" && play.Text("UIRoot/GamePanel/Weight") != string.Empty));
+            Assert.InRange(int.Parse(play.Text("UIRoot/GamePanel/Weight")), 29, 30);
+        }
+    }
+}
