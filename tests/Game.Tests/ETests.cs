@@ -5,15 +5,35 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>In-match play (E): from the hall's single match (MainPanel/ButtonSingle -> join_room -> get_room_data).</summary>
-public class ETests
+public class ETests : System.IDisposable
 {
-    // 单人房间: 自己 (10001) 的球 1 在 (10,10) 重 10; 小红 (10002) 的球 2 在 (30,30) 重 20
+    public ETests()
+    {
+        Clear();
+    }
+
+    public void Dispose()
+    {
+        Clear();
+    }
+
+    // 上一局留下的球和玩家 (不归 GameStateMgr/UIMgr 管) 不带进下一局
+    private static void Clear()
+    {
+        foreach (GameObject root in Engine.Roots())
+        {
+            Object.Destroy(root);
+        }
+        Engine.Step();
+    }
+
+    // 单人房间: 自己 (10001) 的球 1 在 (10,10) 重 100; 小红 (10002) 的球 2 在 (30,30) 重 20
     private const string Room = @"{
       ""join_room_c2s"": [{""msg"": ""join_room_s2c"", ""fields"": {""roomtype"": 1}}],
       ""get_room_data_c2s"": [{""msg"": ""get_room_data_s2c"", ""fields"": {""joinroomkey"": ""key-7f3a"", ""gameid"": ""g20251210"",
         ""servertime"": 1000, ""hongbaotime"": 60000, ""lifetime"": 300000, ""players"": [
           {""playerid"": 10001, ""gamename"": ""游客10001"", ""ballcolor"": 1, ""onlinestate"": 0, ""teamid"": 1,
-           ""ballmovedata"": [{""weight"": 10, ""ballmovedata"": {""ballid"": 1, ""posx"": 10, ""posy"": 10}}]},
+           ""ballmovedata"": [{""weight"": 100, ""ballmovedata"": {""ballid"": 1, ""posx"": 10, ""posy"": 10}}]},
           {""playerid"": 10002, ""gamename"": ""小红"", ""ballcolor"": 2, ""onlinestate"": 0, ""teamid"": 2,
            ""ballmovedata"": [{""weight"": 20, ""ballmovedata"": {""ballid"": 2, ""posx"": 30, ""posy"": 30}}]}]}}]
     }";
@@ -87,11 +107,62 @@ public class ETests
     {
         string food = @"{""msg"": ""create_element_s2c"", ""fields"": {""elementdata"": [
             {""id"": 501, ""type"": 0, ""posx"": 10.2, ""posy"": 10.1, ""weight"": 1}, {""id"": 502, ""type"": 0, ""posx"": 60, ""posy"": 40, ""weight"": 1}]}}";
-        using (Play play = ToMatch(@"{""eat_ball_c2s"": [{""msg"": ""eat_ball_s2c"", ""fields"": {""eatballid"": ""$eatballid"", ""targetballid"": ""$targetballid"", ""targettype"": 4, ""weight"": 30}}]}", food))
+        using (Play play = ToMatch(@"{""eat_ball_c2s"": [{""msg"": ""eat_ball_s2c"", ""fields"": {""eatballid"": ""$eatballid"", ""targetballid"": ""$targetballid"", ""targettype"": 4, ""weight"": 120}}]}", food))
         {
             Assert.Equal("(2312,1,501,)", play.Recv("eat_ball_c2s"));
-            Assert.True(play.StepUntil(() => play.Text("UIRoot/GamePanel/Weight") != "10" && play.Text("UIRoot/GamePanel/Weight") != string.Empty));
-            Assert.InRange(int.Parse(play.Text("UIRoot/GamePanel/Weight")), 29, 30);
+            Assert.True(play.StepUntil(() => play.Text("UIRoot/GamePanel/Weight") != "100" && play.Text("UIRoot/GamePanel/Weight") != string.Empty));
+            Assert.InRange(int.Parse(play.Text("UIRoot/GamePanel/Weight")), 119, 120);
+        }
+    }
+
+    private const string Split = @"""use_skill_c2s"": [{""msg"": ""split_skill_s2c"", ""fields"": {""skillid"": 1, ""playerid"": 10001,
+        ""splitskillballs"": [{""fatherballid"": 1, ""selfballid"": 3, ""posx"": 11, ""posy"": 10, ""weight"": 50, ""fatherweight"": 50}]}}]";
+
+    [Fact]
+    public void E3_Split()
+    {
+        using (Play play = ToMatch("{" + Split + "}"))
+        {
+            play.Click("UIRoot/GamePanel/Skills/Division");
+            Assert.StartsWith("(2318,1,[(1,[(", play.Recv("use_skill_c2s"));
+            Assert.True(play.StepUntil(() => Ball(3) != null));
+            Assert.Equal(2, RoomPlayerMgr.Instance().GetMainRoomPlayer().GetPlayerCount());
+            Assert.Equal(50f, Ball(1).GetWeight());
+        }
+    }
+
+    [Fact]
+    public void E4_Spit()
+    {
+        using (Play play = ToMatch(@"{""spit_skill_c2s"": [{""msg"": ""spit_skill_s2c"", ""fields"": {""playerid"": 10001,
+            ""spitskillballs"": [{""fatherballid"": 1, ""selfballid"": 801, ""posx"": 20, ""posy"": 10, ""weight"": 10, ""fatherweight"": 90}]}}]}"))
+        {
+            play.Click("UIRoot/GamePanel/Skills/Spit");
+            Assert.StartsWith("(2333,0,[(1,(", play.Recv("spit_skill_c2s"));
+            Assert.True(play.StepUntil(() => System.Array.Exists(SporeMgr.Instance().GetComponentsInChildren<Spore>(), s => s.BallID == 801)));
+            Assert.True(play.StepUntil(() => play.Text("UIRoot/GamePanel/Weight") == "89" || play.Text("UIRoot/GamePanel/Weight") == "90"));
+            // 按住吐孢子键: 每隔一会儿再吐一次
+            play.Frames(10);
+            play.Press("UIRoot/GamePanel/Skills/Spit");
+            play.Recv("spit_skill_c2s");
+            play.Recv("spit_skill_c2s");
+            play.Recv("spit_skill_c2s");
+            play.Release();
+        }
+    }
+
+    [Fact]
+    public void E5_Merge()
+    {
+        using (Play play = ToMatch("{" + Split + @", ""merge_ball_c2s"": [{""msg"": ""merge_ball_s2c"", ""fields"": {""ballid"": ""$ballid"", ""weight"": 100, ""eatballids"": ""$eatballids"", ""playerid"": 10001}}]}"))
+        {
+            play.Click("UIRoot/GamePanel/Skills/Division");
+            Assert.True(play.StepUntil(() => Ball(3) != null));
+            // 分身的合并冷却过后, 两个相碰的球合成一个
+            string merge = play.Recv("merge_ball_c2s");
+            Assert.True(merge == "(2323,1,[3,])" || merge == "(2323,3,[1,])", merge);
+            Assert.True(play.StepUntil(() => RoomPlayerMgr.Instance().GetMainRoomPlayer().GetPlayerCount() == 1));
+            Assert.True(play.StepUntil(() => play.Text("UIRoot/GamePanel/Weight") == "99" || play.Text("UIRoot/GamePanel/Weight") == "100"));
         }
     }
 }
