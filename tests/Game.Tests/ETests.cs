@@ -39,10 +39,11 @@ public class ETests : System.IDisposable
     }";
 
     /// <summary>A single match joined from the hall; replies (a JSON object) add to or replace the room's, and
-    /// push (JSON objects) comes right after the room data.</summary>
-    private static Play ToMatch(string replies = "{}", string push = "")
+    /// push (JSON objects) comes right after the room data; the player wears that outfit (clothes.txt).</summary>
+    private static Play ToMatch(string replies = "{}", string push = "", int clothes = 0)
     {
         JsonObject all = JsonNode.Parse(Room).AsObject();
+        all["get_room_data_c2s"][0]["fields"]["players"][0]["clothesid"] = clothes;
         foreach (KeyValuePair<string, JsonNode> own in JsonNode.Parse(replies).AsObject())
         {
             all[own.Key] = own.Value == null ? null : own.Value.DeepClone();
@@ -163,6 +164,34 @@ public class ETests : System.IDisposable
             Assert.True(merge == "(2323,1,[3,])" || merge == "(2323,3,[1,])", merge);
             Assert.True(play.StepUntil(() => RoomPlayerMgr.Instance().GetMainRoomPlayer().GetPlayerCount() == 1));
             Assert.True(play.StepUntil(() => play.Text("UIRoot/GamePanel/Weight") == "99" || play.Text("UIRoot/GamePanel/Weight") == "100"));
+        }
+    }
+
+    [Fact]
+    public void E6_OutfitSkills()
+    {
+        string[][] outfits =
+        {
+            new[] { "1", "Extend", "add_speed_skill_c2s", "(2331,1,)" },
+            new[] { "2", "SwithSkill", "hiding_skill_c2s", "(2340,1,)" },
+            new[] { "3", "Extend", "spit_bullet_c2s", "(2336,1,(" },
+            new[] { "4", "Extend", "fireskill_c2s", "(2381," },
+            new[] { "5", "Extend", "thunderskill_c2s", "(2383," },
+        };
+        foreach (string[] outfit in outfits)
+        {
+            using (Play play = ToMatch(@"{""add_speed_skill_c2s"": [{""msg"": ""add_speed_skill_s2c"", ""fields"": {""playerid"": 10001, ""skillid"": 3, ""ballid"": 1, ""weight"": 90}}]}", "", int.Parse(outfit[0])))
+            {
+                Assert.True(play.StepUntil(() => play.Find("UIRoot/GamePanel/Skills/ActiveSkills/" + outfit[1]).activeInHierarchy));
+                play.Click("UIRoot/GamePanel/Skills/ActiveSkills/" + outfit[1]);
+                Assert.StartsWith(outfit[3], play.Recv(outfit[2]));
+                if (outfit[0] == "1")
+                {
+                    Assert.True(play.StepUntil(() => play.Text("UIRoot/GamePanel/Weight") == "89" || play.Text("UIRoot/GamePanel/Weight") == "90"));
+                    Assert.Equal("10", play.Text("UIRoot/GamePanel/Skills/ActiveSkills/Extend/CD/Text"));
+                }
+            }
+            Clear();
         }
     }
 }
