@@ -583,7 +583,7 @@ public partial class ServerMsgMgr  {
                 //玩家吃人
                 AudioMgr.Instance().PlayAudio((int)eGameSound.eGameSound_eatHuman);
             }
-            else if (target_ball.RoomPlayer.PlayerID == AccountInfoMgr.Instance().PlayerID)
+            else if (target_player.PlayerID == AccountInfoMgr.Instance().PlayerID)
             {
                 //玩家被吃
                 AudioMgr.Instance().PlayAudio((int)eGameSound.eGameSound_beEat);
