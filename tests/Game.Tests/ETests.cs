@@ -194,4 +194,25 @@ public class ETests : System.IDisposable
             Clear();
         }
     }
+
+    [Fact]
+    public void E7_DieAndRevive()
+    {
+        // 分裂时撞上了小红: 被吃掉, 5 秒后复活
+        using (Play play = ToMatch(@"{""use_skill_c2s"": [{""msg"": ""eat_ball_s2c"", ""fields"": {""eatballid"": 2, ""targetballid"": 1, ""targettype"": 0, ""weight"": 120, ""eatlifes"": 1, ""targetlifes"": 0}},
+            {""msg"": ""die_s2c"", ""fields"": {""gamename"": ""小红""}}],
+          ""recover_life_c2s"": [{""msg"": ""recover_life_s2c"", ""fields"": {""playerid"": 10001, ""recoverball"": {""weight"": 10, ""ballmovedata"": {""ballid"": 4, ""posx"": 120, ""posy"": 80}}}}]}"))
+        {
+            play.Click("UIRoot/GamePanel/Skills/Division");
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/RelivePanel")));
+            Assert.Equal("小红", play.Text("UIRoot/RelivePanel/Name"));
+            Assert.Equal("5", play.Text("UIRoot/RelivePanel/Time"));
+            Assert.Equal(120f, Ball(2).GetWeight());
+            Assert.Equal("(2315,)", play.Recv("recover_life_c2s"));
+            Assert.True(play.StepUntil(() => Ball(4) != null && !play.Shown("UIRoot/RelivePanel")));
+            Assert.Equal(120f, Ball(4).transform.position.x, 1);
+            Assert.Equal(80f, Ball(4).transform.position.y, 1);
+            Assert.False(RoomPlayerMgr.Instance().GetMainRoomPlayer().Die);
+        }
+    }
 }
