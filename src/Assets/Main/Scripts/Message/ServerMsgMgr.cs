@@ -880,6 +880,10 @@ public partial class ServerMsgMgr
             }
             return;
         }
+        if (v.playerid == AccountInfoMgr.Instance().PlayerID)
+        {
+            AccountInfoMgr.Instance().Gold = (int)v.gold;
+        }
 
         Protofireworks info = Singleton<ProtoManager>.instance.ProtoFireWorkTable.get(v.fireworktype);
         if (info == null)
