@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -213,6 +214,35 @@ public class ETests : System.IDisposable
             Assert.Equal(120f, Ball(4).transform.position.x, 1);
             Assert.Equal(80f, Ball(4).transform.position.y, 1);
             Assert.False(RoomPlayerMgr.Instance().GetMainRoomPlayer().Die);
+        }
+    }
+
+    [Fact]
+    public void E8_Emoji()
+    {
+        using (Play play = ToMatch(@"{""join_room_c2s"": [{""msg"": ""init_skin_s2c"", ""fields"": {""used_skinids"": [1], ""all_skinids"": [1, 41], ""emojis"": [41]}},
+            {""msg"": ""join_room_s2c"", ""fields"": {""roomtype"": 1}}],
+          ""use_emoji_c2s"": [{""msg"": ""use_emoji_s2c"", ""fields"": {""playerid"": 10001, ""emojiid"": ""$emojiid""}}]}"))
+        {
+            play.Click("UIRoot/GamePanel/LeftCtrl/Button");
+            play.Click("UIRoot/GamePanel/LeftCtrl/EmojiCtrl/ButtonCur");
+            Assert.Equal("(2368,41,)", play.Recv("use_emoji_c2s"));
+            // 表情的外观不在打包的资源里: 看球上的表情组件正显示着 41
+            FieldInfo shown = typeof(EmojiComponent).GetField("m_nEmojiID", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True(play.StepUntil(() => (int)shown.GetValue(Ball(1).m_emojiComponent) == 41));
+        }
+    }
+
+    [Fact]
+    public void E9_Fireworks()
+    {
+        using (Play play = ToMatch(@"{""fireworks_c2s"": [{""msg"": ""fireworks_s2c"", ""fields"": {""fireworktype"": ""$fireworktype"", ""result"": 0, ""playerid"": 10001, ""gold"": 480}}]}"))
+        {
+            Assert.Equal("500", play.Text("UIRoot/GamePanel/LeftCtrl/YanHuaCtrl/Left/LabelNum"));
+            play.Click("UIRoot/GamePanel/LeftCtrl/YanHuaCtrl/ButtonCur");
+            Assert.Equal("(2379,1,)", play.Recv("fireworks_c2s"));
+            Assert.True(play.StepUntil(() => AccountInfoMgr.Instance().Gold == 480));
+            Assert.Equal("480", play.Text("UIRoot/GamePanel/LeftCtrl/YanHuaCtrl/Left/LabelNum"));
         }
     }
 }
