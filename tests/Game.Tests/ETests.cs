@@ -245,4 +245,36 @@ public class ETests : System.IDisposable
             Assert.Equal("480", play.Text("UIRoot/GamePanel/LeftCtrl/YanHuaCtrl/Left/LabelNum"));
         }
     }
+
+    [Fact]
+    public void E10_Voice()
+    {
+        using (Play play = ToMatch(@"{""request_voice_chat_c2s"": [{""msg"": ""request_voice_chat_s2c"", ""fields"": {""voiceid"": 10001}},
+            {""msg"": ""voice_chat_s2c"", ""fields"": {""playerid"": 10002, ""voiceurl"": ""http://127.0.0.1/voice/10002-1.amr""}}]}"))
+        {
+            play.Click("UIRoot/GamePanel/ButtonTalk");
+            Assert.Equal("(2338,)", play.Recv("request_voice_chat_c2s"));
+            // 自己说话倒计时 5 秒; 小红的语音到了, 显示是谁在说
+            Assert.Equal("5", play.Text("UIRoot/GamePanel/ButtonTalk/Text"));
+            Assert.True(play.Shown("UIRoot/GamePanel/ButtonReceive"));
+            Assert.Equal("小红", play.Text("UIRoot/GamePanel/ButtonReceive/Text"));
+        }
+    }
+
+    [Fact]
+    public void E11_RedPacketRain()
+    {
+        // 红包雨中的推送随房间的心跳回来: 自己抢到 88 元宝, 小红领先 (最后 5 秒的特效), 别的房间有人抢到大红包
+        using (Play play = ToMatch(@"{""heart_beat_c2s"": [{""msg"": ""open_hongbao_s2c"", ""fields"": {""hongbaotime"": 45000, ""hongbaobi"": 88, ""level"": 2, ""broadcast_roleid"": 10001, ""broadcast_hongbaobi"": 88}},
+            {""msg"": ""over_athletics_5s_s2c"", ""fields"": {""roleid"": 10002, ""lefttime"": 5000}},
+            {""msg"": ""broadcast_bighb_s2c"", ""fields"": {""gameid"": ""g20251209"", ""gamename"": ""阿强"", ""hbbi"": 666}}]}"))
+        {
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/GamePanel/HongBaoNotice")));
+            Assert.Equal("恭喜您获得了<color=#E7FF0EFF>88</color>个元宝", play.Text("UIRoot/GamePanel/HongBaoNotice/Text"));
+            Assert.Equal(88u, AccountInfoMgr.Instance().CurHongBao);
+            Assert.True(play.Shown("UIRoot/BroadHB"));
+            FieldInfo buffs = typeof(BuffComponent).GetField("m_listBuffs", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True(play.StepUntil(() => ((List<BuffIns>)buffs.GetValue(Ball(2).m_buffComponent)).Exists(b => b.m_ptEffect.id == 18)));
+        }
+    }
 }
