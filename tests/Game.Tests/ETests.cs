@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -275,6 +276,41 @@ public class ETests : System.IDisposable
             Assert.True(play.Shown("UIRoot/BroadHB"));
             FieldInfo buffs = typeof(BuffComponent).GetField("m_listBuffs", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.True(play.StepUntil(() => ((List<BuffIns>)buffs.GetValue(Ball(2).m_buffComponent)).Exists(b => b.m_ptEffect.id == 18)));
+        }
+    }
+
+    /// <summary>Whether the ball's name shows its off-line sign.</summary>
+    private static bool OffLineShown(ushort ball)
+    {
+        foreach (Transform sign in Ball(ball).GetComponentsInChildren<Transform>())
+        {
+            if (sign.gameObject.name == GameDefine.OFFLINESIGN)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    [Fact]
+    public void E12_OtherPlayers()
+    {
+        // 开局的心跳回来时阿强进了房间, 小红掉线; 分裂之后小红回来, 阿强离开
+        using (Play play = ToMatch(@"{""heart_beat_c2s"": [{""msg"": ""other_join_room_s2c"", ""fields"": {""player"": {""playerid"": 10003, ""gamename"": ""阿强"", ""ballcolor"": 3, ""onlinestate"": 0, ""teamid"": 3,
+                ""ballmovedata"": [{""weight"": 30, ""ballmovedata"": {""ballid"": 5, ""posx"": 60, ""posy"": 60}}]}}},
+            {""msg"": ""client_offline_s2c"", ""fields"": {""playerid"": 10002}}],
+          ""use_skill_c2s"": [{""msg"": ""client_online_s2c"", ""fields"": {""playerid"": 10002}},
+            {""msg"": ""leave_room_s2c"", ""fields"": {""ballid"": [5], ""playerid"": 10003, ""flag"": 0}}]}"))
+        {
+            Assert.True(play.StepUntil(() => Ball(5) != null && play.Shown("UIRoot/GamePanel/RankSingle/bg/Entries2")));
+            play.Frames(5);
+            Assert.Contains("阿强", new[] { 0, 1, 2 }.Select(i => play.Text("UIRoot/GamePanel/RankSingle/bg/Entries" + i + "/Text")));
+            Assert.False(OffLineShown(1));
+            Assert.True(OffLineShown(2));
+            Assert.False(OffLineShown(5));
+            play.Click("UIRoot/GamePanel/Skills/Division");
+            Assert.True(play.StepUntil(() => Ball(5) == null && !OffLineShown(2)));
+            Assert.True(play.StepUntil(() => !play.Shown("UIRoot/GamePanel/RankSingle/bg/Entries2")));
         }
     }
 }
