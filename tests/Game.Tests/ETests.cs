@@ -313,4 +313,28 @@ public class ETests : System.IDisposable
             Assert.True(play.StepUntil(() => !play.Shown("UIRoot/GamePanel/RankSingle/bg/Entries2")));
         }
     }
+
+    [Fact]
+    public void E13_PauseAndQuit()
+    {
+        using (Play play = ToMatch(@"{""leave_room_c2s"": [{""msg"": ""leave_room_s2c"", ""fields"": {""ballid"": [1], ""playerid"": 10001, ""flag"": 0}},
+            {""msg"": ""game_result_s2c"", ""fields"": {""gameid"": ""g20251210"", ""resultdata"": [
+              {""rank"": 1, ""playerid"": 10001, ""gamename"": ""游客10001"", ""weight"": 100, ""icon"": 1, ""eatnum"": 12},
+              {""rank"": 2, ""playerid"": 10002, ""gamename"": ""小红"", ""weight"": 20, ""icon"": 1, ""eatnum"": 3}]}}]}"))
+        {
+            play.Click("UIRoot/GamePanel/ButtonSet");
+            Assert.True(play.Shown("UIRoot/InnerSetPanel"));
+            play.Click("UIRoot/InnerSetPanel/one/ToggleSound");
+            Assert.True(AudioMgr.Instance().SoundMute);
+            play.Click("UIRoot/InnerSetPanel/one/btnCtrl/ButtonContinue");
+            Assert.False(play.Shown("UIRoot/InnerSetPanel"));
+            play.Click("UIRoot/GamePanel/ButtonSet");
+            play.Click("UIRoot/InnerSetPanel/one/btnCtrl/ButtonExit");
+            Assert.Equal("确定离开房间吗?", play.Text("UIRoot/SurePanel/Text"));
+            play.Click("UIRoot/SurePanel/ButtonOK");
+            Assert.Equal("(2304,)", play.Recv("leave_room_c2s"));
+            Assert.True(play.StepUntil(() => play.Shown("UIRoot/EndPanel")));
+            Assert.Equal("游客10001", play.Text("UIRoot/EndPanel/one/ContainerRank/PlayerSelf/Name"));
+        }
+    }
 }
