@@ -193,10 +193,11 @@ namespace LuaFramework
             m_bHttpAnswered = true;
         }
 
-        /// <summary>Whether the last request sent by http is still without an answer.</summary>
+        /// <summary>Whether the game server has gone silent past its time-out: nothing (not even a heart beat)
+        /// has come from it for longer than the room's answer time (GameDefine.ROOMDELAYTIME).</summary>
         public bool HttpTimeOut()
         {
-            return !m_bHttpAnswered;
+            return Time.realtimeSinceStartup - m_fLastRecv > GameDefine.ROOMDELAYTIME;
         }
 
         /// <summary>Stops watching the game server's heart beat for its time-out.</summary>
