@@ -1,5 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LuaFramework;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -336,5 +340,45 @@ public class ETests : System.IDisposable
             Assert.True(play.StepUntil(() => play.Shown("UIRoot/EndPanel")));
             Assert.Equal("游客10001", play.Text("UIRoot/EndPanel/one/ContainerRank/PlayerSelf/Name"));
         }
+    }
+
+    [Fact]
+    public void E14_AutoReconnect()
+    {
+        using (Play play = ToMatch(@"{""reconnet_room_c2s"": [{""msg"": ""get_room_data_s2c"", ""fields"": {""joinroomkey"": ""key-7f3a"", ""gameid"": ""g20251210"",
+            ""servertime"": 9000, ""lifetime"": 292000, ""players"": [
+              {""playerid"": 10001, ""gamename"": ""游客10001"", ""ballcolor"": 1, ""onlinestate"": 0, ""teamid"": 1,
+               ""ballmovedata"": [{""weight"": 140, ""ballmovedata"": {""ballid"": 1, ""posx"": 40, ""posy"": 20}}]}]}}]}"))
+        {
+            // 切到后台, 游戏服务器那边超时没有声音, 回来时重连进房间
+            play.Focus(false);
+            Thread.Sleep((int)(GameDefine.ROOMDELAYTIME * 1000) + 300);
+            play.Focus(true);
+            Assert.True(play.Shown("UIRoot/ReconnectPanel"));
+            Assert.StartsWith("(", play.Recv("reconnet_room_c2s"));
+            Assert.True(play.StepUntil(() => !play.Shown("UIRoot/ReconnectPanel") && Ball(1) != null && Ball(1).GetWeight() == 140f));
+            Assert.Null(Ball(2));
+            Assert.Equal(eGameState.eGameState_Game, GameStateMgr.Instance().GameState);
+        }
+    }
+
+    [Fact]
+    public void TheGameServerTimesOutWhenSilentPastTheRoomsAnswerTime()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        NetworkManager net = NetworkManager.Instance();
+        bool connected = false;
+        net.SendConnect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, (bool bOK) => connected = bOK);
+        using (TcpClient server = listener.AcceptTcpClient())
+        {
+            Assert.True(SpinWait.SpinUntil(() => { net.Update(); return connected; }, 5000));
+            Assert.False(net.HttpTimeOut());
+            Thread.Sleep((int)(GameDefine.ROOMDELAYTIME * 1000) + 300);
+            net.Update();
+            Assert.True(net.HttpTimeOut());
+        }
+        net.Clear();
+        listener.Stop();
     }
 }

@@ -235,7 +235,6 @@ public sealed class Play : IDisposable
     public void Focus(bool focus)
     {
         Engine.Focus(focus);
-        Engine.Step();
     }
 
     private static void Send<T>(GameObject go, Action<T> call)
