@@ -11,28 +11,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>In-match play (E): from the hall's single match (MainPanel/ButtonSingle -> join_room -> get_room_data).</summary>
-public class ETests : System.IDisposable
+public class ETests
 {
-    public ETests()
-    {
-        Clear();
-    }
-
-    public void Dispose()
-    {
-        Clear();
-    }
-
-    // 上一局留下的球和玩家 (不归 GameStateMgr/UIMgr 管) 不带进下一局
-    private static void Clear()
-    {
-        foreach (GameObject root in Engine.Roots())
-        {
-            Object.Destroy(root);
-        }
-        Engine.Step();
-    }
-
     // 单人房间: 自己 (10001) 的球 1 在 (10,10) 重 100; 小红 (10002) 的球 2 在 (30,30) 重 20
     private const string Room = @"{
       ""join_room_c2s"": [{""msg"": ""join_room_s2c"", ""fields"": {""roomtype"": 1}}],
@@ -197,7 +177,6 @@ public class ETests : System.IDisposable
                     Assert.Equal("10", play.Text("UIRoot/GamePanel/Skills/ActiveSkills/Extend/CD/Text"));
                 }
             }
-            Clear();
         }
     }
 

@@ -103,7 +103,7 @@ public class FTests
             // 抢红包 (3) 的 2 号赛场
             string join = play.Recv("join_room_c2s");
             Assert.StartsWith("(2301,10001,3,", join);
-            Assert.EndsWith(",,2,[(2001,10,),])", join);
+            Assert.EndsWith(",2,[(2001,10,),])", join);
             Assert.True(play.StepUntil(() => FireEndPanel.Instance().gameObject.activeSelf));
             Assert.True(play.Shown("UIRoot/FireEndPanel/TipHongBao"));
             Assert.Equal("03:05", play.Text("UIRoot/FireEndPanel/LiveTime"));

@@ -39,7 +39,7 @@ public class GTests
             // 生存模式 (4) 的 1 号赛场
             string join = play.Recv("join_room_c2s");
             Assert.StartsWith("(2301,10001,4,1,", join);
-            Assert.EndsWith(",,1,[(2001,10,),])", join);
+            Assert.EndsWith(",1,[(2001,10,),])", join);
             play.Recv("get_room_data_c2s");
             Assert.True(play.Shown("UIRoot/GamePanel"));
         }

@@ -138,13 +138,14 @@ public sealed class Play : IDisposable
         return play;
     }
 
-    /// <summary>Runs frames until done (at most about 10 s).</summary>
+    /// <summary>Runs frames until done (at least 1000 frames and 10 s before giving up).</summary>
     public bool StepUntil(Func<bool> done)
     {
-        for (int i = 0; i < 1000 && !done(); i++)
+        Stopwatch watch = Stopwatch.StartNew();
+        for (int i = 0; (i < 1000 || watch.ElapsedMilliseconds < 10000) && !done(); i++)
         {
             Engine.Step();
-            Thread.Sleep(10);
+            Thread.Sleep(1);
         }
         return done();
     }
@@ -323,13 +324,10 @@ public sealed class Play : IDisposable
         }
         Util.WebUrl = m_webUrl;
         NetworkManager.Instance().Clear();
-        if (GameStateMgr.Instance() != null)
+        // 这一局留下的一切 (球、玩家也在内) 不带进下一次
+        foreach (GameObject root in Engine.Roots())
         {
-            UnityEngine.Object.Destroy(GameStateMgr.Instance().gameObject);
-        }
-        if (UIMgr.Instance() != null)
-        {
-            UnityEngine.Object.Destroy(UIMgr.Instance().gameObject);
+            UnityEngine.Object.Destroy(root);
         }
         Engine.Step();
         Directory.Delete(m_dir, true);
