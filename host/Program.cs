@@ -6,6 +6,7 @@
 //                     the line is "type PATH TEXT" and the first space ends the PATH
 //   frames N          runs N frames
 //   dump PATH         prints the active objects under PATH with their Text/InputField/Toggle/Slider/Image
+//                     (the k-th of several children with one name as Name[k])
 //   down PATH         pointer down at that object, held until "up" (frames run meanwhile)
 //   move DX DY        while held: the pointer moves to DX DY screen points from where it went down (OnBeginDrag
 //                     at the first move, OnDrag)
@@ -346,7 +347,14 @@ public static class Program
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++)
         {
-            Dump(t.GetChild(i), path + "/" + t.GetChild(i).gameObject.name);
+            // the k-th (k > 0) of several children with one name is printed as Name[k], as a PATH names it
+            string name = t.GetChild(i).gameObject.name;
+            int k = 0;
+            for (int j = 0; j < i; j++)
+            {
+                k += t.GetChild(j).gameObject.name == name ? 1 : 0;
+            }
+            Dump(t.GetChild(i), path + "/" + name + (k > 0 ? "[" + k + "]" : string.Empty));
         }
     }
 }

@@ -105,7 +105,7 @@ public class ITests
             ""fans_list_c2s"": [{""msg"": ""fans_list_s2c"", ""fields"": {""startid"": ""$startid"", ""listnum"": 3, ""datas"": [
                 {""roleid"": 10002, ""icon"": 2, ""sex"": 0, ""name"": ""小红"", ""grade"": 3, ""attentionnum"": 8, ""fansnum"": 20, ""distance"": 0, ""star"": 2, ""isboth"": 1, ""channel"": ""0000""},
                 {""roleid"": 10007, ""icon"": 1, ""sex"": 1, ""name"": ""球球粉"", ""grade"": 1, ""attentionnum"": 3, ""fansnum"": 1, ""distance"": 0, ""star"": 0, ""isboth"": 0, ""channel"": ""0000""},
-                {""roleid"": 10008, ""icon"": 5, ""sex"": 0, ""name"": ""路过的"", ""grade"": 2, ""attentionnum"": 40, ""fansnum"": 9, ""distance"": 0, ""star"": 1, ""isboth"": 0, ""channel"": ""0000""}]}}]}"))
+                {""roleid"": 10008, ""icon"": 3, ""sex"": 0, ""name"": ""路过的"", ""grade"": 2, ""attentionnum"": 40, ""fansnum"": 9, ""distance"": 0, ""star"": 1, ""isboth"": 0, ""channel"": ""0000""}]}}]}"))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonFriend");
             Assert.EndsWith(",1,100,0,)", play.Recv("attention_list_c2s"));
