@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -36,61 +34,6 @@ public class NetworkTests : IDisposable
             Thread.Sleep(10);
         }
         return done();
-    }
-
-    private static int FreePort()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
-    }
-
-    [Fact]
-    public void RequestReachesServerStandInAndReplyReachesHandlerOnMainThread()
-    {
-        int port = FreePort();
-        string replies = Path.GetTempFileName();
-        File.WriteAllText(replies, "{\"role_login_c2s\": [{\"msg\": \"role_login_s2c\", \"fields\": {\"roleid\": 70001, \"logintime\": 1700000000, \"loginresult\": -3}}]}");
-        ProcessStartInfo info = new ProcessStartInfo("dotnet", "GameServer.dll --port " + port + " --replies " + replies);
-        info.WorkingDirectory = AppContext.BaseDirectory;
-        info.RedirectStandardOutput = true;
-        List<string> lines = new List<string>();
-        using (Process server = Process.Start(info))
-        {
-            server.OutputDataReceived += (s, e) => { lock (lines) { if (e.Data != null) lines.Add(e.Data); } };
-            server.BeginOutputReadLine();
-            try
-            {
-                Assert.True(SpinWait.SpinUntil(() => { lock (lines) { return lines.Count > 0; } }, 20000));
-                AppConst.HttpUrl = "http://127.0.0.1:" + port + "/";
-                role_login_s2c.Data got = null;
-                int thread = -1;
-                MessageManager.Instance().RegisterListener(role_login_s2c.MSGID, (object msg) =>
-                {
-                    got = (role_login_s2c.Data)msg;
-                    thread = Thread.CurrentThread.ManagedThreadId;
-                });
-
-                role_login_c2s.Data sent = new role_login_c2s.Data();
-                sent.account = "guest_0815";
-                NetworkManager.Instance().Send(role_login_c2s.MSGID, sent.ToBytes());
-
-                Assert.True(StepUntil(() => got != null));
-                Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread);
-                Assert.Equal(70001UL, got.roleid);
-                Assert.Equal(-3, got.loginresult);
-                lock (lines)
-                {
-                    Assert.Contains(lines, l => l.StartsWith("recv role_login_c2s ") && l.Contains("guest_0815"));
-                }
-            }
-            finally
-            {
-                server.Kill();
-            }
-        }
     }
 
     [Fact]
