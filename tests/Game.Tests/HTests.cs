@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>H: the battle team (战队, ZD), from the hall's ZD entry.</summary>
@@ -9,14 +6,10 @@ public class HTests
     private const string Yulan = "UIRoot/ZDYulanPanel/";
     private const string Content = "/Scroll View/Viewport/Content/";
 
-    /// <summary>The test's replies, the role joining the game already in ZD 3001 with this post (1 leader, 0 member).</summary>
-    private static string InZD(int post, string replies)
+    /// <summary>Pushed at login: the role is already in ZD 3001 with this post (1 leader, 0 member).</summary>
+    private static string InZD(int post)
     {
-        JsonObject all = JsonNode.Parse(replies).AsObject();
-        JsonArray join = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].AsArray();
-        join.Add(JsonNode.Parse("{\"msg\": \"init_zhandui_s2c\", \"fields\": {\"zhanduiid\": 3001, \"attentions\": [], \"zhanduiname\": \"飞龙队\", \"identity\": " + post + ", \"matchleaderid\": 10001}}"));
-        all["role_join_game_c2s"] = join.DeepClone();
-        return all.ToJsonString();
+        return "{\"msg\": \"init_zhandui_s2c\", \"fields\": {\"zhanduiid\": 3001, \"attentions\": [], \"zhanduiname\": \"飞龙队\", \"identity\": " + post + ", \"matchleaderid\": 10001}}";
     }
 
     /// <summary>Whether a floating notice with this text shows (it fades after a while).</summary>
@@ -111,11 +104,11 @@ public class HTests
     [Fact]
     public void H4_MyZDInfo()
     {
-        using (Play play = Play.ToHall(InZD(1, @"{
+        using (Play play = Play.ToHall(@"{
             ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""notice"": ""一起玩"", ""level"": 3, ""curnum"": 12, ""maxnum"": 30,
                 ""score"": 880, ""rankno"": 7, ""fansnum"": 40, ""leader"": 10001, ""eventdata"": [{""eventid"": 1, ""eventparams"": [""小虎""], ""eventtime"": 1765350000}, {""eventid"": 4, ""eventparams"": [""3""], ""eventtime"": 1765360000}]}}],
             ""zhandui_chgnotice_c2s"": [{""msg"": ""zhandui_chgnotice_s2c"", ""fields"": {""notice"": ""$notice""}}],
-            ""zhandui_chgicon_c2s"": [{""msg"": ""zhandui_chgicon_s2c"", ""fields"": {""icon"": ""$icon""}}]}")))
+            ""zhandui_chgicon_c2s"": [{""msg"": ""zhandui_chgicon_s2c"", ""fields"": {""icon"": ""$icon""}}]}", pushes: InZD(1)))
         {
             string info = Yulan + "one/ZDInfoPanel/";
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
@@ -144,7 +137,7 @@ public class HTests
     [Fact]
     public void H5_Members()
     {
-        using (Play play = Play.ToHall(InZD(0, "{" + Members(false) + "}")))
+        using (Play play = Play.ToHall("{" + Members(false) + "}", pushes: InZD(0)))
         {
             string list = Yulan + "one/ZDMemberPanel" + Content;
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
@@ -161,11 +154,11 @@ public class HTests
     [Fact]
     public void H6_ApproveApplicants()
     {
-        using (Play play = Play.ToHall(InZD(1, "{" + Members(true, @", {""msg"": ""zhandui_newmem_apply_s2c"", ""fields"": {}}") + @",
+        using (Play play = Play.ToHall("{" + Members(true, @", {""msg"": ""zhandui_newmem_apply_s2c"", ""fields"": {}}") + @",
             ""zhandui_new_members_c2s"": [{""msg"": ""zhandui_new_members_s2c"", ""fields"": {""members"": [
                 {""roleid"": 10004, ""name"": ""小白"", ""icon"": 1, ""grade"": 2, ""star"": 3, ""state"": 1}, {""roleid"": 10005, ""name"": ""小黑"", ""icon"": 2, ""grade"": 1, ""state"": 1}]}}],
             ""zhandui_newmember_permit_c2s"": [{""msg"": ""zhandui_newmember_permit_s2c"", ""fields"": {""roleid"": ""$roleid"", ""zhanduiid"": 3001}}],
-            ""zhandui_newmember_refuse_c2s"": [{""msg"": ""zhandui_newmember_refuse_s2c"", ""fields"": {""roleid"": ""$roleid"", ""zhanduiname"": ""飞龙队""}}]}")))
+            ""zhandui_newmember_refuse_c2s"": [{""msg"": ""zhandui_newmember_refuse_s2c"", ""fields"": {""roleid"": ""$roleid"", ""zhanduiname"": ""飞龙队""}}]}", pushes: InZD(1)))
         {
             string list = "UIRoot/ZDMemberOperPanel/bg/page/ZDMemCheckPanel(Clone)" + Content;
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
@@ -188,9 +181,9 @@ public class HTests
     [Fact]
     public void H7_KickAndTransferLead()
     {
-        using (Play play = Play.ToHall(InZD(1, "{" + Members(true) + @",
+        using (Play play = Play.ToHall("{" + Members(true) + @",
             ""zhandui_kick_member_c2s"": [{""msg"": ""zhandui_kick_member_s2c"", ""fields"": {""roleid"": ""$roleid""}}],
-            ""zhandui_chgleader_c2s"": [{""msg"": ""zhandui_chgleader_s2c"", ""fields"": {""newleaderid"": ""$roleid""}}]}")))
+            ""zhandui_chgleader_c2s"": [{""msg"": ""zhandui_chgleader_s2c"", ""fields"": {""newleaderid"": ""$roleid""}}]}", pushes: InZD(1)))
         {
             string page = "UIRoot/ZDMemberOperPanel/bg/page/";
             string members = Yulan + "one/ZDMemberPanel" + Content;
@@ -216,8 +209,8 @@ public class HTests
     [Fact]
     public void H8_RecruitmentAd()
     {
-        using (Play play = Play.ToHall(InZD(1, "{" + Members(true) + @",
-            ""zhandui_notice_recruit_c2s"": [{""msg"": ""zhandui_notice_recruit_s2c"", ""fields"": {}}]}")))
+        using (Play play = Play.ToHall("{" + Members(true) + @",
+            ""zhandui_notice_recruit_c2s"": [{""msg"": ""zhandui_notice_recruit_s2c"", ""fields"": {}}]}", pushes: InZD(1)))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
             play.Click(Yulan + "MineSelect/TgMember");
@@ -236,10 +229,10 @@ public class HTests
     [Fact]
     public void H9_InviteAPlayer()
     {
-        using (Play play = Play.ToHall(InZD(1, "{" + Members(true) + @",
+        using (Play play = Play.ToHall("{" + Members(true) + @",
             ""zhandui_new_members_c2s"": [{""msg"": ""zhandui_new_members_s2c"", ""fields"": {""members"": [{""roleid"": 10004, ""name"": ""小白"", ""icon"": 1, ""grade"": 2, ""state"": 1}]}}],
             ""view_role_c2s"": [{""msg"": ""view_role_s2c"", ""fields"": {""roleid"": ""$roleid"", ""attrs"": [{""key"": 5002, ""_value_string"": ""小白""}, {""key"": 2001, ""_value_short"": 3}], ""gamedatas"": [], ""results"": [], ""gradescore"": []}}],
-            ""zhandui_invite_c2s"": [{""msg"": ""zhandui_invite_agree_s2c"", ""fields"": {""invitename"": ""小白""}}]}")))
+            ""zhandui_invite_c2s"": [{""msg"": ""zhandui_invite_agree_s2c"", ""fields"": {""invitename"": ""小白""}}]}", pushes: InZD(1)))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
             play.Click(Yulan + "MineSelect/TgMember");
@@ -283,9 +276,9 @@ public class HTests
     [Fact]
     public void H10_Quit()
     {
-        using (Play play = Play.ToHall(InZD(0, "{" + Members(false) + @",
+        using (Play play = Play.ToHall("{" + Members(false) + @",
             ""zhandui_out_c2s"": [{""msg"": ""zhandui_out_s2c"", ""fields"": {}}, {""msg"": ""zhandui_out_cooltime_s2c"", ""fields"": {""cooltime"": 86400}}],
-            ""zhandui_list_c2s"": [{""msg"": ""zhandui_list_s2c"", ""fields"": {""list"": []}}]}")))
+            ""zhandui_list_c2s"": [{""msg"": ""zhandui_list_s2c"", ""fields"": {""list"": []}}]}", pushes: InZD(0)))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
             play.Click(Yulan + "MineSelect/TgMember");
@@ -305,8 +298,8 @@ public class HTests
     [Fact]
     public void H11_Honours()
     {
-        using (Play play = Play.ToHall(InZD(0, @"{""zhandui_honor_c2s"": [{""msg"": ""zhandui_honor_s2c"", ""fields"": {""honors"": [
-            {""rankno"": 2, ""score"": 4200, ""starttime"": 1760000000}, {""rankno"": 9, ""score"": 2100, ""starttime"": 1750000000}]}}]}")))
+        using (Play play = Play.ToHall(@"{""zhandui_honor_c2s"": [{""msg"": ""zhandui_honor_s2c"", ""fields"": {""honors"": [
+            {""rankno"": 2, ""score"": 4200, ""starttime"": 1760000000}, {""rankno"": 9, ""score"": 2100, ""starttime"": 1750000000}]}}]}", pushes: InZD(0)))
         {
             string list = Yulan + "one/ZDHonorPanel" + Content;
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
@@ -326,12 +319,12 @@ public class HTests
     [Fact]
     public void H12_ZDMatchLobby()
     {
-        using (Play play = Play.ToHall(InZD(0, @"{
+        using (Play play = Play.ToHall(@"{
             ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""level"": 3, ""curnum"": 3, ""maxnum"": 30, ""leader"": 10002, ""eventdata"": []}},
                 {""msg"": ""zhandui_match_tell_invite_s2c"", ""fields"": {""leadername"": ""阿龙""}}],
             ""zhandui_match_answer_invite_c2s"": [" + Lobby + @"],
             ""zhandui_match_chg_gamename_c2s"": [{""msg"": ""zhandui_match_chg_gamename_s2c"", ""fields"": {""roleid"": 10001, ""gamename"": ""$gamename""}}],
-            ""zhandui_out_match_c2s"": [{""msg"": ""zhandui_out_match_s2c"", ""fields"": {""outrole"": 10001}}]}")))
+            ""zhandui_out_match_c2s"": [{""msg"": ""zhandui_out_match_s2c"", ""fields"": {""outrole"": 10001}}]}", pushes: InZD(0)))
         {
             string lobby = "UIRoot/ZDFirePanel/";
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
@@ -360,7 +353,7 @@ public class HTests
     public void H13_PlayAZDMatch()
     {
         // 阿龙把比赛队长交给了我; 开赛后匹配到对手, 进入比赛, 比赛结束看结算
-        using (Play play = Play.ToHall(InZD(0, @"{
+        using (Play play = Play.ToHall(@"{
             ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""curnum"": 4, ""maxnum"": 30, ""leader"": 10002, ""eventdata"": []}},
                 {""msg"": ""zhandui_match_tell_invite_s2c"", ""fields"": {""leadername"": ""阿龙""}}],
             ""zhandui_match_answer_invite_c2s"": [" + Lobby + @",
@@ -373,7 +366,7 @@ public class HTests
                 {""msg"": ""zhandui_match_start_room_s2c"", ""fields"": {""roomtype"": 5}}],
             ""zhandui_join_c2s"": [{""msg"": ""zhandui_gameover_s2c"", ""fields"": {""zhduiscores"": [
                 {""zhanduiid"": 3002, ""zhanduiname"": ""猛虎队"", ""icon"": 1, ""score"": 300, ""addscore"": -20, ""winflag"": 0},
-                {""zhanduiid"": 3001, ""zhanduiname"": ""飞龙队"", ""icon"": 2, ""score"": 900, ""addscore"": 20, ""winflag"": 1}]}}]}")))
+                {""zhanduiid"": 3001, ""zhanduiname"": ""飞龙队"", ""icon"": 2, ""score"": 900, ""addscore"": 20, ""winflag"": 1}]}}]}", pushes: InZD(0)))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
             play.Recv("zhandui_info_c2s");

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -23,13 +20,6 @@ public class ITests
         ""view_role_c2s"": [{""msg"": ""view_role_s2c"", ""fields"": {""roleid"": ""$roleid"", ""attrs"": [
             {""key"": 5002, ""_value_string"": ""大胃王""}, {""key"": 2001, ""_value_short"": 4}, {""key"": 3008, ""_value_int"": 12}, {""key"": 3009, ""_value_int"": 30}],
             ""gamedatas"": [], ""results"": [], ""gradescore"": [], ""attention_state"": 0, ""attentionnum"": 12, ""fansnum"": 30}}]";
-
-    // 登录时服务器推来的, 接在默认的 role_join_game_c2s 回复之后
-    private static string AtLogin(string pushes)
-    {
-        string login = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].ToJsonString();
-        return @"""role_join_game_c2s"": " + login.Substring(0, login.Length - 1) + ", " + pushes + "]";
-    }
 
     // 好友界面列表中显示着的各行的名字
     private static string Names(Play play)
@@ -126,9 +116,9 @@ public class ITests
     [Fact]
     public void I4_Blacklist()
     {
-        using (Play play = Play.ToHall("{" + AtLogin(@"{""msg"": ""init_black_roles_s2c"", ""fields"": {""roles"": [
-                {""roleid"": 10004, ""name"": ""捣蛋鬼"", ""icon"": 1, ""channel"": ""0000""}, {""roleid"": 10005, ""name"": ""刷屏王"", ""icon"": 2, ""channel"": ""0000""}]}}") + @",
-            ""del_black_role_c2s"": [{""msg"": ""del_black_role_s2c"", ""fields"": {""roleid"": ""$roleid""}}]}"))
+        using (Play play = Play.ToHall(@"{""del_black_role_c2s"": [{""msg"": ""del_black_role_s2c"", ""fields"": {""roleid"": ""$roleid""}}]}",
+            pushes: @"{""msg"": ""init_black_roles_s2c"", ""fields"": {""roles"": [
+                {""roleid"": 10004, ""name"": ""捣蛋鬼"", ""icon"": 1, ""channel"": ""0000""}, {""roleid"": 10005, ""name"": ""刷屏王"", ""icon"": 2, ""channel"": ""0000""}]}}"))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonFriend");
             play.Click("UIRoot/RelationPanel/Select/TgBlack");

@@ -1,27 +1,16 @@
-using System;
-using System.IO;
-using System.Text.Json.Nodes;
 using Xunit;
 
 public class MTests
 {
-    // 登录时的默认回复之后, 再收到这些邮件
-    private static string JoinWithMails(string strMails)
-    {
-        JsonObject all = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json"))).AsObject();
-        JsonArray join = all["role_join_game_c2s"].AsArray();
-        join.Add(JsonNode.Parse("{\"msg\": \"init_mail_s2c\", \"fields\": {\"maillist\": [" + strMails + "]}}"));
-        return "{\"role_join_game_c2s\": " + join.ToJsonString() + ",";
-    }
-
     [Fact]
     public void M1_Mail()
     {
-        string replies = JoinWithMails(
+        // 登录时收到这些邮件
+        string mails = "{\"msg\": \"init_mail_s2c\", \"fields\": {\"maillist\": [" +
             "{\"mailid\": 501, \"type\": 0, \"flag\": 0, \"title\": \"周赛奖励\", \"sendor\": \"系统\", \"content\": \"恭喜获得周赛第三名\", \"itemlist\": [{\"protoid\": 2, \"num\": 50}, {\"protoid\": 6, \"num\": 3}], \"createtime\": 1765340000, \"lefttime\": 604800}," +
-            "{\"mailid\": 502, \"type\": 0, \"flag\": 0, \"title\": \"维护公告\", \"sendor\": \"系统\", \"content\": \"今晚维护两小时\", \"itemlist\": [], \"createtime\": 1765300000, \"lefttime\": 7200}")
-            + "\"op_mail_c2s\": [{\"msg\": \"op_mail_s2c\", \"fields\": {\"maillist\": [{\"mailid\": 501, \"flag\": 3, \"rewards\": [{\"protoid\": 2, \"num\": 50}, {\"protoid\": 6, \"num\": 3}]}]}}]}";
-        using (Play play = Play.ToHall(replies))
+            "{\"mailid\": 502, \"type\": 0, \"flag\": 0, \"title\": \"维护公告\", \"sendor\": \"系统\", \"content\": \"今晚维护两小时\", \"itemlist\": [], \"createtime\": 1765300000, \"lefttime\": 7200}]}}";
+        string replies = "{\"op_mail_c2s\": [{\"msg\": \"op_mail_s2c\", \"fields\": {\"maillist\": [{\"mailid\": 501, \"flag\": 3, \"rewards\": [{\"protoid\": 2, \"num\": 50}, {\"protoid\": 6, \"num\": 3}]}]}}]}";
+        using (Play play = Play.ToHall(replies, pushes: mails))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonMail");
             const string strList = "UIRoot/MailPanel/bg/Scroll View/Viewport/Content/";

@@ -1,22 +1,8 @@
-using System;
-using System.IO;
-using System.Text.Json.Nodes;
 using Xunit;
 
 public class OTests
 {
     private const string SKINS = "UIRoot/ExtendPanel/one/PiFuPanel/Scroll View/Viewport/Content/PiFuContainer(Clone)";
-
-    /// <summary>默认的进入游戏回复, 再加上登录时服务器推来的这些消息 (JSON 数组的各项)</summary>
-    private static string Joined(string pushes, string more = "")
-    {
-        JsonArray join = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].AsArray();
-        foreach (JsonNode push in JsonNode.Parse("[" + pushes + "]").AsArray())
-        {
-            join.Add(push.DeepClone());
-        }
-        return "{\"role_join_game_c2s\":" + join.ToJsonString() + more + "}";
-    }
 
     [Fact]
     public void O1_BuySkin()
@@ -41,9 +27,9 @@ public class OTests
     public void O2_WearSkin()
     {
         string init = "{\"msg\":\"init_skin_s2c\",\"fields\":{\"used_skinids\":[1],\"all_skinids\":[1,2,41],\"time_skins\":[],\"emojis\":[]}}";
-        string wear = ",\"use_skin_c2s\":[{\"msg\":\"use_skin_s2c\",\"fields\":{\"skinid\":\"$skinid\",\"flag\":\"$flag\"}}]"
-            + ",\"equip_emoji_c2s\":[{\"msg\":\"equip_emoji_s2c\",\"fields\":{\"result\":0,\"emojiids\":[41]}}]";
-        using (Play play = Play.ToHall(Joined(init, wear)))
+        string wear = "{\"use_skin_c2s\":[{\"msg\":\"use_skin_s2c\",\"fields\":{\"skinid\":\"$skinid\",\"flag\":\"$flag\"}}]"
+            + ",\"equip_emoji_c2s\":[{\"msg\":\"equip_emoji_s2c\",\"fields\":{\"result\":0,\"emojiids\":[41]}}]}";
+        using (Play play = Play.ToHall(wear, pushes: init))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonShop");
             Assert.False(play.Shown(SKINS + "[1]/UseFlag"));
@@ -67,8 +53,8 @@ public class OTests
     {
         string init = "{\"msg\":\"init_skin_s2c\",\"fields\":{\"used_skinids\":[1],\"all_skinids\":[1],\"time_skins\":[],\"emojis\":[]}},"
             + "{\"msg\":\"init_items_s2c\",\"fields\":{\"itemdata\":[{\"protoid\":101,\"num\":5},{\"protoid\":6,\"num\":2}]}}";
-        string evolve = ",\"evolution_c2s\":[{\"msg\":\"evolution_s2c\",\"fields\":{\"evolutiontid\":4}},{\"msg\":\"add_skin_s2c\",\"fields\":{\"skinid\":4}}]";
-        using (Play play = Play.ToHall(Joined(init, evolve)))
+        string evolve = "{\"evolution_c2s\":[{\"msg\":\"evolution_s2c\",\"fields\":{\"evolutiontid\":4}},{\"msg\":\"add_skin_s2c\",\"fields\":{\"skinid\":4}}]}";
+        using (Play play = Play.ToHall(evolve, pushes: init))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonShop");
             play.Click(SKINS + "[0]");
@@ -85,7 +71,7 @@ public class OTests
     public void O4_WearClothes()
     {
         string init = "{\"msg\":\"init_clothes_s2c\",\"fields\":{\"curclothesid\":0,\"allclothesids\":[1,2]}}";
-        using (Play play = Play.ToHall(Joined(init, ",\"use_clothes_c2s\":[{\"msg\":\"use_clothes_s2c\",\"fields\":{\"clothesid\":\"$clothesid\",\"flag\":\"$flag\"}}]")))
+        using (Play play = Play.ToHall("{\"use_clothes_c2s\":[{\"msg\":\"use_clothes_s2c\",\"fields\":{\"clothesid\":\"$clothesid\",\"flag\":\"$flag\"}}]}", pushes: init))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonShengYi");
             Assert.Equal("疾风战衣", play.Text("UIRoot/ShengYiPanel/Content/ShengYiContainer(Clone)[0]/Name"));
@@ -103,7 +89,7 @@ public class OTests
     public void O5_Bag()
     {
         string init = "{\"msg\":\"init_items_s2c\",\"fields\":{\"itemdata\":[{\"protoid\":4,\"num\":3},{\"protoid\":6,\"num\":2},{\"protoid\":101,\"num\":5}]}}";
-        using (Play play = Play.ToHall(Joined(init)))
+        using (Play play = Play.ToHall(pushes: init))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonBag");
             Assert.Equal(3, play.Find("UIRoot/BagPanel/Scroll View/Viewport/Content").transform.childCount);
@@ -123,9 +109,9 @@ public class OTests
     {
         string init = "{\"msg\":\"init_box_s2c\",\"fields\":{\"itemdata\":[{\"slot\":1,\"protoid\":1,\"num\":1,\"state\":3,\"boxtime\":0},"
             + "{\"slot\":2,\"protoid\":2,\"num\":1,\"state\":1,\"boxtime\":0}],\"freebox_gettimer\":0,\"goldbox_freetimer\":0,\"goldbox_num\":2}}";
-        string open = ",\"open_box_c2s\":[{\"msg\":\"open_box_s2c\",\"fields\":{\"type\":1,\"result\":0,\"items\":[{\"protoid\":4,\"num\":2},{\"protoid\":101,\"num\":3}],\"exchanges\":[]}},"
-            + "{\"msg\":\"del_box_s2c\",\"fields\":{\"slot\":\"$slot\"}}]";
-        using (Play play = Play.ToHall(Joined(init, open)))
+        string open = "{\"open_box_c2s\":[{\"msg\":\"open_box_s2c\",\"fields\":{\"type\":1,\"result\":0,\"items\":[{\"protoid\":4,\"num\":2},{\"protoid\":101,\"num\":3}],\"exchanges\":[]}},"
+            + "{\"msg\":\"del_box_s2c\",\"fields\":{\"slot\":\"$slot\"}}]}";
+        using (Play play = Play.ToHall(open, pushes: init))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonChest");
             Assert.Equal("2级宝箱", play.Text("UIRoot/ChestPanel/one/Chests/Chest1/State_lock/Level"));

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Text.Json.Nodes;
 using Xunit;
 
 public class PTests
@@ -8,17 +6,6 @@ public class PTests
     // 服务器为充值档位开出的订单
     private const string ORDER = "\"charge_c2s\":[{\"msg\":\"charge_s2c\",\"fields\":{\"orderid\":\"201512100001\",\"chargeid\":\"$chargeid\",\"money\":30,\"gold\":300,"
         + "\"gift_gold\":30,\"chargetime\":\"1765350000\",\"platformid\":\"0\",\"chargeurl\":\"http://127.0.0.1:9080/\"}}]";
-
-    /// <summary>默认的进入游戏回复, 再加上登录时服务器推来的这些消息</summary>
-    private static string Joined(string pushes, string more = "")
-    {
-        JsonArray join = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].AsArray();
-        foreach (JsonNode push in JsonNode.Parse("[" + pushes + "]").AsArray())
-        {
-            join.Add(push.DeepClone());
-        }
-        return "{\"role_join_game_c2s\":" + join.ToJsonString() + more + "}";
-    }
 
     [Fact]
     public void P1_BuyGold()
@@ -50,8 +37,8 @@ public class PTests
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         string card = "{\"msg\":\"init_monthcard_s2c\",\"fields\":{\"state\":[{\"chargeid\":7,\"starttime\":" + (now - 5 * 86400) + ",\"endtime\":" + (now + 25 * 86400 + 3600)
             + ",\"rewardtime\":" + (now - 86400) + "}]}}";
-        string reward = ",\"monthcard_reward_c2s\":[{\"msg\":\"monthcard_reward_s2c\",\"fields\":{\"chargeid\":\"$chargeid\",\"result\":0,\"rewardtime\":" + now + "}}]," + ORDER;
-        using (Play play = Play.ToHall(Joined(card, reward)))
+        string reward = "{\"monthcard_reward_c2s\":[{\"msg\":\"monthcard_reward_s2c\",\"fields\":{\"chargeid\":\"$chargeid\",\"result\":0,\"rewardtime\":" + now + "}}]," + ORDER + "}";
+        using (Play play = Play.ToHall(reward, pushes: card))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonMonthCard");
             Assert.Equal("萌新卡剩余：25天", play.Text("UIRoot/MonthCardPanel/BackGround/Cards/Vip/RemainingTime"));
@@ -74,9 +61,9 @@ public class PTests
     public void P3_FirstCharge()
     {
         string charged = "{\"msg\":\"role_object_up_s2c\",\"fields\":{\"attrs\":[{\"key\":1001,\"_value_sbyte\":1}]}}";
-        string reward = ",\"firstcharge_reward_c2s\":[{\"msg\":\"firstcharge_reward_s2c\",\"fields\":{\"rewards\":[{\"protoid\":1,\"num\":1000},{\"protoid\":4,\"num\":1}]}},"
-            + "{\"msg\":\"role_object_up_s2c\",\"fields\":{\"attrs\":[{\"key\":1001,\"_value_sbyte\":2}]}}]";
-        using (Play play = Play.ToHall(Joined(charged, reward)))
+        string reward = "{\"firstcharge_reward_c2s\":[{\"msg\":\"firstcharge_reward_s2c\",\"fields\":{\"rewards\":[{\"protoid\":1,\"num\":1000},{\"protoid\":4,\"num\":1}]}},"
+            + "{\"msg\":\"role_object_up_s2c\",\"fields\":{\"attrs\":[{\"key\":1001,\"_value_sbyte\":2}]}}]}";
+        using (Play play = Play.ToHall(reward, pushes: charged))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonFirstCharge");
             Assert.False(play.Shown("UIRoot/FirstChargePanel/ButtonCharge"));

@@ -29,7 +29,7 @@ public sealed class Play : IDisposable
     private readonly string m_dir;
     private readonly string m_webUrl;
 
-    private Play(string replies)
+    private Play(string replies, string pushes)
     {
         TcpListener free = new TcpListener(IPAddress.Loopback, 0);
         free.Start();
@@ -38,6 +38,10 @@ public sealed class Play : IDisposable
 
         m_dir = Directory.CreateTempSubdirectory().FullName;
         JsonObject all = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json"))).AsObject();
+        foreach (JsonNode push in JsonNode.Parse("[" + pushes + "]").AsArray())
+        {
+            all["role_join_game_c2s"].AsArray().Add(push.DeepClone());
+        }
         foreach (KeyValuePair<string, JsonNode> own in JsonNode.Parse(replies).AsObject())
         {
             all[own.Key] = own.Value == null ? null : own.Value.DeepClone();
@@ -59,11 +63,12 @@ public sealed class Play : IDisposable
     /// <summary>
     /// The scene made by GameStart as a program that has just started (every singleton anew; PlayerPrefs
     /// stay, as on a phone), the stand-in answering with the default replies and these (a JSON object);
-    /// web, if given, first changes the version files in the web folder.
+    /// web, if given, first changes the version files in the web folder; pushes (a JSON array's items) come
+    /// after the default role_join_game_c2s reply.
     /// </summary>
-    public static Play Start(string replies = "{}", Action<string> web = null)
+    public static Play Start(string replies = "{}", Action<string> web = null, string pushes = "")
     {
-        Play play = new Play(replies);
+        Play play = new Play(replies, pushes);
         if (web != null)
         {
             web(play.m_dir + "/");
@@ -84,9 +89,9 @@ public sealed class Play : IDisposable
     }
 
     /// <summary>Through the login notice to the login panel.</summary>
-    public static Play ToLogin(string replies = "{}")
+    public static Play ToLogin(string replies = "{}", string pushes = "")
     {
-        Play play = Start(replies);
+        Play play = Start(replies, null, pushes);
         try
         {
             Assert.True(play.StepUntil(() => play.Shown("UIRoot/ServerNoticePanel")));
@@ -110,10 +115,10 @@ public sealed class Play : IDisposable
         PlayerPrefs.SetString(GameDefine.KEY_PLATPWD, string.Empty);
     }
 
-    /// <summary>A guest in the hall, the stand-in answering with the default replies and these (a JSON object).</summary>
-    public static Play ToHall(string replies = "{}")
+    /// <summary>A guest in the hall, the stand-in answering with the default replies and these (a JSON object), with pushes as in Start.</summary>
+    public static Play ToHall(string replies = "{}", string pushes = "")
     {
-        Play play = ToLogin(replies);
+        Play play = ToLogin(replies, pushes);
         try
         {
             // 已存过游客号的, 快速登录自己登上; 否则点游客登录

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text.Json.Nodes;
 using msg_class;
 using UnityEngine;
 using Xunit;
@@ -19,21 +16,10 @@ public class QTests
         + "{\"msg\":\"init_wish_s2c\",\"fields\":{\"wishitem\":{\"protoid\":6,\"num\":2},\"itempools\":[{\"protoid\":1,\"num\":300},{\"protoid\":2,\"num\":5},{\"protoid\":4,\"num\":1}],"
         + "\"isget\":0,\"selectid\":0,\"refreshgold\":20}}";
 
-    /// <summary>默认的进入游戏回复, 再加上登录时服务器推来的这些消息</summary>
-    private static string Joined(string pushes, string more = "")
-    {
-        JsonArray join = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["role_join_game_c2s"].AsArray();
-        foreach (JsonNode push in JsonNode.Parse("[" + pushes + "]").AsArray())
-        {
-            join.Add(push.DeepClone());
-        }
-        return "{\"role_join_game_c2s\":" + join.ToJsonString() + more + "}";
-    }
-
     [Fact]
     public void Q1_DailyHub()
     {
-        using (Play play = Play.ToHall(Joined(DAILY)))
+        using (Play play = Play.ToHall(pushes: DAILY))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonActivity");
             Assert.True(play.Shown(PAGE + "DailySignPanel(Clone)"));
@@ -57,10 +43,10 @@ public class QTests
     [Fact]
     public void Q2_SignMissionsWish()
     {
-        string replies = ",\"daysign_c2s\":[{\"msg\":\"daysign_s2c\",\"fields\":{\"daysign\":\"$daysign\"}}]"
+        string replies = "{\"daysign_c2s\":[{\"msg\":\"daysign_s2c\",\"fields\":{\"daysign\":\"$daysign\"}}]"
             + ",\"get_quest_reward_c2s\":[{\"msg\":\"get_quest_reward_s2c\",\"fields\":{\"actrewardid\":\"$actrewardid\"}}]"
-            + ",\"select_wish_c2s\":[{\"msg\":\"select_wish_s2c\",\"fields\":{\"selectid\":\"$selectid\"}}]";
-        using (Play play = Play.ToHall(Joined(DAILY, replies)))
+            + ",\"select_wish_c2s\":[{\"msg\":\"select_wish_s2c\",\"fields\":{\"selectid\":\"$selectid\"}}]}";
+        using (Play play = Play.ToHall(replies, pushes: DAILY))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonActivity");
             string sign = PAGE + "DailySignPanel(Clone)/SignReward2/UIItem";
@@ -117,9 +103,9 @@ public class QTests
             + "{\"rewardid\":1,\"needchargegold\":60,\"rewarditems\":[{\"protoid\":6,\"num\":5}]},{\"rewardid\":2,\"needchargegold\":980,\"rewarditems\":[{\"protoid\":4,\"num\":3}]}]}},"
             + "{\"msg\":\"init_friendly_act_s2c\",\"fields\":{\"friendly\":50,\"rewards\":[],\"starttime\":1765000000,\"endtime\":1766000000,\"protodata\":["
             + "{\"rewardid\":11,\"friendlyvalue\":30,\"items\":[{\"protoid\":2,\"num\":20}]},{\"rewardid\":12,\"friendlyvalue\":100,\"items\":[{\"protoid\":2,\"num\":50}]}]}}";
-        string take = ",\"chargeact_reward_c2s\":[{\"msg\":\"chargeact_reward_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"result\":0}}]"
-            + ",\"get_friendly_reward_c2s\":[{\"msg\":\"get_friendly_reward_s2c\",\"fields\":{\"result\":0,\"rewardid\":\"$rewardid\",\"item\":{\"protoid\":2,\"num\":20}}}]";
-        using (Play play = Play.ToHall(Joined(feast, take)))
+        string take = "{\"chargeact_reward_c2s\":[{\"msg\":\"chargeact_reward_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"result\":0}}]"
+            + ",\"get_friendly_reward_c2s\":[{\"msg\":\"get_friendly_reward_s2c\",\"fields\":{\"result\":0,\"rewardid\":\"$rewardid\",\"item\":{\"protoid\":2,\"num\":20}}}]}";
+        using (Play play = Play.ToHall(take, pushes: feast))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonFeast");
             string charge = "UIRoot/FeastActivityPanel/Page/FeastChargePanel(Clone)/Scroll View/Viewport/Content/TempelateItem(Clone)";
@@ -151,9 +137,9 @@ public class QTests
     {
         string pool = "{\"needlotteryitem\":1,\"needgold\":10,\"rewarditems\":[{\"protoid\":1,\"num\":500},{\"protoid\":2,\"num\":20},{\"protoid\":6,\"num\":1},{\"protoid\":4,\"num\":2}]}";
         string lottery = "{\"msg\":\"init_luck_lottery_s2c\",\"fields\":{\"lotteryitem\":2,\"starttime\":1765000000,\"endtime\":1766000000,\"pdatas\":" + pool + "}}";
-        string draw = ",\"luck_lottery_c2s\":[{\"msg\":\"luck_lottery_s2c\",\"fields\":{\"pdatas\":" + pool + ",\"rewarditem\":{\"protoid\":6,\"num\":1}}},"
-            + "{\"msg\":\"update_luck_lottery_s2c\",\"fields\":{\"lotteryitem\":1}}]";
-        using (Play play = Play.ToHall(Joined(lottery, draw)))
+        string draw = "{\"luck_lottery_c2s\":[{\"msg\":\"luck_lottery_s2c\",\"fields\":{\"pdatas\":" + pool + ",\"rewarditem\":{\"protoid\":6,\"num\":1}}},"
+            + "{\"msg\":\"update_luck_lottery_s2c\",\"fields\":{\"lotteryitem\":1}}]}";
+        using (Play play = Play.ToHall(draw, pushes: lottery))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonFeast");
             play.Click("UIRoot/FeastActivityPanel/Select/TgChoujiang");
@@ -176,9 +162,9 @@ public class QTests
     {
         string land = "{\"msg\":\"init_sevenland_s2c\",\"fields\":{\"starttime\":1765000000,\"endtime\":1766000000,\"resigned_money\":20,\"rewards\":["
             + "{\"rewardid\":1,\"state\":" + (int)eSevenLandState.eSevenLandState_pass + "},{\"rewardid\":2,\"state\":" + (int)eSevenLandState.eSevenLandState_can + "}]}}";
-        string take = ",\"sevenland_reward_c2s\":[{\"msg\":\"sevenland_reward_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"state\":0}}]"
-            + ",\"sevenland_resign_c2s\":[{\"msg\":\"sevenland_resign_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"result\":1,\"resigned_money\":40}}]";
-        using (Play play = Play.ToHall(Joined(land, take)))
+        string take = "{\"sevenland_reward_c2s\":[{\"msg\":\"sevenland_reward_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"state\":0}}]"
+            + ",\"sevenland_resign_c2s\":[{\"msg\":\"sevenland_resign_s2c\",\"fields\":{\"rewardid\":\"$rewardid\",\"result\":1,\"resigned_money\":40}}]}";
+        using (Play play = Play.ToHall(take, pushes: land))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonSevenLand");
             string days = "UIRoot/SevenLandPanel/one/Scroll View/Viewport/Content/LandRewardItem(Clone)";
