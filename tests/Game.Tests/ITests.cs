@@ -1,5 +1,3 @@
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class ITests
@@ -24,17 +22,7 @@ public class ITests
     // 好友界面列表中显示着的各行的名字
     private static string Names(Play play)
     {
-        Transform list = play.Find(FRIENDS).transform;
-        string names = string.Empty;
-        for (int i = 0; i < list.childCount; i++)
-        {
-            GameObject go = list.GetChild(i).gameObject;
-            if (go.name == "RelationItem(Clone)" && go.activeSelf)
-            {
-                names += go.transform.Find("Name").GetComponent<Text>().text + "|";
-            }
-        }
-        return names;
+        return play.Rows(FRIENDS, "RelationItem(Clone)", "Name");
     }
 
     private static void Search(Play play, string name)

@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -12,26 +11,10 @@ public class LTests
             {""roleid"": 10002, ""icon"": 2, ""sex"": 0, ""name"": ""小红"", ""grade"": 3, ""star"": 2, ""status"": 1, ""eventid"": 0, ""eventdatas"": [], ""isboth"": 1, ""channel"": ""0000""},
             {""roleid"": 10003, ""icon"": 3, ""sex"": 1, ""name"": ""阿明"", ""grade"": 5, ""star"": 4, ""status"": 0, ""eventid"": 0, ""eventdatas"": [], ""isboth"": 0, ""channel"": ""0000""}]}}]";
 
-    // 那一层下叫 row 的、显示着的各行的字
-    private static string Rows(Play play, string path, string row, string text)
-    {
-        Transform list = play.Find(path).transform;
-        string rows = string.Empty;
-        for (int i = 0; i < list.childCount; i++)
-        {
-            GameObject go = list.GetChild(i).gameObject;
-            if (go.name == row && go.activeSelf)
-            {
-                rows += (text == null ? "" : go.transform.Find(text).GetComponent<Text>().text) + "|";
-            }
-        }
-        return rows;
-    }
-
     private static void ChatWithFriend(Play play, int k)
     {
         play.Click("UIRoot/HallPanel/MainPanel/ButtonFriend");
-        Assert.True(play.StepUntil(() => Rows(play, FRIENDS, "RelationItem(Clone)", "Name") == "小红|阿明|"));
+        Assert.True(play.StepUntil(() => play.Rows(FRIENDS, "RelationItem(Clone)", "Name") == "小红|阿明|"));
         play.Click(FRIENDS + "/RelationItem(Clone)[" + k + "]/BtnChat");
     }
 
@@ -56,7 +39,7 @@ public class LTests
             play.Click("UIRoot/HallPanel/ButtonGame");
             play.Click("UIRoot/HallPanel/ButtonChat");
             play.Recv("get_roleicons_c2s");
-            Assert.True(play.StepUntil(() => Rows(play, CONVS, "ConvItem(Clone)", "Text") == "小红|阿明|"));
+            Assert.True(play.StepUntil(() => play.Rows(CONVS, "ConvItem(Clone)", "Text") == "小红|阿明|"));
         }
     }
 

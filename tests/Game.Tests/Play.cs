@@ -317,6 +317,22 @@ public sealed class Play : IDisposable
         return Find(path).GetComponent<Text>().text;
     }
 
+    /// <summary>The shown rows of that name under the object at path: each one's Text at text, followed by '|'.</summary>
+    public string Rows(string path, string row, string text)
+    {
+        Transform list = Find(path).transform;
+        string rows = string.Empty;
+        for (int i = 0; i < list.childCount; i++)
+        {
+            GameObject go = list.GetChild(i).gameObject;
+            if (go.name == row && go.activeSelf)
+            {
+                rows += go.transform.Find(text).GetComponent<Text>().text + "|";
+            }
+        }
+        return rows;
+    }
+
     public void Dispose()
     {
         try
