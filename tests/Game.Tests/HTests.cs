@@ -352,11 +352,10 @@ public class HTests
     [Fact]
     public void H13_PlayAZDMatch()
     {
-        // 阿龙把比赛队长交给了我; 开赛后匹配到对手, 进入比赛, 比赛结束看结算
+        // 进了本战队的赛事大厅, 阿龙把比赛队长交给了我; 开赛后匹配到对手, 进入比赛, 比赛结束看结算
         using (Play play = Play.ToHall(@"{
-            ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""curnum"": 4, ""maxnum"": 30, ""leader"": 10002, ""eventdata"": []}},
-                {""msg"": ""zhandui_match_tell_invite_s2c"", ""fields"": {""leadername"": ""阿龙""}}],
-            ""zhandui_match_answer_invite_c2s"": [" + Lobby + @",
+            ""zhandui_info_c2s"": [{""msg"": ""zhandui_info_s2c"", ""fields"": {""zhanduiid"": 3001, ""name"": ""飞龙队"", ""icon"": 2, ""curnum"": 4, ""maxnum"": 30, ""leader"": 10002, ""eventdata"": []}}],
+            ""zhandui_match_c2s"": [" + Lobby + @",
                 {""msg"": ""zhandui_match_add_role_s2c"", ""fields"": {""members"": {""roleid"": 10003, ""icon"": 3, ""nickname"": ""小虎"", ""gamename"": ""虎仔""}}},
                 {""msg"": ""zhandui_match_add_role_s2c"", ""fields"": {""members"": {""roleid"": 10004, ""icon"": 1, ""nickname"": ""小白"", ""gamename"": ""白白""}}},
                 {""msg"": ""zhandui_match_newleader_s2c"", ""fields"": {""newleader"": 10001}}],
@@ -370,7 +369,8 @@ public class HTests
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonZD");
             play.Recv("zhandui_info_c2s");
-            play.Click("UIRoot/ZDMatchInvite/bg/ButtonApply");
+            play.Click("UIRoot/ZDYulanPanel/MineSelect/ButtonMatch");
+            play.Recv("zhandui_match_c2s");
             Assert.True(play.StepUntil(() => play.Text("UIRoot/ZDFirePanel/Bottom/OpenTime") != string.Empty));
             play.Click("UIRoot/ZDFirePanel/Bottom/CtrlMember/ButtonStart");
             play.Recv("zhandui_match_start_c2s");

@@ -27,7 +27,6 @@ namespace LuaFramework
         private NetManager.EventNetOperaete m_connectCallback;
         private readonly ConcurrentQueue<byte[]> m_recvQueue = new ConcurrentQueue<byte[]>();
         private readonly ConcurrentQueue<Action> m_events = new ConcurrentQueue<Action>();
-        private bool m_bHttpAnswered = true;
         private bool m_bHeartBeat = false;
         private float m_fLastRecv = 0f;
 
@@ -46,9 +45,10 @@ namespace LuaFramework
             get { return m_stream != null; }
         }
 
+        /// <summary>Starts the clock of the server's silence afresh.</summary>
         public void Init()
         {
-            m_bHttpAnswered = true;
+            m_fLastRecv = Time.realtimeSinceStartup;
         }
 
         public void Clear()
@@ -161,7 +161,6 @@ namespace LuaFramework
         public void SendHttpTo(string url, ushort msgid, byte[] bytes)
         {
             ByteArrayContent content = new ByteArrayContent(Frame(bytes));
-            m_bHttpAnswered = false;
             m_http.PostAsync(url, content).ContinueWith(t =>
             {
                 try
@@ -173,7 +172,6 @@ namespace LuaFramework
                     {
                         m_recvQueue.Enqueue(frame);
                     }
-                    m_events.Enqueue(() => m_bHttpAnswered = true);
                 }
                 catch (Exception e)
                 {
@@ -188,9 +186,10 @@ namespace LuaFramework
             SendHttpTo(AppConst.HttpUrl, http_heart_beat_c2s.MSGID, data.ToBytes());
         }
 
+        /// <summary>The answer to an http heart beat: the server is there.</summary>
         public void http_heartbeat(object message)
         {
-            m_bHttpAnswered = true;
+            m_fLastRecv = Time.realtimeSinceStartup;
         }
 
         /// <summary>Whether the game server has gone silent past its time-out: nothing (not even a heart beat)

@@ -6,11 +6,11 @@ using UnityEngine.UI;
 /// </summary>
 public class UISkill : MonoBehaviour
 {
-    private Image m_imgIcon;
-    private Image m_imgCD;
-    private Text m_textCD;
-    private Protoskill m_skill;
-    private float m_fCDLeft;
+    protected Image m_imgIcon;
+    protected Image m_imgCD;
+    protected Text m_textCD;
+    protected Protoskill m_skill;
+    protected float m_fCDLeft;
 
     void Awake()
     {
@@ -27,7 +27,7 @@ public class UISkill : MonoBehaviour
         gameObject.SetActive(bEnable);
     }
 
-    public void SetSkillData(Protoskill skill)
+    public virtual void SetSkillData(Protoskill skill)
     {
         m_skill = skill;
         LoadIcon(skill.icon);
@@ -40,7 +40,7 @@ public class UISkill : MonoBehaviour
         RefreshCD();
     }
 
-    void OnClick()
+    protected virtual void OnClick()
     {
         if (m_skill == null || m_fCDLeft > 0)
         {
@@ -66,7 +66,7 @@ public class UISkill : MonoBehaviour
         RefreshCD();
     }
 
-    private void RefreshCD()
+    protected void RefreshCD()
     {
         bool bInCD = m_fCDLeft > 0;
         m_imgCD.gameObject.SetActive(bInCD);
@@ -77,7 +77,7 @@ public class UISkill : MonoBehaviour
         }
     }
 
-    private void LoadIcon(string strIcon)
+    protected void LoadIcon(string strIcon)
     {
         ResLoadMgr.Instance().LoadRes(strIcon, BundleResType.BundleResType_Icon, (BundleRes br) =>
         {

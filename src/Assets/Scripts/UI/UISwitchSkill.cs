@@ -1,45 +1,18 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// 开关型服饰技能按钮(如隐身): 点击打开或关闭技能, 图标随开关变化, 关闭后进入技能冷却
 /// </summary>
-public class UISwitchSkill : MonoBehaviour
+public class UISwitchSkill : UISkill
 {
-    private Image m_imgIcon;
-    private Image m_imgCD;
-    private Text m_textCD;
-    private Protoskill m_skill;
-    private float m_fCDLeft;
     private bool m_bOpened = false;
 
-    void Awake()
-    {
-        m_imgIcon = transform.Find("Icon").GetComponent<Image>();
-        m_imgCD = transform.Find("CD").GetComponent<Image>();
-        m_textCD = transform.Find("CD/Text").GetComponent<Text>();
-        Button btn = transform.GetComponent<Button>();
-        btn.onClick.AddListener(OnClick);
-        ResetCD();
-    }
-
-    public void SetEnable(bool bEnable)
-    {
-        gameObject.SetActive(bEnable);
-    }
-
-    public void SetSkillData(Protoskill skill)
+    public override void SetSkillData(Protoskill skill)
     {
         m_skill = skill;
         m_bOpened = false;
         ResetCD();
         CheckOpenClose();
-    }
-
-    public void ResetCD()
-    {
-        m_fCDLeft = 0;
-        RefreshCD();
     }
 
     /// <summary>
@@ -66,7 +39,7 @@ public class UISwitchSkill : MonoBehaviour
         }
     }
 
-    void OnClick()
+    protected override void OnClick()
     {
         if (m_skill == null || m_fCDLeft > 0)
         {
@@ -85,39 +58,5 @@ public class UISwitchSkill : MonoBehaviour
         {
             player.CloseVestmentSkill();
         }
-    }
-
-    void Update()
-    {
-        if (m_fCDLeft <= 0)
-        {
-            return;
-        }
-        m_fCDLeft -= Time.deltaTime;
-        RefreshCD();
-    }
-
-    private void RefreshCD()
-    {
-        bool bInCD = m_fCDLeft > 0;
-        m_imgCD.gameObject.SetActive(bInCD);
-        if (bInCD)
-        {
-            m_imgCD.fillAmount = m_fCDLeft / m_skill.cd;
-            m_textCD.text = ((int)Mathf.Ceil(m_fCDLeft)).ToString();
-        }
-    }
-
-    private void LoadIcon(string strIcon)
-    {
-        ResLoadMgr.Instance().LoadRes(strIcon, BundleResType.BundleResType_Icon, (BundleRes br) =>
-        {
-            Texture2D tex = br.m_resObj as Texture2D;
-            if (tex == null)
-            {
-                return;
-            }
-            m_imgIcon.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
-        });
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 战队总界面: 有战队时分 信息 / 成员 / 荣誉 三页; 没有战队时分 招募 / 关注 / 创建 三页
+/// 战队总界面: 有战队时分 信息 / 成员 / 荣誉 三页, 可进战队赛大厅; 没有战队时分 招募 / 关注 / 创建 三页
 /// </summary>
 public class ZDYulanPanel : UIPanel
 {
@@ -42,6 +42,12 @@ public class ZDYulanPanel : UIPanel
         AddTab(m_listMineTog, "MineSelect/TgInfo", (bool b) => { m_infoPanel.SetEnable(b); });
         AddTab(m_listMineTog, "MineSelect/TgMember", (bool b) => { m_memberPanel.SetEnable(b); });
         AddTab(m_listMineTog, "MineSelect/TgHonor", (bool b) => { m_honorPanel.SetEnable(b); });
+        // 进入本战队的战队赛大厅
+        Button btnMatch = transform.Find("MineSelect/ButtonMatch").GetComponent<Button>();
+        btnMatch.onClick.AddListener(() =>
+        {
+            ServerMsgMgr.Instance().ZDGotoMatchHall();
+        });
 
         m_tfJoinTabs = transform.Find("JoinSelect");
         AddTab(m_listJoinTog, "JoinSelect/TgRecruit", (bool b) => { m_recruitPanel.SetEnable(b); });
