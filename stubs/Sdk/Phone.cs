@@ -3,7 +3,9 @@
 // that name. The album hands back the image file named by the environment variable ALBUM_IMAGE (none set, or no
 // such file: the pick is cancelled); the uploader keeps the file in upload/ under the run's data folder
 // (Application.persistentDataPath) and reports it complete; the chat SDK answers init, register (the chat account
-// "chat" + the role id it is given) and login, and logs what else it is asked to send.
+// "chat" + the role id it is given) and login, delivers a sent message back to the sender's conversation as the
+// service confirms it, and at login hands over the messages others sent: the lines of the file named by the
+// environment variable CHAT_MESSAGES, each a message's JSON ({"channel":..,"sender":..,"text":..}).
 using System;
 using System.Collections;
 using System.IO;
@@ -12,6 +14,7 @@ using UnityEngine;
 public static class Phone
 {
     public const string AlbumSetting = "ALBUM_IMAGE";
+    public const string ChatMessagesSetting = "CHAT_MESSAGES";
 
     /// <summary>The album: the picked image as base64 to PickImageCallBack_Base64, an empty string when cancelled.</summary>
     public static void PickImage(MonoBehaviour receiver)
@@ -39,7 +42,8 @@ public static class Phone
         Answer(receiver, "UpLoadCompleteCallBack", name);
     }
 
-    /// <summary>The chat SDK: 0 init, 1 register, 2 login answer {"funid":n,"data":...} to ReceiveChatCallBack; anything else is logged.</summary>
+    /// <summary>The chat SDK: 0 init, 1 register, 2 login answer {"funid":n,"data":...} to ReceiveChatCallBack, login
+    /// followed by the messages waiting for the player; 4 sends a message (its JSON), delivered back; anything else is logged.</summary>
     public static void CallChat(MonoBehaviour receiver, int funId, string args)
     {
         Debug.Log("[Phone] chat " + funId + " " + args);
@@ -47,6 +51,21 @@ public static class Phone
         {
             string data = funId == 1 ? "chat" + args : args;
             Answer(receiver, "ReceiveChatCallBack", "{\"funid\":" + funId + ",\"data\":\"" + data + "\"}");
+        }
+        string path = Environment.GetEnvironmentVariable(ChatMessagesSetting);
+        if (funId == 2 && !string.IsNullOrEmpty(path) && File.Exists(path))
+        {
+            foreach (string line in File.ReadAllLines(path))
+            {
+                if (line.Trim() != string.Empty)
+                {
+                    Answer(receiver, "ReceiveChatCallBack", "{\"funid\":4,\"data\":" + line + "}");
+                }
+            }
+        }
+        if (funId == 4)
+        {
+            Answer(receiver, "ReceiveChatCallBack", "{\"funid\":4,\"data\":" + args + "}");
         }
     }
 

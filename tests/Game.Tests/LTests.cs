@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine.UI;
 using Xunit;
 
@@ -5,6 +7,7 @@ public class LTests
 {
     private const string FRIENDS = "UIRoot/RelationPanel/Scroll View/Viewport/Content";
     private const string CONVS = "UIRoot/ChatPanel/Conversation/Viewport/Content";
+    private const string MSGS = "UIRoot/ChatPanel/MainChannel";
 
     private const string RELATIONS = @"
         ""attention_list_c2s"": [{""msg"": ""attention_list_s2c"", ""fields"": {""startid"": ""$startid"", ""listnum"": 2, ""datas"": [
@@ -21,25 +24,54 @@ public class LTests
     [Fact]
     public void L1_Chat()
     {
-        using (Play play = Play.ToHall("{" + RELATIONS + @",
-            ""get_roleicons_c2s"": [{""msg"": ""get_roleicons_s2c"", ""fields"": {""roles"": [
-                {""roleid"": 10002, ""icon"": 2, ""name"": ""小红"", ""isfriend"": 1}, {""roleid"": 10003, ""icon"": 3, ""name"": ""阿明"", ""isfriend"": 0}]}}]}"))
+        // 聊天服务里等着的: 小红发来的一条
+        string waiting = Path.GetTempFileName();
+        File.WriteAllText(waiting, "{\"channel\": \"10002_0000\", \"sender\": \"小红\", \"text\": \"在吗? 来一局\"}\n");
+        Environment.SetEnvironmentVariable(Phone.ChatMessagesSetting, waiting);
+        try
         {
-            // 进大厅时聊天 SDK 注册 (账号由角色 ID 做成), 账号交给服务器
-            Assert.EndsWith(",chat10001,)", play.Recv("regist_chat_c2s"));
+            using (Play play = Play.ToHall("{" + RELATIONS + @",
+                ""get_roleicons_c2s"": [{""msg"": ""get_roleicons_s2c"", ""fields"": {""roles"": [
+                    {""roleid"": 10002, ""icon"": 2, ""name"": ""小红"", ""isfriend"": 1}, {""roleid"": 10003, ""icon"": 3, ""name"": ""阿明"", ""isfriend"": 0}]}}]}"))
+            {
+                // 进大厅时聊天 SDK 注册 (账号由角色 ID 做成), 账号交给服务器
+                Assert.EndsWith(",chat10001,)", play.Recv("regist_chat_c2s"));
 
-            // 从好友列表和两人各开一个会话
-            ChatWithFriend(play, 0);
-            Assert.EndsWith("[10002,])", play.Recv("get_roleicons_c2s"));
-            play.Click("UIRoot/HallPanel/ButtonGame");
-            ChatWithFriend(play, 1);
-            Assert.EndsWith("[10002,10003,])", play.Recv("get_roleicons_c2s"));
+                // 收到消息的会话进了列表; 大厅的聊天按钮要来会话对象的信息, 列出昵称
+                play.Click("UIRoot/HallPanel/ButtonChat");
+                Assert.EndsWith("[10002,])", play.Recv("get_roleicons_c2s"));
+                Assert.True(play.StepUntil(() => play.Rows(CONVS, "ConvItem(Clone)", "Text") == "小红|"));
+                Assert.Equal(string.Empty, play.Rows(MSGS, "MsgItem(Clone)", "Text"));
+                play.Click(CONVS + "/ConvItem(Clone)");
+                Assert.Equal("小红", play.Text("UIRoot/ChatPanel/Title/Text"));
+                Assert.Equal("小红|", play.Rows(MSGS, "MsgItem(Clone)", "Name"));
+                Assert.Equal("在吗? 来一局|", play.Rows(MSGS, "MsgItem(Clone)", "Text"));
 
-            // 大厅的聊天按钮: 会话对象的信息再要一次, 列出回来的聊天对象
-            play.Click("UIRoot/HallPanel/ButtonGame");
-            play.Click("UIRoot/HallPanel/ButtonChat");
-            play.Recv("get_roleicons_c2s");
-            Assert.True(play.StepUntil(() => play.Rows(CONVS, "ConvItem(Clone)", "Text") == "小红|阿明|"));
+                // 回一句: 服务确认后出现在这个会话里; 空的不发
+                play.Type("UIRoot/ChatPanel/InputField", "来了, 等我一下");
+                play.Click("UIRoot/ChatPanel/ButtonSend");
+                Assert.True(play.StepUntil(() => play.Rows(MSGS, "MsgItem(Clone)", "Text") == "在吗? 来一局|来了, 等我一下|"));
+                Assert.Equal("小红|游客10001|", play.Rows(MSGS, "MsgItem(Clone)", "Name"));
+                play.Click("UIRoot/ChatPanel/ButtonSend");
+                play.Frames(10);
+                Assert.Equal("在吗? 来一局|来了, 等我一下|", play.Rows(MSGS, "MsgItem(Clone)", "Text"));
+
+                // 从好友列表和阿明开会话: 只有这个会话自己的消息
+                play.Click("UIRoot/HallPanel/ButtonGame");
+                ChatWithFriend(play, 1);
+                Assert.EndsWith("[10002,10003,])", play.Recv("get_roleicons_c2s"));
+                Assert.Equal("阿明", play.Text("UIRoot/ChatPanel/Title/Text"));
+                Assert.Equal(string.Empty, play.Rows(MSGS, "MsgItem(Clone)", "Text"));
+                play.Type("UIRoot/ChatPanel/InputField", "明晚组队");
+                play.Click("UIRoot/ChatPanel/ButtonSend");
+                Assert.True(play.StepUntil(() => play.Rows(MSGS, "MsgItem(Clone)", "Text") == "明晚组队|"));
+                Assert.True(play.StepUntil(() => play.Rows(CONVS, "ConvItem(Clone)", "Text") == "小红|阿明|"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable(Phone.ChatMessagesSetting, null);
+            File.Delete(waiting);
         }
     }
 

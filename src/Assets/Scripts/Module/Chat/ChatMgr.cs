@@ -4,7 +4,7 @@ using BestHTTP.JSON;
 using UnityEngine;
 
 /// <summary>
-/// 聊天管理器: 聊天服务的登录登出 (经 OSInterface 交给系统端聊天 SDK)、喇叭消息、聊天对象与战队成员
+/// 聊天管理器: 聊天服务的登录登出与会话消息 (经 OSInterface 交给系统端聊天 SDK)、喇叭消息、聊天对象
 /// </summary>
 public class ChatMgr
 {
@@ -13,6 +13,7 @@ public class ChatMgr
     private const int CHATFUN_REGIST = 1;
     private const int CHATFUN_LOGIN = 2;
     private const int CHATFUN_LOGOUT = 3;
+    private const int CHATFUN_SEND = 4;     // 会话里发消息; 服务确认送达的和对方发来的都以此功能号送回
 
     private static ChatMgr m_instance = null;
     public static ChatMgr Instance
@@ -31,11 +32,8 @@ public class ChatMgr
 
     private bool m_bSDKInit = false;
     private bool m_bLogin = false;
-    private uint m_uTrumpetTicketNum = 0;                                             // 喇叭券数量
-    private List<TrumpetData> m_listTrumpet = new List<TrumpetData>();               // 收到的喇叭消息
     private Dictionary<ulong, ChatUserData> m_dicUserData = new Dictionary<ulong, ChatUserData>();   // 聊天对象
-    private List<Corps> m_listCorps = new List<Corps>();                              // 战队成员
-    private List<string> m_listChatMessage = new List<string>();                      // 聊天 SDK 送来的消息
+    private Dictionary<string, List<ChatMessage>> m_dicMessage = new Dictionary<string, List<ChatMessage>>();   // 会话名 -> 会话里的消息
 
     public void ChatSDKInit()
     {
@@ -69,11 +67,8 @@ public class ChatMgr
         }
         m_bLogin = false;
         RegUserName = string.Empty;
-        m_uTrumpetTicketNum = 0;
-        m_listTrumpet.Clear();
         m_dicUserData.Clear();
-        m_listCorps.Clear();
-        m_listChatMessage.Clear();
+        m_dicMessage.Clear();
     }
 
     // 聊天 SDK 的回调: {"funid":功能号,"data":内容}
@@ -87,29 +82,56 @@ public class ChatMgr
         }
 
         int nFunID = Convert.ToInt32(dic["funid"]);
-        string strData = dic.ContainsKey("data") && dic["data"] != null ? dic["data"].ToString() : string.Empty;
         if (nFunID == CHATFUN_REGIST)
         {
             // 注册到的聊天账号交给服务器保存, 然后登录
+            string strData = dic["data"].ToString();
             RegUserName = strData;
             ServerMsgMgr.Instance().ReqRegistChat(strData);
             ChatLogin();
         }
-        else
+        else if (nFunID == CHATFUN_SEND)
         {
-            m_listChatMessage.Add(strData);
+            // 会话里的消息: {"channel":会话名,"sender":发送人昵称,"text":内容}
+            Dictionary<string, object> data = (Dictionary<string, object>)dic["data"];
+            ChatMessage msg = new ChatMessage();
+            msg.channel = data["channel"].ToString();
+            msg.sender = data["sender"].ToString();
+            msg.text = data["text"].ToString();
+            if (!m_dicMessage.ContainsKey(msg.channel))
+            {
+                m_dicMessage.Add(msg.channel, new List<ChatMessage>());
+            }
+            m_dicMessage[msg.channel].Add(msg);
+            ChatPanel.Instance().OnChatMessage(msg.channel);
         }
     }
 
-    public void SetTrumpetTicketNum(uint uNum)
+    // 在会话里发一条消息, 发送人是自己
+    public void SendChatMessage(string strChannelName, string strText)
     {
-        m_uTrumpetTicketNum = uNum;
+        ChatMessage msg = new ChatMessage();
+        msg.channel = strChannelName;
+        msg.sender = AccountInfoMgr.Instance().Name;
+        msg.text = strText;
+        CallChatOS(CHATFUN_SEND, JsonUtility.ToJson(msg));
     }
 
-    // 喇叭消息: 记下并以广播滚动显示
+    public List<ChatMessage> GetChatMessages(string strChannelName)
+    {
+        List<ChatMessage> list;
+        m_dicMessage.TryGetValue(strChannelName, out list);
+        return list != null ? list : new List<ChatMessage>();
+    }
+
+    // 喇叭券数量: 客户端不用, 不记
+    public void SetTrumpetTicketNum(uint uNum)
+    {
+    }
+
+    // 喇叭消息: 以广播滚动显示
     public void AddTrumpetData(TrumpetData data)
     {
-        m_listTrumpet.Add(data);
         NoticeMgr.Instance().BroadcastString(data.RoleName + ":" + data.Message, 1);
     }
 
@@ -129,9 +151,9 @@ public class ChatMgr
         return data;
     }
 
+    // 战队成员的聊天信息: 客户端不用, 不记
     public void SetCorpsList(List<Corps> listCorps)
     {
-        m_listCorps = listCorps;
     }
 
     public void DelayDo(float fDelay, Action func)

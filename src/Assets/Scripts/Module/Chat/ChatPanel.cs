@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 聊天界面: 会话列表, 当前会话的标题, 喇叭消息的发送
+/// 聊天界面: 会话列表, 当前会话的标题与消息, 会话里与喇叭消息的发送
 /// </summary>
 public class ChatPanel : UIPanel
 {
@@ -21,6 +21,11 @@ public class ChatPanel : UIPanel
     Dictionary<string, string> m_dicConvChannel = new Dictionary<string, string>();
     Dictionary<string, string> m_dicConvTitle = new Dictionary<string, string>();
     List<Text> m_listConvText = new List<Text>();
+
+    //当前会话的消息: MainChannel 下的 MsgItem
+    Transform m_tfMainChannel;
+    Transform m_tfMsgTemplete;
+    List<Transform> m_listMsgItem = new List<Transform>();
 
     string m_strCurChannelName = string.Empty;
     string m_strCurConvType = string.Empty;
@@ -44,6 +49,9 @@ public class ChatPanel : UIPanel
         Button btnTrumpet = transform.Find("ButtonTrumpet").GetComponent<Button>();
         btnTrumpet.onClick.AddListener(OnSendTrumpet);
 
+        Button btnSend = transform.Find("ButtonSend").GetComponent<Button>();
+        btnSend.onClick.AddListener(OnSendMessage);
+
         Button btnClose = transform.Find("ButtonClose").GetComponent<Button>();
         btnClose.onClick.AddListener(() =>
         {
@@ -54,6 +62,10 @@ public class ChatPanel : UIPanel
         m_tfConvParent = transform.Find("Conversation/Viewport/Content");
         m_tfConvTemplete = m_tfConvParent.Find("ConvItem");
         m_tfConvTemplete.gameObject.SetActive(false);
+
+        m_tfMainChannel = transform.Find("MainChannel");
+        m_tfMsgTemplete = m_tfMainChannel.Find("MsgItem");
+        m_tfMsgTemplete.gameObject.SetActive(false);
     }
 
     public override void SetEnable(bool bEnable)
@@ -86,8 +98,14 @@ public class ChatPanel : UIPanel
         {
             m_textTitle.text = m_dicConvTitle[strChannelName];
         }
+        else if (ChatMgr.Instance.GetChatUser(ConvRoleID(strChannelName)) != null)
+        {
+            //收到消息才有的会话: 标题是对方昵称
+            m_textTitle.text = ChatMgr.Instance.GetChatUser(ConvRoleID(strChannelName)).NickName;
+        }
 
         RefreshConversation();
+        RefreshMessage();
     }
 
     /// <summary>
@@ -141,17 +159,81 @@ public class ChatPanel : UIPanel
         }
     }
 
-    //喇叭: 全服广播
-    void OnSendTrumpet()
+    /// <summary>
+    /// 聊天 SDK 送来一条会话消息: 还没有的会话加进列表, 是当前会话的就显示
+    /// </summary>
+    public void OnChatMessage(string strChannelName)
+    {
+        if (!m_dicConvChannel.ContainsKey(strChannelName))
+        {
+            m_listConvName.Add(strChannelName);
+            m_dicConvChannel.Add(strChannelName, strChannelName.Substring(strChannelName.IndexOf('_') + 1));
+            if (gameObject.activeSelf)
+            {
+                ServerMsgMgr.Instance().ReqGetChatRoleInfo(new List<ulong> { ConvRoleID(strChannelName) });
+            }
+            RefreshConversation();
+        }
+        if (strChannelName == m_strCurChannelName)
+        {
+            RefreshMessage();
+        }
+    }
+
+    //当前会话的消息依次垂直排列: 发送人, 内容
+    void RefreshMessage()
+    {
+        List<ChatMessage> listMsg = ChatMgr.Instance.GetChatMessages(m_strCurChannelName);
+        for (int i = 0; i < listMsg.Count; i++)
+        {
+            if (i >= m_listMsgItem.Count)
+            {
+                GameObject go = GameObject.Instantiate(m_tfMsgTemplete.gameObject) as GameObject;
+                go.transform.SetParent(m_tfMainChannel);
+                go.transform.localScale = Vector3.one;
+                go.transform.localPosition = new Vector3(0, -(ChatDefine.MsgItemSpacingY + 100f) * i, 0);
+                m_listMsgItem.Add(go.transform);
+            }
+            m_listMsgItem[i].gameObject.SetActive(true);
+            m_listMsgItem[i].Find("Name").GetComponent<Text>().text = listMsg[i].sender;
+            m_listMsgItem[i].Find("Text").GetComponent<Text>().text = listMsg[i].text;
+        }
+        for (int i = listMsg.Count; i < m_listMsgItem.Count; i++)
+        {
+            m_listMsgItem[i].gameObject.SetActive(false);
+        }
+    }
+
+    //输入的内容, 超出限制字数的截掉
+    string InputText()
     {
         string strInfo = m_input.text;
-        if (strInfo == string.Empty)
-        {
-            return;
-        }
         if (strInfo.Length > ChatDefine.InputStrLength)
         {
             strInfo = strInfo.Substring(0, ChatDefine.InputStrLength);
+        }
+        return strInfo;
+    }
+
+    //当前会话里发消息
+    void OnSendMessage()
+    {
+        string strInfo = InputText();
+        if (strInfo == string.Empty || m_strCurChannelName == string.Empty)
+        {
+            return;
+        }
+        ChatMgr.Instance.SendChatMessage(m_strCurChannelName, strInfo);
+        m_input.text = string.Empty;
+    }
+
+    //喇叭: 全服广播
+    void OnSendTrumpet()
+    {
+        string strInfo = InputText();
+        if (strInfo == string.Empty)
+        {
+            return;
         }
         ServerMsgMgr.Instance().ReqChatTrumpet(strInfo);
         m_input.text = string.Empty;
