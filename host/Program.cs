@@ -5,7 +5,7 @@
 //   type PATH|TEXT    types TEXT into the InputField there (onValueChanged, then onEndEdit); without a '|'
 //                     the line is "type PATH TEXT" and the first space ends the PATH
 //   frames N          runs N frames
-//   dump PATH         prints the active objects under PATH with their Text/InputField/Toggle/Slider/Image
+//   dump PATH         prints the active objects under PATH with their Text/InputField/Toggle/Slider/Dropdown/Image
 //                     (the k-th of several children with one name as Name[k])
 //   down PATH         pointer down at that object, held until "up" (frames run meanwhile)
 //   move DX DY        while held: the pointer moves to DX DY screen points from where it went down (OnBeginDrag
@@ -13,6 +13,8 @@
 //   up                the held pointer goes up (OnEndDrag after a drag, OnPointerUp; OnPointerClick if it never moved)
 //   focus false|true  the application goes to the background (OnApplicationFocus(false), OnApplicationPause(true))
 //                     or comes back (OnApplicationPause(false), OnApplicationFocus(true))
+//   select PATH N     picks the Dropdown's option N there, as a player's tap does (onValueChanged if it changes)
+//   wait SECONDS      lets that much real time pass with no frames run, as while the game is in the background
 //   quit
 // PATH is GameObject names joined by '/', the first naming a root (GameRoot/..., UIRoot/...); it is the rest of
 // the line, spaces and all. "Name[k]" names the k-th (from 0) child of that name.
@@ -86,6 +88,7 @@ public static class Program
 
     private static void Run(string[] words)
     {
+        int choice = 0;
         string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
         string text = string.Empty;
         if (words[0] == "type")
@@ -101,6 +104,27 @@ public static class Program
         {
             Engine.Focus(arg == "true");
             return;
+        }
+        if (words[0] == "wait")
+        {
+            double seconds;
+            if (!double.TryParse(arg, out seconds))
+            {
+                Console.WriteLine("wait needs a number of seconds");
+                return;
+            }
+            System.Threading.Thread.Sleep(TimeSpan.FromSeconds(seconds));
+            return;
+        }
+        if (words[0] == "select")
+        {
+            int space = arg.LastIndexOf(' ');
+            if (space < 0 || !int.TryParse(arg.Substring(space + 1), out choice))
+            {
+                Console.WriteLine("select needs PATH N");
+                return;
+            }
+            arg = arg.Substring(0, space).TrimEnd();
         }
         if (words[0] == "move" || words[0] == "up")
         {
@@ -132,7 +156,7 @@ public static class Program
             }
             return;
         }
-        if (words[0] != "click" && words[0] != "type" && words[0] != "dump" && words[0] != "down")
+        if (words[0] != "click" && words[0] != "type" && words[0] != "dump" && words[0] != "down" && words[0] != "select")
         {
             Console.WriteLine("unknown command " + words[0]);
             return;
@@ -153,6 +177,10 @@ public static class Program
         else if (words[0] == "down")
         {
             Down(go);
+        }
+        else if (words[0] == "select")
+        {
+            Select(go, choice);
         }
         else
         {
@@ -312,6 +340,23 @@ public static class Program
         fields[0].onEndEdit.Invoke(fields[0].text);
     }
 
+    private static void Select(GameObject go, int choice)
+    {
+        List<Dropdown> dropdowns = Own<Dropdown>(go);
+        if (dropdowns.Count == 0 || !go.activeInHierarchy || !dropdowns[0].interactable)
+        {
+            Console.WriteLine("no usable Dropdown at " + go.name);
+        }
+        else if (choice < 0 || choice >= dropdowns[0].options.Count)
+        {
+            Console.WriteLine("the Dropdown at " + go.name + " has " + dropdowns[0].options.Count + " options");
+        }
+        else
+        {
+            dropdowns[0].value = choice;
+        }
+    }
+
     private static void Dump(Transform t, string path)
     {
         if (!t.gameObject.activeInHierarchy)
@@ -335,6 +380,10 @@ public static class Program
         foreach (Slider c in Own<Slider>(go))
         {
             line += " slider=" + c.value.ToString("0.###");
+        }
+        foreach (Dropdown c in Own<Dropdown>(go))
+        {
+            line += " dropdown=" + c.value + (c.value < c.options.Count ? " \"" + c.options[c.value].text + "\"" : string.Empty);
         }
         foreach (Image c in Own<Image>(go))
         {

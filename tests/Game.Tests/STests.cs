@@ -1,25 +1,30 @@
-using System.Collections.Generic;
 using UnityEngine.UI;
 using Xunit;
 
 public class STests
 {
+    private const string GAME = "UIRoot/SetUpPanel/ScrollView/Viewport/Content/Game/";
+
     [Fact]
     public void S1_Settings()
     {
         using (Play play = Play.ToHall("{\"get_config_c2s\":[{\"msg\":\"get_config_s2c\",\"fields\":{\"data\":[{\"key\":1,\"value\":2}]}}]}"))
         {
-            // 组队邀请的三个选项 (场景里下拉框自带的)
-            Dropdown team = play.Find("UIRoot/SetUpPanel/ScrollView/Viewport/Content/Game/TeamInvite/Dropdown").GetComponent<Dropdown>();
-            team.AddOptions(new List<string> { "所有人", "仅好友", "不接受" });
+            Dropdown team = play.Find(GAME + "TeamInvite/Dropdown").GetComponent<Dropdown>();
+            Dropdown voice = play.Find(GAME + "Voice/Dropdown").GetComponent<Dropdown>();
 
             play.Click("UIRoot/HallPanel/MainPanel/ButtonSet");
             play.Recv("get_config_c2s");
             Assert.True(play.StepUntil(() => team.value == 2));
             play.Recv("set_config_c2s");    // 下拉框换成服务器的值时, 也照样发回一次
 
+            // 组队邀请选第二项, 存到服务器 (键 1)
             team.value = 1;
             Assert.EndsWith(",1,1,)", play.Recv("set_config_c2s"));
+
+            // 语音选 "不开启"
+            voice.value = 2;
+            Assert.Equal(eVoiceListenType.eVoiceListenType_Close, AccountInfoMgr.Instance().VoiceListenType);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// 启动: 搭起场景里原有的东西 —— 游戏根节点 GameRoot 挂着 GameStateMgr 与各个管理器,
@@ -138,6 +139,11 @@ public class GameStart
         AddUI<ZDMemberOperPanel>(uiRoot);
         AddUI<ZDViewRecuitInfoPanel>(uiRoot);
         AddUI<ZDYulanPanel>(uiRoot);
+
+        // 设置界面两个下拉框的选项: 语音 (eVoiceListenType 0 开放, 1 WIFI, 2 关闭), 组队邀请 (set_config_c2s 键 1 的值)
+        Transform setGame = uiRoot.transform.Find("SetUpPanel/ScrollView/Viewport/Content/Game");
+        setGame.Find("Voice/Dropdown").GetComponent<Dropdown>().AddOptions(new List<string> { "免费开放WIFI语音无线", "免费开放WIFI语音", "不开启WIFI语音" });
+        setGame.Find("TeamInvite/Dropdown").GetComponent<Dropdown>().AddOptions(new List<string> { "所有人", "仅好友", "不接受" });
 
         gameRoot.SetActive(true);
         uiRoot.SetActive(true);
