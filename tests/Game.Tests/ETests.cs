@@ -257,6 +257,7 @@ public class ETests
             Assert.Equal("恭喜您获得了<color=#E7FF0EFF>88</color>个元宝", play.Text("UIRoot/GamePanel/HongBaoNotice/Text"));
             Assert.Equal(88u, AccountInfoMgr.Instance().CurHongBao);
             Assert.True(play.Shown("UIRoot/BroadHB"));
+            Assert.Equal("恭喜玩家<color=#3DFFE7FF>阿强</color>获得了<color=#E7FF0EFF>666</color>个元宝", play.Text("UIRoot/BroadHB/Mask/Text"));
             FieldInfo buffs = typeof(BuffComponent).GetField("m_listBuffs", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.True(play.StepUntil(() => ((List<BuffIns>)buffs.GetValue(Ball(2).m_buffComponent)).Exists(b => b.m_ptEffect.id == 18)));
         }

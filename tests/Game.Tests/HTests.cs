@@ -89,6 +89,8 @@ public class HTests
             Assert.Equal("1200", play.Text(Yulan + "one/ZDCarePanel" + Content + "ZDCareItem(Clone)/Score"));
             play.Click(Yulan + "one/ZDCarePanel" + Content + "ZDCareItem(Clone)");
             Assert.Contains(",3001,)", play.Recv("zhandui_view_c2s"));
+            // 不在招募列表里的战队, 不知道它的招募条件
+            Assert.Equal(string.Empty, play.Text("UIRoot/ZDViewRecuitInfoPanel/Condition"));
             play.Click("UIRoot/ZDViewRecuitInfoPanel/ButtonCancelCare");
             Assert.Contains(",3001,)", play.Recv("zhandui_cancle_attention_c2s"));
             play.Click("UIRoot/ZDViewRecuitInfoPanel/ButtonCare");

@@ -78,7 +78,7 @@ public class Broadcast : MonoBehaviour
         }
     }
 
-    public void BroadString(string strNotice, int nRepet)
+    public virtual void BroadString(string strNotice, int nRepet)
     {
         m_bShowing = true;
         m_nRepet = Mathf.Max(1, nRepet);

@@ -134,7 +134,7 @@ public class ZDViewRecuitInfoPanel : UIPanel
         m_textFans.text = info.uFansNum.ToString();
         m_textRank.text = info.uRankNum.ToString();
         m_textLeaderName.text = info.strLeaderName;
-        m_textCondition.text = GameDefine.GetConditionString(info.chktype, info.needgrade);
+        m_textCondition.text = ZDMgr.Instance().IsRecruit(info.nID) ? GameDefine.GetConditionString(info.chktype, info.needgrade) : string.Empty;
         m_textNotice.text = info.strNotice;
 
         Protozdicon picon = Singleton<ProtoManager>.instance.ProtoZDIconTable.get((int)info.uIconID);

@@ -462,6 +462,12 @@ public class ZDMgr
         return m_listCare.Contains(uID);
     }
 
+    //招募条件只有招募列表里的战队才有
+    public bool IsRecruit(ulong uID)
+    {
+        return m_listRecruit.Contains(uID);
+    }
+
     public bool IsLeader()
     {
         return m_uPost == 1;
