@@ -22,9 +22,11 @@ public class STests
             team.value = 1;
             Assert.EndsWith(",1,1,)", play.Recv("set_config_c2s"));
 
-            // 语音选 "不开启"
+            // 语音选 "不开启", 再打开 (设置存在 PlayerPrefs 里, 留给以后的每一局)
             voice.value = 2;
             Assert.Equal(eVoiceListenType.eVoiceListenType_Close, AccountInfoMgr.Instance().VoiceListenType);
+            voice.value = 0;
+            Assert.Equal(eVoiceListenType.eVoiceListenType_Open, AccountInfoMgr.Instance().VoiceListenType);
         }
     }
 }
