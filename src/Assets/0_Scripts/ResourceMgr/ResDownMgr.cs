@@ -770,7 +770,7 @@ public class ResDownMgr : MonoBehaviour
             }
         }
 
-        if (AppConst.UpdateMode)
+        if (AppConst.UpdateMode && m_strNewVersion != string.Empty)
         {
             WriteMD5ToFile();
         }
