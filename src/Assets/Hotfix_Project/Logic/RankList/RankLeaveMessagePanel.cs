@@ -224,6 +224,7 @@ public class RankLeaveMessagePanel : MonoBehaviour
             if(AccountInfoMgr.Instance().PlayerID != lg.uPlayerID && AccountInfoMgr.Instance().PlayerID != lg.uReplyPlayID)
             {
                 NoticeMgr.Instance().Notice(5103);
+                m_strReplyID = string.Empty;
                 return;
             }
         }
@@ -334,7 +335,9 @@ public class RankLeaveMessagePanel : MonoBehaviour
         m_tfNoneFlag.gameObject.SetActive(m_listMessageItem.Count <= 0);
         if (m_strReplyID != string.Empty && m_strReplyID != string.Empty)
         {
+            string strText = m_input.text;
             OnInputStart(m_strReplyID);
+            m_input.text = strText;
         }
         m_srHelp.JudgeBottomShowOrHide();
         StartCoroutine(ShowData());
