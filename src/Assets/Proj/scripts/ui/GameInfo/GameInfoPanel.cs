@@ -164,6 +164,7 @@ public class GameInfoPanel : MonoBehaviour
     //刷新战绩
     void RefreshPlayLog()
     {
+        AccountInfoMgr.Instance().m_eventReceiveGameResultLog -= OnReceiveGameResultLog;
         AccountInfoMgr.Instance().m_eventReceiveGameResultLog += OnReceiveGameResultLog;
         ServerMsgMgr.Instance().GetGameResultLog();
     }
@@ -225,6 +226,7 @@ public class GameInfoPanel : MonoBehaviour
 
     void RefreshHorno()
     {
+        AccountInfoMgr.Instance().m_eventReceiveHornorInfo -= OnReceiveHorno;
         AccountInfoMgr.Instance().m_eventReceiveHornorInfo += OnReceiveHorno;
         ServerMsgMgr.Instance().GetGradeScore();
     }
