@@ -499,8 +499,10 @@ public class ChestPanel : UIPanel
 		for ( int i = 0 ; i < m_chestItems.Length ; i++ ) {
 			if ( m_chestItems[i] != null ) {
 				if ( m_chestItems[i].ChestState == eChestState.eChestState_Opening ) {
+					uint uEnd = m_chestItems[i].GetEndTimeSnap() ;
+					uint uLeft = uEnd > TimeSynchronization.ServerTimestamp ? (uint)( uEnd - TimeSynchronization.ServerTimestamp ) : 0u ;
 					if ( m_eventUpdateState != null) 
-						m_eventUpdateState ( (int)eChestState.eChestState_Opening, (uint)( m_chestItems[i].GetEndTimeSnap() - TimeSynchronization.ServerTimestamp ) ) ;
+						m_eventUpdateState ( (int)eChestState.eChestState_Opening, uLeft ) ;
 					break ;
 				}
 			}
