@@ -14,6 +14,7 @@ public class BarrageMgr
     private bool m_bReceive = true;
 
     private Queue<Barrage> m_queCacheB = new Queue<Barrage>();
+    private float m_fNextShowTime;
 
    
 
@@ -107,13 +108,14 @@ public class BarrageMgr
         if(m_eMoveType==BarrageMoveModel.BarrageMoveModel_Single)
         {
             m_queCacheB.Enqueue(br);
-            if(m_queCacheB.Count==1)
+            float waitSecond = Mathf.Max(0f, m_fNextShowTime - Time.time);
+            m_fNextShowTime = Time.time + waitSecond + lastMoveSecond;
+            if(waitSecond<=0f)
             {
                 DoSingleBarrage();
             }
             else
             {
-                float waitSecond = (float)(m_queCacheB.Count- 1) * lastMoveSecond;
                 Timer.Instance().AddTimer(waitSecond, false, DoSingleBarrage, eTimerType.eTimerType_InRoom);
             }
         }
