@@ -117,7 +117,7 @@ public class BallMoveComponent : MonoBehaviour
 
     public void InitPosition(float fX, float fY)
     {
-        m_roomBall.transform.position = new Vector3(m_roomBall.transform.position.x, m_roomBall.transform.position.y, m_roomBall.PosZ);
+        m_roomBall.transform.position = new Vector3(fX, fY, m_roomBall.PosZ);
     }
     
     void UpdateForce()
