@@ -9,10 +9,12 @@ public class BuffIns
 
     bool m_bAutoEnd = false;
     float m_fHasLeftTime = 0.1f;
+    Protoeffect m_ptApplied = null;
    
     public virtual void Start()
     {
         m_fHasLeftTime = m_ptEffect.time;
+        m_ptApplied = m_ptEffect;
 
         switch ((eBuffOperateType)m_ptEffect.attrType)
         {
@@ -44,6 +46,19 @@ public class BuffIns
     public void Refresh()
     {
         m_fHasLeftTime = m_ptEffect.time;
+        if (m_ptApplied != null)
+        {
+            switch ((eBuffOperateType)m_ptApplied.attrType)
+            {
+                case eBuffOperateType.eBuffOperateType_SpeedAdd:
+                    m_roomBall.SpeedOperate -= m_ptApplied.attrValue;
+                    break;
+                case eBuffOperateType.eBuffOperateType_WeightOperate:
+                    m_roomBall.Weak -= m_ptApplied.attrValue;
+                    break;
+            }
+        }
+        m_ptApplied = m_ptEffect;
         switch ((eBuffOperateType)m_ptEffect.attrType)
         {
             case eBuffOperateType.eBuffOperateType_SpeedAdd:
@@ -83,6 +98,7 @@ public class BuffIns
 
     public virtual void End()
     {
+        if (m_ptApplied != null)
         switch ((eBuffOperateType)m_ptEffect.attrType)
         {
             case eBuffOperateType.eBuffOperateType_SpeedAdd:
