@@ -56,6 +56,10 @@ public class ZDMemberOperPanel : UIPanel
 		this.m_tgTransfer = base.transform.Find("bg/Group/TgTransfer").GetComponent<Toggle>();
 		this.m_tgTransfer.onValueChanged.AddListener(delegate(bool bSelect)
 		{
+			if (!bSelect)
+			{
+				return;
+			}
 			if (this.m_eCurShow != ZDMemberOperPanel.eShowZDOper.eShowZDOper_Transfer)
 			{
 				this.m_eCurShow = ZDMemberOperPanel.eShowZDOper.eShowZDOper_Transfer;
@@ -65,6 +69,10 @@ public class ZDMemberOperPanel : UIPanel
 		this.m_tgKick = base.transform.Find("bg/Group/TgKick").GetComponent<Toggle>();
 		this.m_tgKick.onValueChanged.AddListener(delegate(bool bSelect)
 		{
+			if (!bSelect)
+			{
+				return;
+			}
 			if (this.m_eCurShow != ZDMemberOperPanel.eShowZDOper.eShowZDOper_Kick)
 			{
 				this.m_eCurShow = ZDMemberOperPanel.eShowZDOper.eShowZDOper_Kick;
