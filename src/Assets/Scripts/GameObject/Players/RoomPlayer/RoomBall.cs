@@ -445,6 +445,7 @@ public class RoomBall : MonoBehaviour
         {
             if (GetWeight() <= GameDefine.BALL_MIN_WEIGHT)
             {
+                m_fCumulativeWeightUpdateTime -= 1f;
                 return;
             }
             m_fCumulativeWeightUpdateTime -= 1f;
