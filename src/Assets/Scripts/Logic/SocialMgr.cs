@@ -82,7 +82,7 @@ public class LeaveMessageMgr
 
     public void ClearAllEvents()
     {
-        System.Reflection.EventInfo[] events = this.GetType().GetEvents(
+        System.Reflection.FieldInfo[] events = this.GetType().GetFields(
             System.Reflection.BindingFlags.Instance
             | System.Reflection.BindingFlags.NonPublic
             | System.Reflection.BindingFlags.Public
@@ -97,11 +97,8 @@ public class LeaveMessageMgr
         {
             try
             {
-                System.Reflection.EventInfo ev = events[i];
-                System.Reflection.FieldInfo f = ev.DeclaringType.GetField(
-                    ev.Name, System.Reflection.BindingFlags.Static
-                    | System.Reflection.BindingFlags.Instance);
-                if (null != f)
+                System.Reflection.FieldInfo f = events[i];
+                if (null != f && typeof(Delegate).IsAssignableFrom(f.FieldType))
                 { f.SetValue(this, null); }
             }
             catch
