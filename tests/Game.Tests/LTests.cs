@@ -66,6 +66,16 @@ public class LTests
                 play.Click("UIRoot/ChatPanel/ButtonSend");
                 Assert.True(play.StepUntil(() => play.Rows(MSGS, "MsgItem(Clone)", "Text") == "明晚组队|"));
                 Assert.True(play.StepUntil(() => play.Rows(CONVS, "ConvItem(Clone)", "Text") == "小红|阿明|"));
+
+                // 从好友列表和互相关注的小红开会话: 互相关注的标记只在她的会话里
+                play.Click("UIRoot/HallPanel/ButtonGame");
+                ChatWithFriend(play, 0);
+                Assert.True(play.Shown("UIRoot/ChatPanel/Title/BothFlag"));
+                play.Click(CONVS + "/ConvItem(Clone)[1]");
+                Assert.Equal("阿明", play.Text("UIRoot/ChatPanel/Title/Text"));
+                Assert.False(play.Shown("UIRoot/ChatPanel/Title/BothFlag"));
+                play.Click(CONVS + "/ConvItem(Clone)[0]");
+                Assert.True(play.Shown("UIRoot/ChatPanel/Title/BothFlag"));
             }
         }
         finally

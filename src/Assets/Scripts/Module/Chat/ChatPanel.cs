@@ -16,10 +16,11 @@ public class ChatPanel : UIPanel
     Transform m_tfConvParent;
     Transform m_tfConvTemplete;
 
-    //会话: 频道名 -> 频道ID, 频道名 -> 对方昵称
+    //会话: 频道名 -> 频道ID, 频道名 -> 对方昵称, 频道名 -> 是否互相关注
     List<string> m_listConvName = new List<string>();
     Dictionary<string, string> m_dicConvChannel = new Dictionary<string, string>();
     Dictionary<string, string> m_dicConvTitle = new Dictionary<string, string>();
+    Dictionary<string, bool> m_dicConvBoth = new Dictionary<string, bool>();
     List<Text> m_listConvText = new List<Text>();
 
     //当前会话的消息: MainChannel 下的 MsgItem
@@ -94,6 +95,7 @@ public class ChatPanel : UIPanel
         }
         m_strCurChannelName = strChannelName;
         m_strCurConvType = strType;
+        m_tfBothFlag.gameObject.SetActive(m_dicConvBoth.ContainsKey(strChannelName) && m_dicConvBoth[strChannelName]);
         if (m_dicConvTitle.ContainsKey(strChannelName))
         {
             m_textTitle.text = m_dicConvTitle[strChannelName];
@@ -102,6 +104,10 @@ public class ChatPanel : UIPanel
         {
             //收到消息才有的会话: 标题是对方昵称
             m_textTitle.text = ChatMgr.Instance.GetChatUser(ConvRoleID(strChannelName)).NickName;
+        }
+        else
+        {
+            m_textTitle.text = strChannelName;
         }
 
         RefreshConversation();
@@ -117,6 +123,7 @@ public class ChatPanel : UIPanel
         m_dicConvTitle[strChannelName] = strNickName;
         m_textTitle.text = strNickName;
         m_tfBothFlag.gameObject.SetActive(uIsBoth == 1);
+        m_dicConvBoth[strChannelName] = uIsBoth == 1;
         RefreshConversation();
     }
 
