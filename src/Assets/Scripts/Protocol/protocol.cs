@@ -428,8 +428,7 @@ namespace msg_class
             else if (keyType == KEY_TYPE.LONG)
             {
                 this.key = key;
-                byte[] bytes = BitConverter.GetBytes(value);
-                _value_long = BitConverter.ToInt64(bytes, 0);
+                _value_long = value;
             }
             else if (keyType == KEY_TYPE.BYTE)
             {
