@@ -51,6 +51,7 @@ public class GamePanel : MonoBehaviour, IPointerUpHandler ,IDragHandler,IPointer
     private int m_nTimerRoom = 0;
     private int m_nTimerNotice = 0;
     private int m_nTimerHongBaoNotice = 0;
+    private int m_nTimerReceiveTalk = 0;
 
     private Transform m_tfTalkFlag = null;
     private int m_nTalkTime = 0;
@@ -697,8 +698,14 @@ public class GamePanel : MonoBehaviour, IPointerUpHandler ,IDragHandler,IPointer
         m_textReceiveName.text = roomPlayer.StrName;
         m_btnReceiveTalk.interactable = false;
         YWSoundMgr.Instance().PlayPlayerTalk(m_nReceiveTalkPlayer);
-        Timer.Instance().AddTimer(6f, false, () =>
+        if (m_nTimerReceiveTalk != 0)
         {
+            Timer.Instance().RemoveTimer(m_nTimerReceiveTalk);
+            m_nTimerReceiveTalk = 0;
+        }
+        m_nTimerReceiveTalk = Timer.Instance().AddTimer(6f, false, () =>
+        {
+            m_nTimerReceiveTalk = 0;
             StopPlayTalk();
         },eTimerType.eTimerType_InRoom);
     }
