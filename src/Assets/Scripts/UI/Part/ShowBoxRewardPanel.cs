@@ -79,6 +79,7 @@ public class ShowBoxRewardPanel : UIPanel, IPointerClickHandler
                 {
                     Sprite s = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                     m_img.sprite = s;
+                    m_img.gameObject.SetActive(true);
                 }
             }
         );
