@@ -54,7 +54,7 @@ public class ActiveRewardPanel : UIPanel
 
     void OnDo()
     {
-        if (m_eState != eActiveItemState.eActiveItemState_can)
+        if (m_eState != eActiveItemState.eActiveItemState_can && m_eState != eActiveItemState.eActiveItemState_pass)
         {
             return;
         }
