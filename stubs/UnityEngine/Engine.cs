@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -19,6 +20,38 @@ namespace UnityEngine
         private static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
         private static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
         private static HashSet<KeyValuePair<Collider, Collider>> s_contacts = new HashSet<KeyValuePair<Collider, Collider>>();
+        private static readonly MainThreadContext s_mainContext = new MainThreadContext();
+
+        /// <summary>
+        /// The main thread's SynchronizationContext, as the engine has one: work posted to it from other threads runs
+        /// on the main thread in the next frame.
+        /// </summary>
+        private sealed class MainThreadContext : SynchronizationContext
+        {
+            private readonly Queue<KeyValuePair<SendOrPostCallback, object>> m_posted = new Queue<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                lock (m_posted)
+                {
+                    m_posted.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+                }
+            }
+
+            internal void Run()
+            {
+                KeyValuePair<SendOrPostCallback, object>[] posted;
+                lock (m_posted)
+                {
+                    posted = m_posted.ToArray();
+                    m_posted.Clear();
+                }
+                foreach (KeyValuePair<SendOrPostCallback, object> work in posted)
+                {
+                    work.Key(work.Value);
+                }
+            }
+        }
 
         /// <summary>Set by Application.Quit: the host program ends its loop.</summary>
         public static bool QuitRequested { get; internal set; }
@@ -51,12 +84,14 @@ namespace UnityEngine
             return s_objects.FindAll(o => o.transform.parent == null && !o.m_destroyed);
         }
 
-        /// <summary>Runs one frame: Start where due, FixedUpdate (one fixed step of Time.fixedDeltaTime), the trigger
+        /// <summary>Runs one frame: the work posted to the main thread, Start where due, FixedUpdate (one fixed step of Time.fixedDeltaTime), the trigger
         /// contacts, Update, LateUpdate, coroutines, then destruction. A behaviour that became active after the Start
         /// pass gets its Start next frame, before its first FixedUpdate and Update.</summary>
         public static void Step()
         {
             Time.Advance();
+            SynchronizationContext.SetSynchronizationContext(s_mainContext);
+            s_mainContext.Run();
             List<MonoBehaviour> live = LiveBehaviours();
             foreach (MonoBehaviour mb in live)
             {

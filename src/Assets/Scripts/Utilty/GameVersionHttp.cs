@@ -10,6 +10,7 @@ public class GameVersionHttp
 {
     private static GameVersionHttp m_instance = null;
     private static readonly HttpClient m_http = new HttpClient();
+    private System.Threading.SynchronizationContext m_mainContext = null;
 
     public static GameVersionHttp Instance()
     {
@@ -49,6 +50,7 @@ public class GameVersionHttp
         }
         string strTarget = Path.Combine(strPath, strName);
 
+        m_mainContext = System.Threading.SynchronizationContext.Current;
         System.Threading.Tasks.Task.Run(() => DownLoadFile(strUrl, strTarget));
     }
 
@@ -92,6 +94,7 @@ public class GameVersionHttp
             return;
         }
 
-        Application.OpenURL(strTarget);
+        string strFileUrl = new Uri(strTarget).AbsoluteUri;
+        m_mainContext.Post(_ => Application.OpenURL(strFileUrl), null);
     }
 }
