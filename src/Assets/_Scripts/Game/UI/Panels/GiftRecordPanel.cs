@@ -189,6 +189,9 @@ public class GiftRecordPanel : UIPanel {
         } else {
             m_tfDetailed.sizeDelta = new Vector2(m_tfDetailed.sizeDelta.x, 320);
         }
+        ReSort();
+
+        m_scrollRect.Rebuild(CanvasUpdate.PostLayout);
     }
 
 	private void LoadIconEnd(BundleRes br){
