@@ -84,7 +84,7 @@ public class BigPhoto : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
 
     void LoadPhotoEnd(string strPhotoName, Texture tex)
     {
-        if (strPhotoName.Contains(m_info.m_strPhotoName))
+        if (m_info != null && strPhotoName.Contains(m_info.m_strPhotoName))
         {
             if (tex == null)
             {
