@@ -72,6 +72,10 @@ public class GameStateMgr : MonoBehaviour
 
     private void LogCallback(string condition, string stackTrace, LogType type)
     {
+        if (type == LogType.Log || type == LogType.Warning)
+        {
+            return;
+        }
         BuglyAgent.ReportException(condition, stackTrace, type.ToString());
     }
 
