@@ -307,5 +307,10 @@ public class OrganizePanel : UIPanel
                 m_listFrientContainer[i].ViewFriendData(listInfos[i]);
             }
         }
+
+        for (int i = listInfos.Count; i < m_listFrientContainer.Count; ++i)
+        {
+            m_listFrientContainer[i].gameObject.SetActive(false);
+        }
     }
 }
