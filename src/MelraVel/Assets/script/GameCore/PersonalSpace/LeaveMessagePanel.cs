@@ -219,6 +219,7 @@ public class LeaveMessagePanel : MonoBehaviour
         if (lm.bPrivce && AccountInfoMgr.Instance().PlayerID != lm.uPlayerID && AccountInfoMgr.Instance().PlayerID != lm.uReplyPlayID && lm.uReplyPlayID != 0)
         {
             NoticeMgr.Instance().Notice(5103);
+            m_strReplyID = String.Empty;
             return;
         }
 
