@@ -149,6 +149,10 @@ public class RankMgr : MonoBehaviour
     public void UpdateZDNewRankData(List<ZDRankBase> listZDRank)
     {
         m_dicZDRankBaseData.Clear();
+        if (listZDRank != null)
+        {
+            m_dicZDRankBaseData.Add(RANK_TYPE_ZD, listZDRank);
+        }
         if (m_eventDataChange != null)
         {
             m_eventDataChange(RANK_TYPE_ZD);
