@@ -539,8 +539,8 @@ public class RealMainPlayer : MainRoomPlayer
             float fDistanceY = Rect.height / 1.414f + GameDefine.SPIT_FLY_DISTANCE;
             foreach (KeyValuePair<UInt16, SkinNeedling> pair in dicSkin)
             {
-                float fcX = Center.x - pair.Value.transform.position.x;
-                float fcY = Center.y - pair.Value.transform.position.y;
+                float fcX = Mathf.Abs(Center.x - pair.Value.transform.position.x);
+                float fcY = Mathf.Abs(Center.y - pair.Value.transform.position.y);
                 if ((fcX <= fDistanceX && fcY <= fDistanceY) && !m_tempSpitSkinNeedling.ContainsKey(pair.Value.BallID))
                 {
                     m_tempSpitSkinNeedling.Add(pair.Value.BallID, pair.Value.BallID);
