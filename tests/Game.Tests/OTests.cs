@@ -128,6 +128,21 @@ public class OTests
     }
 
     [Fact]
+    public void O6_ChestOfAnOwnedSkin()
+    {
+        // 箱子开出的只有已有的西瓜皮肤: 折成 680 金币显示
+        string init = "{\"msg\":\"init_box_s2c\",\"fields\":{\"itemdata\":[{\"slot\":1,\"protoid\":1,\"num\":1,\"state\":3,\"boxtime\":0}],\"freebox_gettimer\":0,\"goldbox_freetimer\":0,\"goldbox_num\":2}}";
+        string open = "{\"open_box_c2s\":[{\"msg\":\"open_box_s2c\",\"fields\":{\"type\":1,\"result\":0,\"items\":[],\"exchanges\":[{\"itemid\":10002,\"moneytype\":2,\"money\":680}]}}]}";
+        using (Play play = Play.ToHall(open, pushes: init))
+        {
+            play.Click("UIRoot/HallPanel/MainPanel/ButtonChest");
+            play.Click("UIRoot/ChestPanel/one/Chests/Chest0/Button");
+            UnityEngine.Transform content = play.Find("UIRoot/ShowBoxRewardPanel/Scroll View/Viewport/Content").transform;
+            Assert.True(play.StepUntil(() => content.childCount == 1 && content.GetChild(0).Find("Num").GetComponent<UnityEngine.UI.Text>().text == "680"));
+        }
+    }
+
+    [Fact]
     public void O7_MysteryStore()
     {
         string shop = "{\"secret_shop_c2s\":[{\"msg\":\"secret_shop_s2c\",\"fields\":{\"items\":[{\"shopid\":1,\"itemid\":4,\"itemnum\":2,\"moneytype\":1,\"moneynum\":100},"

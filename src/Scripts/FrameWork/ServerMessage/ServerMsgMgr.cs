@@ -57,6 +57,10 @@ public partial class ServerMsgMgr
         before_merge_s2c.Data sMsg = (before_merge_s2c.Data)msg;
         RoomBall room_ball = RoomBallMgr.Instance().GetRoomBall(sMsg.ballid);
         RoomBall merge_ball = RoomBallMgr.Instance().GetRoomBall(sMsg.mergeballid);
+        if (room_ball == null || merge_ball == null)
+        {
+            return;
+        }
         merge_ball.ClearChase();
         merge_ball.TrackPosition(room_ball.transform.position, GameDefine.MERGEMOVETOOTHERTIME);
     }
@@ -118,7 +122,7 @@ public partial class ServerMsgMgr
         sMsg.skillballpos.posx = v3Pos.x;
         sMsg.skillballpos.posy = v3Pos.y;
         sMsg.fireballids = listBall;
-        m_netServer.Send(spit_bullet_c2s.MSGID, sMsg.ToBytes());
+        m_netServer.Send(fireskill_c2s.MSGID, sMsg.ToBytes());
     }
 
     void handle_fireskill_s2c(object msg)
@@ -143,7 +147,7 @@ public partial class ServerMsgMgr
         sMsg.skillballpos.posx = v3Pos.x;
         sMsg.skillballpos.posy = v3Pos.y;
         sMsg.thunderballids = listBall;
-        m_netServer.Send(spit_bullet_c2s.MSGID, sMsg.ToBytes());
+        m_netServer.Send(thunderskill_c2s.MSGID, sMsg.ToBytes());
     }
 
     void handle_thunderskill_s2c(object msg)
@@ -512,7 +516,7 @@ public partial class ServerMsgMgr
             {
                 ShowItem si = new ShowItem();
                 si.nID = (int)sMsg.exchanges[i].itemid;
-                si.nNum = sMsg.items[i].num;
+                si.nNum = 1;
                 si.bExchange = true;
                 si.nMoney = sMsg.exchanges[i].money;
                 si.nMoneyType = sMsg.exchanges[i].moneytype;
