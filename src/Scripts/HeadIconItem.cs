@@ -107,7 +107,7 @@ public class HeadIconItem : MonoBehaviour
 
     private void ShowMonthCardMark()
     {       
-        m_MonthCard.gameObject.SetActive(AccountInfoMgr.Instance().MonthCardState == 0);
+        m_MonthCard.gameObject.SetActive(AccountInfoMgr.Instance().MonthCardState != 0);
         m_imgMonthCardMark.gameObject.SetActive(AccountInfoMgr.Instance().MonthCardState == 1 && MonthCardMgr.Instance.HighVipState != 2);
         m_imgDoubleMonthCardMark.gameObject.SetActive(AccountInfoMgr.Instance().MonthCardState == 2);
     }

@@ -41,11 +41,15 @@ public class JTests
     [Fact]
     public void J1_OwnSpace()
     {
-        using (Play play = Play.ToHall())
+        // 开着萌新月卡: 自己的头像上有月卡标记
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        string card = "{\"msg\":\"init_monthcard_s2c\",\"fields\":{\"state\":[{\"chargeid\":7,\"starttime\":" + (now - 86400) + ",\"endtime\":" + (now + 29 * 86400) + ",\"rewardtime\":0}]}}";
+        using (Play play = Play.ToHall(pushes: card))
         {
             play.Click("UIRoot/HallPanel/MainPanel/ButtonPerson");
             Assert.Equal("游客10001", play.Text(SPACE + "PersonInfoPanel(Clone)/Name"));
             Assert.Equal("18", play.Text(SPACE + "PersonInfoPanel(Clone)/Age"));
+            Assert.True(play.Shown(SPACE + "PersonInfoPanel(Clone)/HeadContainer/Frame/Icon/HeadIconItem(Clone)/MonthCardMark/MonthCard"));
             Assert.Equal("500", play.Text("UIRoot/AccountInfoPanel/MoneyInfo/Gold/Text"));
 
             play.Click(SPACE + "Select/ToggleCharm");
