@@ -91,7 +91,7 @@ public class MailPanel : UIPanel
 
         RectTransform rt = m_tfParent.GetComponent<RectTransform>();
         Vector2 sizeDelta = rt.sizeDelta;
-        sizeDelta.y = validsCount * 130;
+        sizeDelta.y = nCount * 130;
         rt.sizeDelta = sizeDelta;
         //摆在顶头
         m_tfParent.localPosition = Vector3.zero;
