@@ -128,11 +128,11 @@ public class GradeChangePanel : MonoBehaviour , IPointerDownHandler
         {
             m_tfUP.gameObject.SetActive(true);
             int nEffectID = 3007;
-            if (stProtoGrade.starnum == 4)
+            if (stProtoGrade != null && stProtoGrade.starnum == 4)
             {
                 nEffectID = 3008;
             }
-            else if (stProtoGrade.starnum == 5)
+            else if (stProtoGrade != null && stProtoGrade.starnum == 5)
             {
                 nEffectID = 3009;
             }
