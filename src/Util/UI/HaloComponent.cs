@@ -31,15 +31,17 @@ public class HaloComponent : MonoBehaviour
 			Renderer[] rends = m_gObj.GetComponentsInChildren<Renderer>();
 			for( int i = 0; i < rends.Length; ++i )
 			{
-				for( int j = 0; j < rends[i].sharedMaterials.Length; ++j )
+				Material[] mats = rends[i].sharedMaterials;
+				for( int j = 0; j < mats.Length; ++j )
 				{
-					string strTemp = GameDefine.NameSpitInstance(rends[i].sharedMaterials[j].name);
+					string strTemp = GameDefine.NameSpitInstance(mats[j].name);
 					strTemp += rends[i].gameObject.name;
 					if( m_roomBall.RoomPlayer.m_dicShareMaterials.ContainsKey( strTemp ) )
 					{
-						rends[i].sharedMaterials[j] = m_roomBall.RoomPlayer.m_dicShareMaterials[strTemp];
+						mats[j] = m_roomBall.RoomPlayer.m_dicShareMaterials[strTemp];
 					}
 				}
+				rends[i].sharedMaterials = mats;
 			}
 			m_roomBall.CheckImageShow();
 			m_roomBall.RefreshColor();
