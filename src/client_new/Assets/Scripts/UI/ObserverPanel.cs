@@ -32,6 +32,9 @@ public class ObserverPanel : MonoBehaviour
     private int m_nTimerRoom = 0;
     private int m_nTimerNotice = 0;
     private int m_nTimerID = 0;
+    private int m_nTimerWeight = 0;
+    private int m_nTimerForces = 0;
+    private int m_nTimerReceiveTalk = 0;
     private ulong m_uRoomTime = 0;
     private Text m_textMathNum = null;
     private Text m_textInTeam = null;
@@ -350,8 +353,14 @@ public class ObserverPanel : MonoBehaviour
         m_textReceiveName.text = oRoomPlayer.StrName;
         m_btnReceiveTalk.interactable = false;
         YWSoundMgr.Instance().PlayPlayerTalk(uPlayerID);
-        Timer.Instance().AddTimer(6, false, () =>
+        if (m_nTimerReceiveTalk != 0)
         {
+            Timer.Instance().RemoveTimer(m_nTimerReceiveTalk);
+            m_nTimerReceiveTalk = 0;
+        }
+        m_nTimerReceiveTalk = Timer.Instance().AddTimer(6, false, () =>
+        {
+            m_nTimerReceiveTalk = 0;
             StopPlayTalk();
         }, eTimerType.eTimerType_InRoom);
     }
@@ -420,12 +429,12 @@ public class ObserverPanel : MonoBehaviour
         m_textInTeam.text = ObserverMgr.Instance().ObserversNum.ToString();
 
         m_nTimerID = Timer.Instance().AddTimer(2, true, RefreshRank, eTimerType.eTimerType_InRoom);
-        m_nTimerID = Timer.Instance().AddTimer(0.5f, true, RefreshWeight, eTimerType.eTimerType_InRoom);
+        m_nTimerWeight = Timer.Instance().AddTimer(0.5f, true, RefreshWeight, eTimerType.eTimerType_InRoom);
         if (AccountInfoMgr.Instance().RoomType == GameDefine.ROOMTYPE_TEAM)
         {
             m_tfFactionRank.gameObject.SetActive(true);
             m_tfRrank.gameObject.SetActive(false);
-            m_nTimerID = Timer.Instance().AddTimer(1, true, RefreshForcesRank, eTimerType.eTimerType_InRoom);
+            m_nTimerForces = Timer.Instance().AddTimer(1, true, RefreshForcesRank, eTimerType.eTimerType_InRoom);
         }else
         {
             m_tfFactionRank.gameObject.SetActive(false);
@@ -543,10 +552,26 @@ public class ObserverPanel : MonoBehaviour
 
     void OnDisable()
     {
+        TimeSynchronization.m_eventRoomDelay -= RoomDelay;
         if (m_nTimerRoom != 0)
         {
             Timer.Instance().RemoveTimer(m_nTimerRoom);
             m_nTimerRoom = 0;
+        }
+        if (m_nTimerID != 0)
+        {
+            Timer.Instance().RemoveTimer(m_nTimerID);
+            m_nTimerID = 0;
+        }
+        if (m_nTimerWeight != 0)
+        {
+            Timer.Instance().RemoveTimer(m_nTimerWeight);
+            m_nTimerWeight = 0;
+        }
+        if (m_nTimerForces != 0)
+        {
+            Timer.Instance().RemoveTimer(m_nTimerForces);
+            m_nTimerForces = 0;
         }
     }
 
