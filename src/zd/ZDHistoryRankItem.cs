@@ -58,10 +58,7 @@ public class ZDHistoryRankItem : MonoBehaviour
             g.transform.localEulerAngles = Vector3.zero;
             Image img = g.transform.Find("Icon").GetComponent<Image>();
             Text text = g.transform.Find("Text").GetComponent<Text>();
-            if (m_hItem == null)
-            {
-                m_hItem = HeadIconMgr.Instance.NewHeadIconItem(img.transform);
-            }
+            m_hItem = HeadIconMgr.Instance.NewHeadIconItem(img.transform);
             SetZDMemberIcon(zrb.listZDMembers[i].roleId, (short)zrb.listZDMembers[i].iconId);
             text.text = zrb.listZDMembers[i].memberName;
             g.gameObject.SetActive(true);
