@@ -75,15 +75,14 @@ public class MonthCardItem : MonoBehaviour
     public void RefreshData(MonthCardData mcd)
     {
 
-        DateTime endTime = ConverIntDataTime(mcd.startTime);
-        DateTime time = ConverIntDataTime(mcd.endTime);
+        DateTime endTime = ConverIntDataTime(mcd.endTime);
         DateTime nowTime = DateTime.Now;
         DateTime nowDay = DateTime.Today;
         DateTime rewardTime = ConverIntDataTime(mcd.rewardTime);
 
-        TimeSpan ts = time - nowTime;
+        TimeSpan ts = endTime - nowTime;
 
-        if (mcd.endTime != 0 && nowTime <= time)
+        if (mcd.endTime != 0 && nowTime <= endTime)
         {
             if (rewardTime.Year == nowDay.Year && rewardTime.Month == nowDay.Month && rewardTime.Day == nowDay.Day)
             {

@@ -244,7 +244,7 @@ public class LeaveMessageMgr
     }
 
     //监听到有新回复我
-    public void HasNewReply(LeaveMessage lm)
+    public void AddNewReply(LeaveMessage lm)
     {
         if (lm == null)
         {

@@ -775,7 +775,7 @@ public partial class ServerMsgMgr
         message.bReply = true;
         message.bReplyPrivce = recMsg.replydata.replyprivate == 1;
 
-        LeaveMessageMgr.Instance().HasNewReply(message);
+        LeaveMessageMgr.Instance().AddNewReply(message);
 
         InternalPush replyMessage = new InternalPush();
         replyMessage.eType = ePushType.ePushType_ReplyMessage;

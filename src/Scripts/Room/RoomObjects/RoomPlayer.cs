@@ -21,13 +21,13 @@ public class RoomPlayer : MonoBehaviour
     /// <summary>
     /// 名字
     /// </summary>
-    private string m_nStrName;
+    private string m_strName;
     public string StrName
     {
-        get { return m_nStrName; }
+        get { return m_strName; }
         set 
         {
-            m_nStrName = value;
+            m_strName = value;
             if (m_gobjLoadObjectName == null)
             {
                 GameObject goname = GameObject.Instantiate(Resources.Load("UI/namecomponent") as GameObject);
@@ -39,7 +39,7 @@ public class RoomPlayer : MonoBehaviour
 
                 //设置名字
                 TextMesh tm = m_gobjLoadObjectName.GetComponent<TextMesh>();
-                tm.text = FactionMgr.GetFactionString(FactionID, m_nStrName);
+                tm.text = FactionMgr.GetFactionString(FactionID, m_strName);
                 m_gobjLoadObjectName.SetActive(false);
 
                 Renderer[] updateRenderers = goname.GetComponentsInChildren<Renderer>();;
@@ -69,7 +69,7 @@ public class RoomPlayer : MonoBehaviour
                     if (ball != null)
                     {
                         ball.m_nameComponent.Init();
-                        ball.m_nameComponent.SetRoomName(m_nStrName);
+                        ball.m_nameComponent.SetRoomName(m_strName);
                     }
                 }
             }
@@ -900,7 +900,7 @@ public class RoomPlayer : MonoBehaviour
     /// <summary>
     /// 获取小球IDs
     /// </summary>
-    public List<ushort> GetPlayers()
+    public List<ushort> GetBalls()
     {
         return m_listBalls;
     }

@@ -24,12 +24,12 @@ public class ZDHonorContainer : MonoBehaviour
         string strname = ZDMgr.Instance().GetIconnameWithRank(honor.rankno);
         ResLoadMgr.Instance().LoadRes(strname, BundleResType.BundleResType_Icon, (BundleRes br) =>
             {
-                Texture2D traderIcon = br.m_resObj as Texture2D;
-                if (traderIcon == null)
+                Texture2D texIcon = br.m_resObj as Texture2D;
+                if (texIcon == null)
                 {
                     return;
                 }
-                m_imgIcon.sprite = Sprite.Create(traderIcon, new Rect(0, 0, traderIcon.width, traderIcon.height), new Vector2(0.5f, 0.5f));
+                m_imgIcon.sprite = Sprite.Create(texIcon, new Rect(0, 0, texIcon.width, texIcon.height), new Vector2(0.5f, 0.5f));
             });
         m_textRank.text = "第" + honor.rankno.ToString() + "名";
         m_textScore.text = "总积分:" + honor.score.ToString();

@@ -37,7 +37,7 @@ public partial class ServerMsgMgr
         if (armyPlayer == null)
             return;
 
-        List<UInt16> balls = armyPlayer.GetPlayers();
+        List<UInt16> balls = armyPlayer.GetBalls();
         for (int i = 0; i < balls.Count; i++)
         {
             RoomBall ball = RoomBallMgr.Instance().GetRoomBall(balls[i]);

@@ -289,7 +289,7 @@ public class RankPersonPanel : MonoBehaviour
     {
         if (m_lZDId == 0)
         {
-            if (HasZDInvitePermission())
+            if (LacksZDInvitePermission())
             {
                 NoticeMgr.Instance().Notice(13015);
                 return;
@@ -312,7 +312,7 @@ public class RankPersonPanel : MonoBehaviour
         m_btnMutCare.gameObject.SetActive(state == 2);             //2双方互相关注
     }
 
-    bool HasZDInvitePermission()
+    bool LacksZDInvitePermission()
     {
         if (ZDMgr.Instance().GetMyID() == 0)
         {

@@ -650,7 +650,7 @@ public partial class ServerMsgMgr  {
         if (r == null)
             return;
         
-        List<ushort> balls = r.GetPlayers();
+        List<ushort> balls = r.GetBalls();
         for (int i = 0; i < balls.Count; i++)
         {
             RoomBall b = RoomBallMgr.Instance().GetRoomBall(balls[i]);
@@ -668,7 +668,7 @@ public partial class ServerMsgMgr  {
         if (r == null)
             return;
 
-        List<ushort> balls = r.GetPlayers();
+        List<ushort> balls = r.GetBalls();
         for (int i = 0; i < balls.Count; i++)
         {
             RoomBall b = RoomBallMgr.Instance().GetRoomBall(balls[i]);

@@ -40,8 +40,8 @@ public class RankPanel : UIPanel
     private Text m_textChildInfo2;
     private Text m_textChildInfo3;
 
-    private Text m_tfTitleAdd;
-    private Text m_tfTitleTotal;
+    private Text m_textTitleAdd;
+    private Text m_textTitleTotal;
     private Transform m_tfTitileGrade;
     private Transform m_tfNoneFlag;
 
@@ -225,8 +225,8 @@ public class RankPanel : UIPanel
         m_textChildInfo3 = m_tgChild3.transform.Find("Label").GetComponent<Text>();
 
         m_tfTitileGrade = transform.Find("one/Title/NormalTitle/Grade");
-        m_tfTitleAdd = transform.Find("one/Title/NormalTitle/DataText").GetComponent<Text>();
-        m_tfTitleTotal = transform.Find("one/Title/NormalTitle/Total").GetComponent<Text>();
+        m_textTitleAdd = transform.Find("one/Title/NormalTitle/DataText").GetComponent<Text>();
+        m_textTitleTotal = transform.Find("one/Title/NormalTitle/Total").GetComponent<Text>();
         m_tfNoneFlag = transform.Find("one/NoneDataTip");
         m_tfParent = transform.Find("one/Scroll View/Viewport/Content");
         m_tfTemplate = m_tfParent.Find("Template");
@@ -287,21 +287,21 @@ public class RankPanel : UIPanel
         {
             if (m_uCtrlChild == (ushort)CtrlChild.CURRENT)
             {
-                m_tfTitleAdd.gameObject.SetActive(true);
-                m_tfTitleTotal.gameObject.SetActive(false);
+                m_textTitleAdd.gameObject.SetActive(true);
+                m_textTitleTotal.gameObject.SetActive(false);
             }
             else if (m_uCtrlChild == (ushort)CtrlChild.HISTORY)
             {
-                m_tfTitleAdd.gameObject.SetActive(true);
-                m_tfTitleTotal.gameObject.SetActive(false);
+                m_textTitleAdd.gameObject.SetActive(true);
+                m_textTitleTotal.gameObject.SetActive(false);
             }
             else if (m_uCtrlChild == (ushort)CtrlChild.ALL)
             {
-                m_tfTitleAdd.gameObject.SetActive(false);
-                m_tfTitleTotal.gameObject.SetActive(true);
+                m_textTitleAdd.gameObject.SetActive(false);
+                m_textTitleTotal.gameObject.SetActive(true);
             }
-            m_tfTitleAdd.text = NoticeMgr.Instance().GetNoticeString(10005);
-            m_tfTitleTotal.text = NoticeMgr.Instance().GetNoticeString(10006);
+            m_textTitleAdd.text = NoticeMgr.Instance().GetNoticeString(10005);
+            m_textTitleTotal.text = NoticeMgr.Instance().GetNoticeString(10006);
             SetZDSeasonContent(false);
             SetZDTitle(false);
         }
@@ -320,8 +320,8 @@ public class RankPanel : UIPanel
         }
         else
         {
-            m_tfTitleAdd.gameObject.SetActive(false);
-            m_tfTitleTotal.gameObject.SetActive(false);
+            m_textTitleAdd.gameObject.SetActive(false);
+            m_textTitleTotal.gameObject.SetActive(false);
             SetZDSeasonContent(false);
             SetZDTitle(false);
         }
@@ -330,8 +330,8 @@ public class RankPanel : UIPanel
     private void RefreshChildInfo()
     {
         m_tfTitileGrade.gameObject.SetActive(false);
-        m_tfTitleAdd.gameObject.SetActive(false);
-        m_tfTitleTotal.gameObject.SetActive(false);
+        m_textTitleAdd.gameObject.SetActive(false);
+        m_textTitleTotal.gameObject.SetActive(false);
         ResetChildSelect();
         RefreshChildTitle();
         switch (m_uCtrlRank)
