@@ -687,7 +687,7 @@ public partial class ServerMsgMgr
             info.m_channelId = data.datas[i].channel;
 			listinfos.Add(info);
 		}
-		RelationshipMgr.Instance().SetRelations(RelationType.RelationType_Follow, listinfos, (uint)data.startid, (uint)data.listnum);
+		RelationshipMgr.Instance().SetRelations(RelationType.RelationType_Follow, listinfos, data.startid, data.listnum);
 	}
 
 	void handle_update_attention_s2c(object msg)
@@ -770,7 +770,7 @@ public partial class ServerMsgMgr
             info.m_channelId = data.datas[i].channel;
 			listinfos.Add(info);
 		}
-		RelationshipMgr.Instance().SetRelations(RelationType.RelationType_Focused, listinfos, (uint)data.startid, (uint)data.listnum);
+		RelationshipMgr.Instance().SetRelations(RelationType.RelationType_Focused, listinfos, data.startid, data.listnum);
 	}
 
 

@@ -477,7 +477,7 @@ public class FireHallPanel : UIPanel
             Texture2D tex = oo.m_resObj as Texture2D;
             if (tex != null)
             {
-                Sprite sprite = Sprite.Create(tex as Texture2D, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 icon.sprite = sprite;
             }
         });

@@ -18,11 +18,11 @@ public class DiscontinuedPanel : UIPanel {
 
 		Transform btn = this.transform.Find("Button");
 
-		Button  btnOk = (Button)btn.GetComponent<Button>();
+		Button  btnOk = btn.GetComponent<Button>();
 		
 		btnOk.onClick.AddListener(OK);
 
-		Button  btnSet = (Button)this.transform.Find("ButtonClose").GetComponent<Button>();
+		Button  btnSet = this.transform.Find("ButtonClose").GetComponent<Button>();
 	
 		btnSet.onClick.AddListener(OK);
 	}

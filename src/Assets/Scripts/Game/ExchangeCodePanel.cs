@@ -19,13 +19,13 @@ public class ExchangeCodePanel : UIPanel {
 	void Awake()
 	{
 		m_instance = this;
-		Button ok = (Button)transform.Find("bg/ButtonCopy").GetComponent<Button>();
+		Button ok = transform.Find("bg/ButtonCopy").GetComponent<Button>();
 		ok.onClick.AddListener(OnCopy);
 		
-		Button cacel = (Button)transform.Find("bg/ButtonClose").GetComponent<Button>();
+		Button cacel = transform.Find("bg/ButtonClose").GetComponent<Button>();
 		cacel.onClick.AddListener(OnClose);
 
-		m_textCode = (Text)transform.Find("bg/LabelCode").GetComponent<Text>();
+		m_textCode = transform.Find("bg/LabelCode").GetComponent<Text>();
 }
 
 	public void ShowExchangeCode(string strCode)

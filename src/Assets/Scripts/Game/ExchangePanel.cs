@@ -18,9 +18,9 @@ public class ExchangePanel : UIPanel {
 	void Awake()
 	{
 		m_instance = this;
-		m_input = (InputField)transform.Find("InputField").GetComponent<InputField>();
+		m_input = transform.Find("InputField").GetComponent<InputField>();
 
-		Button ok = (Button)transform.Find("ButtonOK").GetComponent<Button>();
+		Button ok = transform.Find("ButtonOK").GetComponent<Button>();
 		ok.onClick.AddListener(()=>{
 			String str = m_input.text;
 			Task tsk = new Task ();
@@ -32,7 +32,7 @@ public class ExchangePanel : UIPanel {
 			SetEnable(false);
 		});
 
-		Button cacel = (Button)transform.Find("ButtonCancel").GetComponent<Button>();
+		Button cacel = transform.Find("ButtonCancel").GetComponent<Button>();
 		cacel.onClick.AddListener(()=>{
 			SetEnable(false);
 		});

@@ -109,7 +109,7 @@ public class PersonInfoPanel : MonoBehaviour {
                 }
             case (short)ePlayerAttr.eOtherInfo_Sex:
                 {
-                    short nValue = (short)msgKV._value_short;
+                    short nValue = msgKV._value_short;
                     if (nValue == 0)
                     {
                         m_tfSex0.gameObject.SetActive(true);
@@ -135,7 +135,7 @@ public class PersonInfoPanel : MonoBehaviour {
                 }
             case (short)ePlayerAttr.eOtherInfo_HeadIconID:
                 {
-                    m_hItem.SetData(AccountInfoMgr.Instance().PlayerID, (short)msgKV._value_short);
+                    m_hItem.SetData(AccountInfoMgr.Instance().PlayerID, msgKV._value_short);
                     break;
                 }
             case (short)ePlayerAttr.eAT_facescore:

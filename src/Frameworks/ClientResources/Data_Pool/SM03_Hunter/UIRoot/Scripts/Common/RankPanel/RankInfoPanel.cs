@@ -42,34 +42,34 @@ public class RankInfoPanel : MonoBehaviour
         AddChildPanel< RankPersonPhotoPanel>("UI/RankPersonPhotoPanel");
         AddChildPanel< RankCharmPanel>("UI/RankCharmPanel");
         
-        Button btnMoney = transform.Find("MoneyInfo/Money/AddButton").GetComponent<Button>() as Button;
+        Button btnMoney = transform.Find("MoneyInfo/Money/AddButton").GetComponent<Button>();
         btnMoney.onClick.AddListener(() => { });
-        Button btnGold = transform.Find("MoneyInfo/Gold/AddButton").GetComponent<Button>() as Button;
+        Button btnGold = transform.Find("MoneyInfo/Gold/AddButton").GetComponent<Button>();
         btnGold.onClick.AddListener(() =>
         {
             BuyGoldPanel.Instance().SetEnable(true);
         });
 
-        Button btnToken = transform.Find("MoneyInfo/Token/AddButton").GetComponent<Button>() as Button;
+        Button btnToken = transform.Find("MoneyInfo/Token/AddButton").GetComponent<Button>();
         btnToken.onClick.AddListener(() => { });
 
 
 
 
 
-        m_togPerson = transform.Find("one/Select/TogglePerson").GetComponent<Toggle>() as Toggle;
+        m_togPerson = transform.Find("one/Select/TogglePerson").GetComponent<Toggle>();
         m_togPerson.onValueChanged.AddListener((bool bSelect) => {
             RankPersonPanel.Instance().SetEnable(bSelect);
 
         });
 
 
-        m_togGame = transform.Find("one/Select/ToggleGame").GetComponent<Toggle>() as Toggle;
+        m_togGame = transform.Find("one/Select/ToggleGame").GetComponent<Toggle>();
         m_togGame.onValueChanged.AddListener((bool bSelect) => {
             RankGameInfoPanel.Instance().SetEnable(bSelect);
         });
 
-        m_togLeaveMsg = transform.Find("one/Select/ToggleMessage").GetComponent<Toggle>() as Toggle;
+        m_togLeaveMsg = transform.Find("one/Select/ToggleMessage").GetComponent<Toggle>();
         m_togLeaveMsg.onValueChanged.AddListener((bool bSelect) => {
             if (bSelect)
             {
@@ -79,12 +79,12 @@ public class RankInfoPanel : MonoBehaviour
             RankLeaveMessagePanel.Instance().SetEnable(bSelect);
         });
 
-        m_togPhoto = transform.Find("one/Select/TogglePhoto").GetComponent<Toggle>() as Toggle;
+        m_togPhoto = transform.Find("one/Select/TogglePhoto").GetComponent<Toggle>();
         m_togPhoto.onValueChanged.AddListener((bool bSelect) => {
             RankPersonPhotoPanel.Instance().SetEnable(bSelect);
         });
 
-        m_togCharm = transform.Find("one/Select/ToggleCharm").GetComponent<Toggle>() as Toggle;
+        m_togCharm = transform.Find("one/Select/ToggleCharm").GetComponent<Toggle>();
         m_togCharm.onValueChanged.AddListener((bool bSelect) => {
             RankCharmPanel.Instance().SetEnable(bSelect);
         });
@@ -92,7 +92,7 @@ public class RankInfoPanel : MonoBehaviour
 
 
         //关闭面板回到主界面
-        Button btnReturn = transform.Find("ButtonReturn").GetComponent<Button>() as Button;
+        Button btnReturn = transform.Find("ButtonReturn").GetComponent<Button>();
         btnReturn.onClick.AddListener(()=>
         {
             SetEnable(false);
