@@ -99,7 +99,7 @@ public class GradeChangePanel : MonoBehaviour , IPointerDownHandler
                 m_tfProgressMiddle.gameObject.SetActive(true);
                 SetStar(m_tfProgressMiddle, m_uOldStar, stProtoGrade.starnum, StarLevel.StarLevel_Middle);
             }
-            else if (stProtoGrade.starnum == 5)
+            else if (stProtoGrade.starnum == NORMALSTARNUM)
             {
                 m_tfProgressNormal.gameObject.SetActive(true);
                 SetStar(m_tfProgressNormal, m_uOldStar, stProtoGrade.starnum, StarLevel.StarLevel_Nomal);
@@ -132,7 +132,7 @@ public class GradeChangePanel : MonoBehaviour , IPointerDownHandler
             {
                 nEffectID = 3008;
             }
-            else if (stProtoGrade != null && stProtoGrade.starnum == 5)
+            else if (stProtoGrade != null && stProtoGrade.starnum == NORMALSTARNUM)
             {
                 nEffectID = 3009;
             }
@@ -207,7 +207,7 @@ public class GradeChangePanel : MonoBehaviour , IPointerDownHandler
         {
             return m_tfProgressMiddle.Find("Star" + nStarShow);
         }
-        else if (stProtoGrade.starnum == 5)
+        else if (stProtoGrade.starnum == NORMALSTARNUM)
         {
             return m_tfProgressNormal.Find("Star" + nStarShow);
         }
@@ -234,7 +234,7 @@ public class GradeChangePanel : MonoBehaviour , IPointerDownHandler
                 m_tfProgressMiddle.gameObject.SetActive(true);
                 SetStar(m_tfProgressMiddle, m_uCurStar, stProtoGrade.starnum, StarLevel.StarLevel_Middle);
             }
-            else if (stProtoGrade.starnum == 5)
+            else if (stProtoGrade.starnum == NORMALSTARNUM)
             {
                 m_tfProgressNormal.gameObject.SetActive(true);
                 SetStar(m_tfProgressNormal, m_uCurStar, stProtoGrade.starnum, StarLevel.StarLevel_Nomal);

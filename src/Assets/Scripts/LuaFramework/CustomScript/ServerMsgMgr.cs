@@ -764,9 +764,9 @@ public partial class ServerMsgMgr
 	private void handle_zhandui_rank_s2c(object msg)
 	{
 		var data = (zhandui_rank_s2c.Data)msg;
-		if (RankMgr.Instance().GetTypeRelation(141) != data.ranknum)
+		if (RankMgr.Instance().GetTypeRelation((ushort)RankType.SINGLE_ORG_CURRENT) != data.ranknum)
 		{
-			RankMgr.Instance().UpdateTypeRelation(141, data.ranknum);
+			RankMgr.Instance().UpdateTypeRelation((ushort)RankType.SINGLE_ORG_CURRENT, data.ranknum);
 			if (data.ranks.Count > 0)
 			{
 				var listNewRanks = new List<ZDRankBase>();
@@ -796,9 +796,9 @@ public partial class ServerMsgMgr
 	private void handle_zhandui_hfirst_rank_s2c(object msg)
 	{
 		var data = (zhandui_hfirst_rank_s2c.Data)msg;
-		if (RankMgr.Instance().GetTypeRelation(142) != data.ranknum)
+		if (RankMgr.Instance().GetTypeRelation((ushort)RankType.SINGLE_ORG_HISTORY) != data.ranknum)
 		{
-			RankMgr.Instance().UpdateTypeRelation(142, data.ranknum);
+			RankMgr.Instance().UpdateTypeRelation((ushort)RankType.SINGLE_ORG_HISTORY, data.ranknum);
 			if (data.ranks.Count > 0)
 			{
 				var listNewRanks = new List<ZDHistoryRankBase>();

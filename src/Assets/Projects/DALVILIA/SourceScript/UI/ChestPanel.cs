@@ -430,7 +430,7 @@ public class ChestPanel : UIPanel
 	}
 	
 	private void _addBox ( uint boxID , ushort slot , ushort state , uint endTime )  {
-		if ( slot < 1 || slot > 4 ) {
+		if ( slot < 1 || slot > m_nChestCount ) {
 			Debug.LogError ( "Slot Out of Range, slot = " + slot ) ;
 			return ;
 		}
@@ -441,7 +441,7 @@ public class ChestPanel : UIPanel
 	
 	//删除宝箱
 	public void DelBox ( ushort slot ) {
-		if ( slot < 1 || slot > 4 ) {
+		if ( slot < 1 || slot > m_nChestCount ) {
 			Debug.LogError ( "Slot Out of Range, slot = " + slot ) ;
 			return ;
 		}
@@ -465,12 +465,12 @@ public class ChestPanel : UIPanel
 	}
 	
 	public bool HasCanUnLock () {
-		for ( ushort i = 0 ; i < 4 ; i++ ) {
+		for ( ushort i = 0 ; i < m_nChestCount ; i++ ) {
 			if ( m_chestItems[i].ChestState == eChestState.eChestState_Opening ) {
 				return false ;
 			}
 		}
-		for ( ushort i = 0 ; i < 4 ; i++ ) {
+		for ( ushort i = 0 ; i < m_nChestCount ; i++ ) {
 			if ( m_chestItems[i].ChestState == eChestState.eChestState_Chest ) {
 				return true ;
 			}
@@ -479,7 +479,7 @@ public class ChestPanel : UIPanel
 	}
 	
 	public bool HasCanOpen () {
-		for ( ushort i = 0 ; i < 4 ; i++ ) {
+		for ( ushort i = 0 ; i < m_nChestCount ; i++ ) {
 			if ( m_chestItems[i].ChestState == eChestState.eChestState_Opened ) {
 				return true ;
 			}

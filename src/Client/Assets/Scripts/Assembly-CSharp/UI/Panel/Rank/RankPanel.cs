@@ -232,7 +232,7 @@ public class RankPanel : UIPanel
         m_tfTemplate = m_tfParent.Find("Template");
         var rtParent = m_tfParent.GetComponent<RectTransform>();
         var sizeParent = rtParent.sizeDelta;
-        sizeParent.y = 100 * fItemHeight;
+        sizeParent.y = m_nRankCount * fItemHeight;
         rtParent.sizeDelta = sizeParent;
         m_tfParent.localPosition = Vector3.zero;
 
