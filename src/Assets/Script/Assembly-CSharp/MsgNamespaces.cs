@@ -60,14 +60,6 @@ namespace Utopia.Network
 {
 }
 
-namespace ELSANO.FrameWork.Timer
-{
-}
-
-namespace ELSANO.Game.Voice
-{
-}
-
 namespace PokerSystem
 {
 }

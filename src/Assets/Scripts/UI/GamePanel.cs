@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using msg;
-using ELSANO.FrameWork.Timer;
-using ELSANO.Game.Voice;
 
 public class GamePanel : MonoBehaviour, IPointerUpHandler ,IDragHandler,IPointerDownHandler
 {
