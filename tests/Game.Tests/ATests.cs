@@ -26,6 +26,14 @@ public class ATests
                 Assert.True(play.StepUntil(() => play.Shown("UIRoot/ServerNoticePanel")));
                 Assert.Equal(config, File.ReadAllText(Util.DataPath + "config.unity3d"));
                 Assert.StartsWith("versions|1.0.1", File.ReadAllText(Util.DataPath + "files.txt"));
+
+                // 清单里没有的包: 每个请求的回调都拿到空资源, 之后再要一次也一样
+                int answered = 0;
+                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, br => answered += br.m_resObj == null ? 1 : 100);
+                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, br => answered += br.m_resObj == null ? 1 : 100);
+                Assert.True(play.StepUntil(() => answered == 2));
+                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, br => answered += br.m_resObj == null ? 1 : 100);
+                Assert.True(play.StepUntil(() => answered == 3));
             }
         }
         finally

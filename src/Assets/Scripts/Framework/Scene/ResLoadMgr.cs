@@ -251,19 +251,25 @@ public class ResLoadMgr : MonoBehaviour
       }
 
       br.m_bHasLoaded = true;
+    }
+    else
+    {
+      // 下载失败: 回调拿到空资源, 之后的请求重新加载
+      Debug.LogError("ResLoadMgr Load AB = " + br.m_strABName + " Error = " + download2.error);
+      m_dicLoadedBundleRess.Remove(br.m_strResName);
+    }
 
-      //执行回调函数   
-      while (br.m_queueActions.Count > 0)
+    //执行回调函数   
+    while (br.m_queueActions.Count > 0)
+    {
+      try
       {
-        try
-        {
-          Action<BundleRes> A = br.m_queueActions.Dequeue();
-          A(br);
-        }
-        catch (Exception e)
-        {
-          UnityEngine.Debug.Log("LoadAssetBundle Exe Error: ResName = " + br.m_strResName + " Error = " + e.Message);
-        }
+        Action<BundleRes> A = br.m_queueActions.Dequeue();
+        A(br);
+      }
+      catch (Exception e)
+      {
+        UnityEngine.Debug.Log("LoadAssetBundle Exe Error: ResName = " + br.m_strResName + " Error = " + e.Message);
       }
     }
   }
