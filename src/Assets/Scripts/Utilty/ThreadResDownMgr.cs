@@ -66,7 +66,7 @@ public class ThreadResDownMgr : MonoBehaviour {
 
     void ProgressChanged(object sender, DownloadProgressChangedEventArgs e)
     {
-        if (m_currentTask != null)
+        if (m_currentTask != null && sender == m_currentTask.web)
         {
             m_currentTask.currentTaskTime = 0;
         }
@@ -74,9 +74,8 @@ public class ThreadResDownMgr : MonoBehaviour {
 
     public void FileCompleted(object sender,AsyncCompletedEventArgs e)
     {
-        if (m_currentTask != null)
+        if (m_currentTask != null && sender == m_currentTask.web)
         {
-            m_currentTask.func(m_currentTask.strFile, e.Error != null);
             if (e.Error != null)
             {
                 Debug.LogError("DownLoadRes:" + m_currentTask.strUrl + " Error! ErrorMsg = " + e.Error);
@@ -84,6 +83,7 @@ public class ThreadResDownMgr : MonoBehaviour {
             }
             else
             {
+                m_currentTask.func(m_currentTask.strFile, false);
                 m_currentTask = null;
             }
         }
@@ -91,7 +91,8 @@ public class ThreadResDownMgr : MonoBehaviour {
 
     void CurrentTaskDownError()
     {
-        m_currentTask.func(m_currentTask.strFile, false);
+        m_currentTask.func(m_currentTask.strFile, true);
+        m_currentTask.web.CancelAsync();
         m_currentTask.web.Dispose();
         AddResDownLoad(m_currentTask.strFile, m_currentTask.strUrl, m_currentTask.strTarget, m_currentTask.func);
         m_currentTask = null;
