@@ -201,6 +201,8 @@ public class BTests
             Assert.True(play.StepUntil(() => !play.Shown("UIRoot/ModifyPanel")));
             Assert.Equal("密码修改成功", play.Text("UIRoot/UICamera/Notice(Clone)/Text"));
             Assert.Equal(Util.md5("new54321"), AccountInfoMgr.Instance().MemberPwd);
+            // 下次启动自动登录用新密码
+            Assert.Equal(Util.md5("new54321"), PlayerPrefs.GetString(GameDefine.KEY_PLATPWD));
         }
         Play.NewInstall();
     }

@@ -413,6 +413,7 @@ public class AccountInfoMgr : MonoBehaviour
         if(uResult == (ushort)eMODIFY_PWD_RESULT.MODIFY_PWD_RESULT_SUCCESS)
         {
             MemberPwd = strNewPwd;
+            SaveAccountInfo();
         }
 
         if(m_eventModifyPwd != null)
