@@ -32,10 +32,11 @@ public class ATests
 
                 // 清单里没有的包: 每个请求的回调都拿到空资源, 之后再要一次也一样
                 int answered = 0;
-                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, br => answered += br.m_resObj == null ? 1 : 100);
-                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, br => answered += br.m_resObj == null ? 1 : 100);
+                Action<BundleRes> answer = br => answered += br.m_resObj == null ? 1 : 100;
+                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, answer);
+                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, answer);
                 Assert.True(play.StepUntil(() => answered == 2));
-                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, br => answered += br.m_resObj == null ? 1 : 100);
+                ResLoadMgr.Instance().LoadRes("Bulletin/bulletin_1", BundleResType.BundleResType_Icon, answer);
                 Assert.True(play.StepUntil(() => answered == 3));
             }
         }
